@@ -69,7 +69,7 @@ namespace se.alvotix.FreeManPlan.Communicator
         {
             bool Pinged = false;
             ManPlanWS12 oWebservice = new ManPlanWS12();
-            result result = new result();
+            localhost.result result = new localhost.result();
 
             try
             {

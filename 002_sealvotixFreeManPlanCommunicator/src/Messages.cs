@@ -2,7 +2,7 @@ namespace se.alvotix.FreeManPlan.Communicator
 {
     using System;
     using System.Data;
-    using clManPlan;
+    using clManPlan = se.alvotix.FreeManPlan;
     using System.Data.SqlClient;
     using System.Configuration;
 
@@ -83,7 +83,7 @@ namespace se.alvotix.FreeManPlan.Communicator
                     //Spara intill message pool ändra data returnera false
                     addToPool(14, this.login, this.pwd, this.CustomerId.ToString(), telNo, msgTxt, "", "", "", "", "", "", "", "", "", "");
                     ret = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     // Each public method uses its own result code for "queued instead of sent", so
                     // the caller can tell which operation was deferred.
                     result.res = 1358;
@@ -93,7 +93,7 @@ namespace se.alvotix.FreeManPlan.Communicator
             {
                 // An exception is always reported as appError with res 0 and the exception text,
                 // and is not queued.
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -160,13 +160,13 @@ namespace se.alvotix.FreeManPlan.Communicator
                     //Spara intill message pool ändra data returnera false
                     addToPool(15, this.login, this.pwd, this.CustomerId.ToString(), webReqId.ToString(), webUserId.ToString(), "", "", "", "", "", "", "", "", "", "");
                     ret = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     result.res = 1359;
                 }
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -227,13 +227,13 @@ namespace se.alvotix.FreeManPlan.Communicator
                     //Spara intill message pool ändra data returnera false
                     addToPool(13, this.login, this.pwd, this.CustomerId.ToString(), "" + localhost.SendMessageBy.SMS + "", "" + localhost.SendMessageTo.SelectedUser + "", "" + webUserId + "", "" + webReqId + "", "", "", "", "", "", "", "", "");
                     ret = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     result.res = 1357;
                 }
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -293,13 +293,13 @@ namespace se.alvotix.FreeManPlan.Communicator
                     //Spara intill message pool ändra data returnera false
                     addToPool(12, this.login, this.pwd, this.CustomerId.ToString(), "" + webUserId + "", "" + webReqId + "", "", "", "", "", "", "", "", "", "", "");
                     ret = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     result.res = 1355;
                 }
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -397,7 +397,7 @@ namespace se.alvotix.FreeManPlan.Communicator
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -462,16 +462,16 @@ namespace se.alvotix.FreeManPlan.Communicator
                         // deletes for requirements already on the web are not stored for replay.
                         // p15 carries the local ReqId so the replay can write the new web id back
                         // onto it.
-                        addToPool(10, this.login, this.pwd,this.CustomerId.ToString(), oEvent.FromTime.ToString(), oReq.WebTypeOfReqId.ToString(), oReq.FromTime.ToString(), oReq.ToTime.ToString(), "2", "0", oReq.Description + " " + oEvent.Description, oReq.NoOfReq.ToString(), oEvent.EventName, updType.ToString(), ReqId.ToString(), "");
+                        addToPool(10, this.login, this.pwd,this.CustomerId.ToString(), oReq.WebReqId.ToString(), oEvent.FromTime.ToString(), oReq.WebTypeOfReqId.ToString(), oReq.FromTime.ToString(), oReq.ToTime.ToString(), "2", "0", oReq.Description + " " + oEvent.Description, oReq.NoOfReq.ToString(), oEvent.EventName, ((int)updType).ToString(), ReqId.ToString());
                     }
                     ret = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     result.res = 1354;
                 }
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -527,7 +527,7 @@ namespace se.alvotix.FreeManPlan.Communicator
                         // succeeded.
                         localhost.UpdateType updType = localhost.UpdateType.Delete;
 
-                        this.editRequirementOnWeb(CompanyId, EventId, webReqId, ref result, updType);
+                        this.editRequirementOnWeb(CompanyId, EventId, Convert.ToInt32(dr["ReqId"]), ref result, updType);
                     }
                     ret = true;
                 }
@@ -542,13 +542,13 @@ namespace se.alvotix.FreeManPlan.Communicator
                         addToPool(11, this.login, this.pwd, this.CustomerId.ToString(), webReqId.ToString(), "", "", "", "", "", "", "", "", "", "", "");
                     }
                     ret = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     result.res = 1356;
                 }
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -589,7 +589,7 @@ namespace se.alvotix.FreeManPlan.Communicator
                 else
                 {
                     result.retStatus = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     result.res = 1367;
                 }
             }
@@ -597,7 +597,7 @@ namespace se.alvotix.FreeManPlan.Communicator
             {
                 result.retStatus = false;
                 ret = false;
-                result.err = ErrorType.userError;
+                result.err = ErrorType.Varning;
                 // Code 1215 means no credentials were found; 1367 above means credentials exist
                 // but the ping failed.
                 result.res = 1215;
@@ -710,7 +710,7 @@ namespace se.alvotix.FreeManPlan.Communicator
                         // ret is overwritten per unsynced type, so the final value reflects the
                         // last type that needed pushing.
                         ret = false;
-                        result.err = ErrorType.userError;
+                        result.err = ErrorType.Varning;
                         result.res = 1360;
                     }
                 }                
@@ -793,13 +793,13 @@ namespace se.alvotix.FreeManPlan.Communicator
                     addToPool(16, this.login, this.pwd, this.CustomerId.ToString(), user.FirstName, user.LastName, user.TelNo, user.MobilNo, user.PostalAddress, user.PostalCode, user.Street, user.Email, user.PersonalId, "" + user.UserId + "", "", "");
 
                     ret = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     result.res = 1361;
                 }
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -858,13 +858,13 @@ namespace se.alvotix.FreeManPlan.Communicator
                 else
                 {
                     ret = false;
-                    result.err = ErrorType.userError;
+                    result.err = ErrorType.Varning;
                     result.res = 1361;
                 }
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -910,7 +910,7 @@ namespace se.alvotix.FreeManPlan.Communicator
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -966,7 +966,7 @@ namespace se.alvotix.FreeManPlan.Communicator
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -1108,7 +1108,7 @@ namespace se.alvotix.FreeManPlan.Communicator
                         {
                             case 10: { //edit req (connected to event)
                                     clReq oReq = new clReq();
-                                    int webColId = ws.editRequirement(p1.ToString(), p2.ToString(), p3.ToString(), Convert.ToInt32(p4), Convert.ToDateTime(p5), Convert.ToInt32(p6), Convert.ToDateTime(p7), Convert.ToDateTime(p8), Convert.ToInt32(p9), Convert.ToInt32(p10), p11.ToString(), Convert.ToInt32(p12), p13.ToString(), ref this.res, (localhost.UpdateType)Convert.ToInt32(p14));
+                                    int webColId = ws.editRequirement(p1.ToString(), p2.ToString(), p3.ToString(), Convert.ToInt32(p4), Convert.ToDateTime(p5), Convert.ToInt32(p6), Convert.ToDateTime(p7), Convert.ToDateTime(p8), Convert.ToInt32(p9), Convert.ToInt32(p10), p11.ToString(), Convert.ToInt32(p12), p13.ToString(), ref this.res, updType = (localhost.UpdateType)Convert.ToInt32(p14));
 
                                     // The local requirement is reloaded from the id saved in p15
                                     // at queuing time.
@@ -1256,7 +1256,7 @@ namespace se.alvotix.FreeManPlan.Communicator
                 {
                     if (logindata)
                     {
-                        ws.deleteSpellForPeriod(this.login, this.pwd, this.CustomerId.ToString(), From, To, webUserId, ref this.res);
+                        ret = ws.deleteSpellForPeriod(this.login, this.pwd, this.CustomerId.ToString(), From, To, webUserId, ref this.res);
                         if (!ret)
                         {
                             return false;
@@ -1266,7 +1266,7 @@ namespace se.alvotix.FreeManPlan.Communicator
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;
@@ -1315,7 +1315,7 @@ namespace se.alvotix.FreeManPlan.Communicator
             }
             catch (Exception e)
             {
-                result.err = ErrorType.appError;
+                result.err = ErrorType.Exception;
                 result.msg = e.Message;
                 result.res = 0;
                 ret = false;

@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using clAlvoTix;
-using clManPlan;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using se.alvotix.FreeManPlan.Data;
 using System.Collections;
 using System.Net.Security;
 
@@ -318,7 +317,7 @@ namespace se.alvotix.FreeManPlan
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.dailyCalendar1.BackColor = System.Drawing.SystemColors.Control;
-            this.dailyCalendar1.IdType = se.alvotix.FreeManPlan.ManPlanType.Unknown;
+            this.dailyCalendar1.IdType = se.alvotix.FreeManPlan.ManPlanType.Company;
             this.dailyCalendar1.Location = new System.Drawing.Point(0, 0);
             this.dailyCalendar1.Name = "dailyCalendar1";
             this.dailyCalendar1.NormalSpellTimeFrom = "";
@@ -348,7 +347,7 @@ namespace se.alvotix.FreeManPlan
             this.monthlyCalendar1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.monthlyCalendar1.IdType = se.alvotix.FreeManPlan.ManPlanType.Unknown;
+            this.monthlyCalendar1.IdType = se.alvotix.FreeManPlan.ManPlanType.Company;
             this.monthlyCalendar1.Location = new System.Drawing.Point(0, 0);
             this.monthlyCalendar1.Name = "monthlyCalendar1";
             this.monthlyCalendar1.NormalSpellTimeFrom = "";
@@ -378,7 +377,7 @@ namespace se.alvotix.FreeManPlan
             this.weeklyCalendar1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.weeklyCalendar1.IdType = se.alvotix.FreeManPlan.ManPlanType.Unknown;
+            this.weeklyCalendar1.IdType = se.alvotix.FreeManPlan.ManPlanType.Company;
             this.weeklyCalendar1.Location = new System.Drawing.Point(0, 0);
             this.weeklyCalendar1.Name = "weeklyCalendar1";
             this.weeklyCalendar1.NormalSpellTimeFrom = "";

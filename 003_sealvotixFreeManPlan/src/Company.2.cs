@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Resources;
 using se.alvotix.FreeManPlan.UserControls;
 
-using SqlCommunicator;
 
 namespace se.alvotix.FreeManPlan
 {
@@ -263,18 +262,18 @@ namespace se.alvotix.FreeManPlan
                     // the tree.
                     switch (node.nodeType)
                     {
-                        case ManPlanType.cCompany:
+                        case ManPlanType.Company:
                             bRemoved = ucCompany1.delCompany(node.comId);
                             break;
-                        case ManPlanType.cEmployee:
+                        case ManPlanType.ManPlanUser:
                             bRemoved = ucEmployee1.delEmployee(node.comId, node.userId);
                             break;
-                        case ManPlanType.cResourses:
+                        case ManPlanType.Resource:
                             bRemoved = ucResourses1.delResourses(node.resId, node.comId);
                             break;
-                        case ManPlanType.cCalender:
+                        case ManPlanType.ResourceGroup:
                             break;
-                        case ManPlanType.cEvent:
+                        case ManPlanType.Organisation:
                             break;
                     }
 
@@ -306,7 +305,7 @@ namespace se.alvotix.FreeManPlan
                 // A new resource is started only when the active node is a calendar node. For any
                 // other node, clearForm has already hidden every panel, so the form is left empty.
                 ManPlanType nodeType = activeNodeInfo.nodeType;
-                if (nodeType == ManPlanType.cCalender)
+                if (nodeType == ManPlanType.ResourceGroup)
                 {
                     ShowCalendar.Enabled = true;
                     ShowProperties.Enabled = false;

@@ -12,7 +12,6 @@ using System.Drawing.Imaging;
 using System.Data.SqlClient;
 using System.Net.Sockets;
 
-using se.alvotix.FreeManPlan.clManPlanClass;
 
 #endregion
 
@@ -119,7 +118,7 @@ namespace se.alvotix.FreeManPlan
 
                     #region Calendar view stuff
 
-                    if (frmSettings.CalenderPeriodView == CalenderPeriod.CalenderWeekView && frmSettings.CalendarViewType == CalendarView.CalendarView)
+                    if (frmSettings.CalenderPeriodView == CalenderPeriod.Week && frmSettings.CalendarViewType == CalendarView.Calendar)
                     {
                         // Change visible buttons 
                         showDay.Enabled = true;
@@ -147,7 +146,7 @@ namespace se.alvotix.FreeManPlan
 
                     }
 
-                    if (frmSettings.CalenderPeriodView == CalenderPeriod.CalenderMonthView && frmSettings.CalendarViewType == CalendarView.CalendarView)
+                    if (frmSettings.CalenderPeriodView == CalenderPeriod.Month && frmSettings.CalendarViewType == CalendarView.Calendar)
                     {
                         // Change visible buttons 
                         showDay.Enabled = true;
@@ -176,7 +175,7 @@ namespace se.alvotix.FreeManPlan
 
                     }
 
-                    if (frmSettings.CalenderPeriodView == CalenderPeriod.CalenderDayView && frmSettings.CalendarViewType == CalendarView.CalendarView)
+                    if (frmSettings.CalenderPeriodView == CalenderPeriod.Day && frmSettings.CalendarViewType == CalendarView.Calendar)
                     {
                         // Change visible buttons 
                         showDay.Enabled = false;
@@ -282,7 +281,7 @@ namespace se.alvotix.FreeManPlan
 
                             ucCompany1.getCompany(activeNodeInfo.comId);
 
-                            if (frmSettings.CalendarViewType != CalendarView.CalendarDataGrid)
+                            if (frmSettings.CalendarViewType != CalendarView.Properties)
                             {
                                 clSpells tmpSpells = new clSpells();
                                 ArrayList aSpells = new ArrayList();
@@ -390,16 +389,16 @@ namespace se.alvotix.FreeManPlan
 
                             switch (frmSettings.CalenderPeriodView)
                             {
-                                case CalenderPeriod.CalenderWeekView:
+                                case CalenderPeriod.Week:
                                     weeklyCalendar1.ObjId = activeNodeInfo.comId;
                                     weeklyCalendar1.IdType = ManPlanType.Company;
                                     break;
 
-                                case CalenderPeriod.CalenderMonthView:
+                                case CalenderPeriod.Month:
                                     monthlyCalendar1.ObjId = activeNodeInfo.comId;
                                     monthlyCalendar1.IdType = ManPlanType.Company;
                                     break;
-                                case CalenderPeriod.CalenderDayView:
+                                case CalenderPeriod.Day:
                                     dailyCalendar1.ObjId = activeNodeInfo.comId;
                                     dailyCalendar1.IdType = ManPlanType.Company;
                                     break;
@@ -407,7 +406,7 @@ namespace se.alvotix.FreeManPlan
                             }
                             #endregion
 
-                            if (frmSettings.CalendarViewType == CalendarView.CalendarDataGrid)
+                            if (frmSettings.CalendarViewType == CalendarView.Properties)
                             {
                                 ucCompany1.Visible = true;
                                 weeklyCalendar1.Visible = false;
@@ -419,7 +418,7 @@ namespace se.alvotix.FreeManPlan
 
                                 #region  Select all rows in the range and the company. Get resource and user
 
-                                if (frmSettings.FilterCalendarView == FilterType.FilterSpells)
+                                if (frmSettings.FilterCalendarView == FilterType.Spell)
                                 {
                                     showEvent.Enabled = true;
                                     showSpell.Enabled = false;
@@ -462,14 +461,14 @@ namespace se.alvotix.FreeManPlan
                                     // the end.
                                     switch (frmSettings.CalenderPeriodView)
                                     {
-                                        case CalenderPeriod.CalenderWeekView:
+                                        case CalenderPeriod.Week:
                                             weeklyCalendar1.Spell.Clear();
                                             break;
 
-                                        case CalenderPeriod.CalenderMonthView:
+                                        case CalenderPeriod.Month:
                                             monthlyCalendar1.Spell.Clear();
                                             break;
-                                        case CalenderPeriod.CalenderDayView:
+                                        case CalenderPeriod.Day:
                                             dailyCalendar1.Spell.Clear();
                                             break;
 
@@ -493,7 +492,7 @@ namespace se.alvotix.FreeManPlan
                                             tmpSpell.CustId = (int)tmpRow["CustId"];
                                             tmpSpell.PeriodId = (int)tmpRow["PeriodId"];
                                             tmpSpell.TypeOfReqId = (int)tmpRow["TypeOfReqId"];
-                                            tmpSpell.Status = SpellStatus.Fixed;
+                                            tmpSpell.Status = SpellStatus.Unchanged;
                                             tmpSpell.Comment = tmpRow["Comment"].ToString();
                                             tmpSpell.Customer = tmpRow["CompanyName"].ToString();
                                             tmpSpell.Break1FromTime = tmpRow["Break1FromTime"].ToString();
@@ -514,18 +513,18 @@ namespace se.alvotix.FreeManPlan
                                                 // For a spell with both a resource and a person, the
                                                 // resource name is the spell title and the person is
                                                 // kept as ResourseName.
-                                                tmpSpell.MpType = ManPlanType.ResEmp;
+                                                tmpSpell.MpType = ManPlanType.Bound;
                                                 tmpSpell.ResourseName = tmpRow["FirstName"].ToString().Trim() + " " + tmpRow["LastName"].ToString().Trim();
                                                 tmpSpell.SpellName = tmpRow["ResName"].ToString().Trim();
                                             }
                                             else if (tmpSpell.ResId > 0 && tmpSpell.EmpId == 0)
                                             {
-                                                tmpSpell.MpType = ManPlanType.Res;
+                                                tmpSpell.MpType = ManPlanType.Resource;
                                                 tmpSpell.SpellName = tmpRow["ResName"].ToString().Trim();
                                             }
                                             else if (tmpSpell.ResId == 0 && tmpSpell.EmpId > 0)
                                             {
-                                                tmpSpell.MpType = ManPlanType.Emp;
+                                                tmpSpell.MpType = ManPlanType.ManPlanUser;
                                                 tmpSpell.SpellName = tmpRow["FirstName"].ToString().Trim() + " " + tmpRow["LastName"].ToString().Trim();
                                             }
 
@@ -551,14 +550,14 @@ namespace se.alvotix.FreeManPlan
 
                                             switch (frmSettings.CalenderPeriodView)
                                             {
-                                                case CalenderPeriod.CalenderWeekView:
+                                                case CalenderPeriod.Week:
                                                     weeklyCalendar1.Spell.Add(tmpSpell);
                                                     break;
 
-                                                case CalenderPeriod.CalenderMonthView:
+                                                case CalenderPeriod.Month:
                                                     monthlyCalendar1.Spell.Add(tmpSpell);
                                                     break;
-                                                case CalenderPeriod.CalenderDayView:
+                                                case CalenderPeriod.Day:
                                                     dailyCalendar1.Spell.Add(tmpSpell);
                                                     break;
 
@@ -589,15 +588,15 @@ namespace se.alvotix.FreeManPlan
                                             tmpSpell.TmpId = i++;
                                             switch (frmSettings.CalenderPeriodView)
                                             {
-                                                case CalenderPeriod.CalenderWeekView:
+                                                case CalenderPeriod.Week:
                                                     weeklyCalendar1.Spell.Add(tmpSpell);
                                                     break;
 
-                                                case CalenderPeriod.CalenderMonthView:
+                                                case CalenderPeriod.Month:
                                                     monthlyCalendar1.Spell.Add(tmpSpell);
                                                     break;
 
-                                                case CalenderPeriod.CalenderDayView:
+                                                case CalenderPeriod.Day:
                                                     dailyCalendar1.Spell.Add(tmpSpell);
                                                     break;
                                             }
@@ -641,17 +640,17 @@ Customers.CustId = Event.CustomerId " +
                                             tmpSpell.ComId = (int)tmpRow["CompanyId"];
                                             // For event rows, ResId holds the EventId and Id is
                                             // the EventId too. Code that reads these spells has to
-                                            // tell them apart by SpellType.EventSpell.
+                                            // tell them apart by SpellType.Event.
                                             tmpSpell.ResId = (int)tmpRow["EventId"];
                                             tmpSpell.EmpId = (int)tmpRow["UserId"];
                                             tmpSpell.CustId = (int)tmpRow["CustId"];
-                                            tmpSpell.Status = SpellStatus.Fixed;
+                                            tmpSpell.Status = SpellStatus.Unchanged;
                                             tmpSpell.Comment = tmpRow["Description"].ToString();
                                             tmpSpell.Customer = tmpRow["CompanyName"].ToString();
                                             tmpSpell.Created = (DateTime)tmpRow["Created"];
                                             tmpSpell.Updated = (DateTime)tmpRow["Updated"];
-                                            tmpSpell.SpellType = SpellType.EventSpell;
-                                            tmpSpell.MpType = ManPlanType.Emp;
+                                            tmpSpell.SpellType = SpellType.Event;
+                                            tmpSpell.MpType = ManPlanType.ManPlanUser;
                                             tmpSpell.SpellName = tmpRow["FirstName"].ToString().Trim() + " " + tmpRow["LastName"].ToString().Trim();
 
                                             string cheme = tmpRow["ChemeColor"].ToString();
@@ -664,16 +663,16 @@ Customers.CustId = Event.CustomerId " +
 
                                             switch (frmSettings.CalenderPeriodView)
                                             {
-                                                case CalenderPeriod.CalenderWeekView:
+                                                case CalenderPeriod.Week:
 
                                                     weeklyCalendar1.Spell.Add(tmpSpell);
                                                     break;
 
-                                                case CalenderPeriod.CalenderMonthView:
+                                                case CalenderPeriod.Month:
 
                                                     monthlyCalendar1.Spell.Add(tmpSpell);
                                                     break;
-                                                case CalenderPeriod.CalenderDayView:
+                                                case CalenderPeriod.Day:
 
                                                     dailyCalendar1.Spell.Add(tmpSpell);
                                                     break;
@@ -707,14 +706,14 @@ Customers ON Event.CustomerId = Customers.CustId " +
                                     rcnt = MyDataAdapter.Fill(mySet, "Event");
                                     switch (frmSettings.CalenderPeriodView)
                                     {
-                                        case CalenderPeriod.CalenderWeekView:
+                                        case CalenderPeriod.Week:
                                             weeklyCalendar1.Spell.Clear();
                                             break;
 
-                                        case CalenderPeriod.CalenderMonthView:
+                                        case CalenderPeriod.Month:
                                             monthlyCalendar1.Spell.Clear();
                                             break;
-                                        case CalenderPeriod.CalenderDayView:
+                                        case CalenderPeriod.Day:
                                             dailyCalendar1.Spell.Clear();
                                             break;
 
@@ -729,12 +728,12 @@ Customers ON Event.CustomerId = Customers.CustId " +
                                             tmpSpell.ToTime = (DateTime)tmpRow["ToTime"];
                                             tmpSpell.ComId = (int)tmpRow["CompanyId"];
                                             tmpSpell.CustId = (int)tmpRow["CustomerId"];
-                                            tmpSpell.Status = SpellStatus.Fixed;
+                                            tmpSpell.Status = SpellStatus.Unchanged;
                                             tmpSpell.Comment = tmpRow["Description"].ToString();
                                             tmpSpell.Customer = tmpRow["CompanyName"].ToString();
                                             tmpSpell.Created = (DateTime)tmpRow["Created"];
                                             tmpSpell.Updated = (DateTime)tmpRow["Updated"];
-                                            tmpSpell.SpellType = SpellType.EventSpell;
+                                            tmpSpell.SpellType = SpellType.Event;
                                             tmpSpell.SpellName = tmpRow["Name"].ToString();
                                             tmpSpell.MpType = ManPlanType.Company;
                                             string cheme = tmpRow["EventColor"].ToString();
@@ -752,16 +751,16 @@ Customers ON Event.CustomerId = Customers.CustId " +
 
                                             switch (frmSettings.CalenderPeriodView)
                                             {
-                                                case CalenderPeriod.CalenderWeekView:
+                                                case CalenderPeriod.Week:
 
                                                     weeklyCalendar1.Spell.Add(tmpSpell);
                                                     break;
 
-                                                case CalenderPeriod.CalenderMonthView:
+                                                case CalenderPeriod.Month:
 
                                                     monthlyCalendar1.Spell.Add(tmpSpell);
                                                     break;
-                                                case CalenderPeriod.CalenderDayView:
+                                                case CalenderPeriod.Day:
 
                                                     dailyCalendar1.Spell.Add(tmpSpell);
                                                     break;
@@ -777,16 +776,16 @@ Customers ON Event.CustomerId = Customers.CustId " +
                                 // been built. IdType keeps the node type set earlier.
                                 switch (frmSettings.CalenderPeriodView)
                                 {
-                                    case CalenderPeriod.CalenderWeekView:
+                                    case CalenderPeriod.Week:
                                         weeklyCalendar1.ObjId = 0;
                                         weeklyCalendar1.fillCal();
                                         break;
 
-                                    case CalenderPeriod.CalenderMonthView:
+                                    case CalenderPeriod.Month:
                                         monthlyCalendar1.ObjId = 0;
                                         monthlyCalendar1.fillCal();
                                         break;
-                                    case CalenderPeriod.CalenderDayView:
+                                    case CalenderPeriod.Day:
                                         dailyCalendar1.ObjId = 0;
                                         dailyCalendar1.fillCal();
                                         break;
@@ -800,7 +799,7 @@ Customers ON Event.CustomerId = Customers.CustId " +
                         #region Time for a employee
                         // For an employee, new spells and repeatable spells are allowed but events
                         // are not.
-                        case ManPlanType.Emp:
+                        case ManPlanType.ManPlanUser:
                             #region Enabled Context menu
                             contextMenuNodes.Items[0].Enabled = true;
                             contextMenuNodes.Items[1].Enabled = true;
@@ -837,7 +836,7 @@ Customers ON Event.CustomerId = Customers.CustId " +
 
 
 
-                            if (frmSettings.CalendarViewType != CalendarView.CalendarDataGrid)
+                            if (frmSettings.CalendarViewType != CalendarView.Properties)
                             {
                                 clSpells tmpSpells = new clSpells();
                                 ArrayList aSpells = new ArrayList();
@@ -876,7 +875,7 @@ Customers ON Event.CustomerId = Customers.CustId " +
                             // method.
                             manPlanUserWorkingHourAWeek = ucEmployee1.WorkingHoursInAWeek;
 
-                            if (frmSettings.CalendarViewType == CalendarView.CalendarView)
+                            if (frmSettings.CalendarViewType == CalendarView.Calendar)
                             {
                                 spellMeter1.Visible = true;
                             }
@@ -947,24 +946,24 @@ Customers ON Event.CustomerId = Customers.CustId " +
                             switch (frmSettings.CalenderPeriodView)
                             {
 
-                                case CalenderPeriod.CalenderWeekView:
+                                case CalenderPeriod.Week:
                                     weeklyCalendar1.ObjId = activeNodeInfo.userId;
-                                    weeklyCalendar1.IdType = ManPlanType.Emp;
+                                    weeklyCalendar1.IdType = ManPlanType.ManPlanUser;
                                     break;
 
-                                case CalenderPeriod.CalenderMonthView:
+                                case CalenderPeriod.Month:
                                     monthlyCalendar1.ObjId = activeNodeInfo.userId;
-                                    monthlyCalendar1.IdType = ManPlanType.Emp;
+                                    monthlyCalendar1.IdType = ManPlanType.ManPlanUser;
                                     break;
-                                case CalenderPeriod.CalenderDayView:
+                                case CalenderPeriod.Day:
                                     dailyCalendar1.ObjId = activeNodeInfo.userId;
-                                    dailyCalendar1.IdType = ManPlanType.Emp;
+                                    dailyCalendar1.IdType = ManPlanType.ManPlanUser;
                                     break;
 
                             }
                             #endregion
 
-                            if (frmSettings.CalendarViewType == CalendarView.CalendarDataGrid)
+                            if (frmSettings.CalendarViewType == CalendarView.Properties)
                             {
                                 ucEmployee1.Visible = true;
                                 weeklyCalendar1.Visible = false;
@@ -997,14 +996,14 @@ Resourses ON Spells.ResId = Resourses.ResId " +
                                 rcnt = MyDataAdapter.Fill(mySet, "Res");
                                 switch (frmSettings.CalenderPeriodView)
                                 {
-                                    case CalenderPeriod.CalenderWeekView:
+                                    case CalenderPeriod.Week:
                                         weeklyCalendar1.Spell.Clear();
                                         break;
 
-                                    case CalenderPeriod.CalenderMonthView:
+                                    case CalenderPeriod.Month:
                                         monthlyCalendar1.Spell.Clear();
                                         break;
-                                    case CalenderPeriod.CalenderDayView:
+                                    case CalenderPeriod.Day:
                                         dailyCalendar1.Spell.Clear();
                                         break;
 
@@ -1018,7 +1017,7 @@ Resourses ON Spells.ResId = Resourses.ResId " +
                                         tmpSpell.SpellName = tmpRow["FirstName"].ToString().Trim() + " " + tmpRow["LastName"].ToString().Trim();
                                         tmpSpell.FromTime = (DateTime)tmpRow["FromTime"];
                                         tmpSpell.ToTime = (DateTime)tmpRow["ToTime"];
-                                        tmpSpell.Status = SpellStatus.Fixed;
+                                        tmpSpell.Status = SpellStatus.Unchanged;
                                         tmpSpell.ComId = (int)tmpRow["ComId"];
                                         tmpSpell.ResId = (int)tmpRow["ResId"];
                                         tmpSpell.EmpId = (int)tmpRow["EmpId"];
@@ -1029,15 +1028,15 @@ Resourses ON Spells.ResId = Resourses.ResId " +
                                         tmpSpell.Updated = (DateTime)tmpRow["Updated"];
                                         if (tmpSpell.ResId > 0 && tmpSpell.EmpId > 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.ResEmp;
+                                            tmpSpell.MpType = ManPlanType.Bound;
                                         }
                                         else if (tmpSpell.ResId > 0 && tmpSpell.EmpId == 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.Res;
+                                            tmpSpell.MpType = ManPlanType.Resource;
                                         }
                                         else if (tmpSpell.ResId == 0 && tmpSpell.EmpId > 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.Emp;
+                                            tmpSpell.MpType = ManPlanType.ManPlanUser;
                                         }
                                         tmpSpell.Comment = tmpRow["Comment"].ToString();
                                         tmpSpell.Customer = tmpRow["CompanyName"].ToString();
@@ -1074,17 +1073,17 @@ Resourses ON Spells.ResId = Resourses.ResId " +
 
                                         switch (frmSettings.CalenderPeriodView)
                                         {
-                                            case CalenderPeriod.CalenderWeekView:
+                                            case CalenderPeriod.Week:
 
                                                 weeklyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderMonthView:
+                                            case CalenderPeriod.Month:
 
                                                 monthlyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderDayView:
+                                            case CalenderPeriod.Day:
 
                                                 dailyCalendar1.Spell.Add(tmpSpell);
                                                 break;
@@ -1113,17 +1112,17 @@ Resourses ON Spells.ResId = Resourses.ResId " +
 
                                         switch (frmSettings.CalenderPeriodView)
                                         {
-                                            case CalenderPeriod.CalenderWeekView:
+                                            case CalenderPeriod.Week:
 
                                                 weeklyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderMonthView:
+                                            case CalenderPeriod.Month:
 
                                                 monthlyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderDayView:
+                                            case CalenderPeriod.Day:
 
                                                 dailyCalendar1.Spell.Add(tmpSpell);
                                                 break;
@@ -1161,13 +1160,13 @@ Customers.CustId = Event.CustomerId " +
                                         tmpSpell.ResId = (int)tmpRow["EventId"];
                                         tmpSpell.EmpId = (int)tmpRow["UserId"];
                                         tmpSpell.CustId = (int)tmpRow["CustId"];
-                                        tmpSpell.Status = SpellStatus.Fixed;
+                                        tmpSpell.Status = SpellStatus.Unchanged;
                                         tmpSpell.Comment = tmpRow["Description"].ToString();
                                         tmpSpell.Customer = tmpRow["CompanyName"].ToString();
                                         tmpSpell.Created = (DateTime)tmpRow["Created"];
                                         tmpSpell.Updated = (DateTime)tmpRow["Updated"];
-                                        tmpSpell.SpellType = SpellType.EventSpell;
-                                        tmpSpell.MpType = ManPlanType.Emp;
+                                        tmpSpell.SpellType = SpellType.Event;
+                                        tmpSpell.MpType = ManPlanType.ManPlanUser;
                                         tmpSpell.SpellName = tmpRow["FirstName"].ToString().Trim() + " " + tmpRow["LastName"].ToString().Trim();
 
                                         string cheme = tmpRow["ChemeColor"].ToString();
@@ -1181,15 +1180,15 @@ Customers.CustId = Event.CustomerId " +
                                         // These are three separate ifs rather than a switch. They
                                         // have the same effect here because only one view value
                                         // can match.
-                                        if (frmSettings.CalenderPeriodView == CalenderPeriod.CalenderWeekView)
+                                        if (frmSettings.CalenderPeriodView == CalenderPeriod.Week)
                                         {
                                             weeklyCalendar1.Spell.Add(tmpSpell);
                                         }
-                                        if (frmSettings.CalenderPeriodView == CalenderPeriod.CalenderMonthView)
+                                        if (frmSettings.CalenderPeriodView == CalenderPeriod.Month)
                                         {
                                             monthlyCalendar1.Spell.Add(tmpSpell);
                                         }
-                                        if (frmSettings.CalenderPeriodView == CalenderPeriod.CalenderDayView)
+                                        if (frmSettings.CalenderPeriodView == CalenderPeriod.Day)
                                         {
                                             dailyCalendar1.Spell.Add(tmpSpell);
                                         }
@@ -1202,16 +1201,16 @@ Customers.CustId = Event.CustomerId " +
 
                                 switch (frmSettings.CalenderPeriodView)
                                 {
-                                    case CalenderPeriod.CalenderWeekView:
+                                    case CalenderPeriod.Week:
                                         weeklyCalendar1.ObjId = 0;
                                         weeklyCalendar1.fillCal();
                                         break;
 
-                                    case CalenderPeriod.CalenderMonthView:
+                                    case CalenderPeriod.Month:
                                         monthlyCalendar1.ObjId = 0;
                                         monthlyCalendar1.fillCal();
                                         break;
-                                    case CalenderPeriod.CalenderDayView:
+                                    case CalenderPeriod.Day:
                                         dailyCalendar1.ObjId = 0;
                                         dailyCalendar1.fillCal();
                                         break;
@@ -1226,7 +1225,7 @@ Customers.CustId = Event.CustomerId " +
                         // For a resource, spells are matched on Spells.ResId. Resourses.ChemeColor
                         // is selected as ResColor, so a spell with a person uses that person's
                         // colour and otherwise the resource colour.
-                        case ManPlanType.Res:
+                        case ManPlanType.Resource:
 
                             #region Enabled menu
                             contextMenuNodes.Items[0].Enabled = true;
@@ -1276,24 +1275,24 @@ Customers.CustId = Event.CustomerId " +
 
                             switch (frmSettings.CalenderPeriodView)
                             {
-                                case CalenderPeriod.CalenderWeekView:
+                                case CalenderPeriod.Week:
                                     weeklyCalendar1.ObjId = activeNodeInfo.resId;
-                                    weeklyCalendar1.IdType = ManPlanType.Res;
+                                    weeklyCalendar1.IdType = ManPlanType.Resource;
                                     break;
 
-                                case CalenderPeriod.CalenderMonthView:
+                                case CalenderPeriod.Month:
                                     monthlyCalendar1.ObjId = activeNodeInfo.resId;
-                                    monthlyCalendar1.IdType = ManPlanType.Res;
+                                    monthlyCalendar1.IdType = ManPlanType.Resource;
                                     break;
-                                case CalenderPeriod.CalenderDayView:
+                                case CalenderPeriod.Day:
                                     dailyCalendar1.ObjId = activeNodeInfo.resId;
-                                    dailyCalendar1.IdType = ManPlanType.Res;
+                                    dailyCalendar1.IdType = ManPlanType.Resource;
                                     break;
 
                             }
                             #endregion	                
 
-                            if (frmSettings.CalendarViewType != CalendarView.CalendarDataGrid)
+                            if (frmSettings.CalendarViewType != CalendarView.Properties)
                             {
                                 clSpells tmpSpells = new clSpells();
                                 ArrayList aSpells = new ArrayList();
@@ -1321,7 +1320,7 @@ Customers.CustId = Event.CustomerId " +
                                 dgShowSpells.Sort(tmpCol, ListSortDirection.Ascending);
                             }
 
-                            if (frmSettings.CalendarViewType == CalendarView.CalendarDataGrid)
+                            if (frmSettings.CalendarViewType == CalendarView.Properties)
                             {
 
                                 ucResourses1.Visible = true;
@@ -1352,14 +1351,14 @@ Customers.CustId = Event.CustomerId " +
                                 rcnt = MyDataAdapter.Fill(mySet, "Res");
                                 switch (frmSettings.CalenderPeriodView)
                                 {
-                                    case CalenderPeriod.CalenderWeekView:
+                                    case CalenderPeriod.Week:
                                         weeklyCalendar1.Spell.Clear();
                                         break;
 
-                                    case CalenderPeriod.CalenderMonthView:
+                                    case CalenderPeriod.Month:
                                         monthlyCalendar1.Spell.Clear();
                                         break;
-                                    case CalenderPeriod.CalenderDayView:
+                                    case CalenderPeriod.Day:
                                         dailyCalendar1.Spell.Clear();
                                         break;
 
@@ -1385,7 +1384,7 @@ Customers.CustId = Event.CustomerId " +
                                         }
                                         tmpSpell.FromTime = (DateTime)tmpRow["FromTime"];
                                         tmpSpell.ToTime = (DateTime)tmpRow["ToTime"];
-                                        tmpSpell.Status = SpellStatus.Fixed;
+                                        tmpSpell.Status = SpellStatus.Unchanged;
                                         tmpSpell.ComId = (int)tmpRow["ComId"];
                                         tmpSpell.ResId = (int)tmpRow["ResId"];
                                         tmpSpell.EmpId = (int)tmpRow["EmpId"];
@@ -1396,15 +1395,15 @@ Customers.CustId = Event.CustomerId " +
                                         tmpSpell.Updated = (DateTime)tmpRow["Updated"];
                                         if (tmpSpell.ResId > 0 && tmpSpell.EmpId > 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.ResEmp;
+                                            tmpSpell.MpType = ManPlanType.Bound;
                                         }
                                         else if (tmpSpell.ResId > 0 && tmpSpell.EmpId == 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.Res;
+                                            tmpSpell.MpType = ManPlanType.Resource;
                                         }
                                         else if (tmpSpell.ResId == 0 && tmpSpell.EmpId > 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.Emp;
+                                            tmpSpell.MpType = ManPlanType.ManPlanUser;
                                         }
                                         tmpSpell.Comment = tmpRow["Comment"].ToString();
                                         tmpSpell.Customer = tmpRow["CompanyName"].ToString();
@@ -1432,16 +1431,16 @@ Customers.CustId = Event.CustomerId " +
 
                                         switch (frmSettings.CalenderPeriodView)
                                         {
-                                            case CalenderPeriod.CalenderWeekView:
+                                            case CalenderPeriod.Week:
 
                                                 weeklyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderMonthView:
+                                            case CalenderPeriod.Month:
 
                                                 monthlyCalendar1.Spell.Add(tmpSpell);
                                                 break;
-                                            case CalenderPeriod.CalenderDayView:
+                                            case CalenderPeriod.Day:
 
                                                 dailyCalendar1.Spell.Add(tmpSpell);
                                                 break;
@@ -1469,17 +1468,17 @@ Customers.CustId = Event.CustomerId " +
                                         tmpSpell.TmpId = i++;
                                         switch (frmSettings.CalenderPeriodView)
                                         {
-                                            case CalenderPeriod.CalenderWeekView:
+                                            case CalenderPeriod.Week:
 
                                                 weeklyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderMonthView:
+                                            case CalenderPeriod.Month:
 
                                                 monthlyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderDayView:
+                                            case CalenderPeriod.Day:
 
                                                 dailyCalendar1.Spell.Add(tmpSpell);
                                                 break;
@@ -1491,16 +1490,16 @@ Customers.CustId = Event.CustomerId " +
                                 #region Fill all CalenderDayViews with spells and allospellstring
                                 switch (frmSettings.CalenderPeriodView)
                                 {
-                                    case CalenderPeriod.CalenderWeekView:
+                                    case CalenderPeriod.Week:
                                         weeklyCalendar1.ObjId = 0;
                                         weeklyCalendar1.fillCal();
                                         break;
 
-                                    case CalenderPeriod.CalenderMonthView:
+                                    case CalenderPeriod.Month:
                                         monthlyCalendar1.ObjId = 0;
                                         monthlyCalendar1.fillCal();
                                         break;
-                                    case CalenderPeriod.CalenderDayView:
+                                    case CalenderPeriod.Day:
                                         dailyCalendar1.ObjId = 0;
                                         dailyCalendar1.fillCal();
                                         break;
@@ -1515,7 +1514,7 @@ Customers.CustId = Event.CustomerId " +
                         #region Time for resource groups
                         // A resource group loads every resource spell of the company (ResId > 0),
                         // keyed by comId rather than by a group id.
-                        case ManPlanType.ResGroup:
+                        case ManPlanType.ResourceGroup:
                             #region Enabled context menu
                             contextMenuNodes.Items[0].Enabled = false;
                             contextMenuNodes.Items[1].Enabled = true;
@@ -1545,21 +1544,21 @@ Customers.CustId = Event.CustomerId " +
                             // mode it is cleared again after the query.
                             switch (frmSettings.CalenderPeriodView)
                             {
-                                case CalenderPeriod.CalenderWeekView:
+                                case CalenderPeriod.Week:
                                     weeklyCalendar1.Spell.Clear();
                                     break;
 
-                                case CalenderPeriod.CalenderMonthView:
+                                case CalenderPeriod.Month:
                                     monthlyCalendar1.Spell.Clear();
                                     break;
-                                case CalenderPeriod.CalenderDayView:
+                                case CalenderPeriod.Day:
                                     dailyCalendar1.Spell.Clear();
                                     break;
 
                             }
                             #endregion
 
-                            if (frmSettings.CalendarViewType != CalendarView.CalendarDataGrid)
+                            if (frmSettings.CalendarViewType != CalendarView.Properties)
                             {
                                 clSpells tmpSpells = new clSpells();
                                 ArrayList aSpells = new ArrayList();
@@ -1587,7 +1586,7 @@ Customers.CustId = Event.CustomerId " +
                                 dgShowSpells.Sort(tmpCol, ListSortDirection.Ascending);
                             }
 
-                            if (frmSettings.CalendarViewType == CalendarView.CalendarDataGrid)
+                            if (frmSettings.CalendarViewType == CalendarView.Properties)
                             {
 
                                 ucResourses1.Visible = true;
@@ -1618,14 +1617,14 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
                                 rcnt = MyDataAdapter.Fill(mySet, "Res");
                                 switch (frmSettings.CalenderPeriodView)
                                 {
-                                    case CalenderPeriod.CalenderWeekView:
+                                    case CalenderPeriod.Week:
                                         weeklyCalendar1.Spell.Clear();
                                         break;
 
-                                    case CalenderPeriod.CalenderMonthView:
+                                    case CalenderPeriod.Month:
                                         monthlyCalendar1.Spell.Clear();
                                         break;
-                                    case CalenderPeriod.CalenderDayView:
+                                    case CalenderPeriod.Day:
                                         dailyCalendar1.Spell.Clear();
                                         break;
 
@@ -1648,7 +1647,7 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
                                         }
                                         tmpSpell.FromTime = (DateTime)tmpRow["FromTime"];
                                         tmpSpell.ToTime = (DateTime)tmpRow["ToTime"];
-                                        tmpSpell.Status = SpellStatus.Fixed;
+                                        tmpSpell.Status = SpellStatus.Unchanged;
                                         tmpSpell.ComId = (int)tmpRow["ComId"];
                                         tmpSpell.ResId = (int)tmpRow["ResId"];
                                         tmpSpell.EmpId = (int)tmpRow["EmpId"];
@@ -1659,15 +1658,15 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
                                         tmpSpell.Updated = (DateTime)tmpRow["Updated"];
                                         if (tmpSpell.ResId > 0 && tmpSpell.EmpId > 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.ResEmp;
+                                            tmpSpell.MpType = ManPlanType.Bound;
                                         }
                                         else if (tmpSpell.ResId > 0 && tmpSpell.EmpId == 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.Res;
+                                            tmpSpell.MpType = ManPlanType.Resource;
                                         }
                                         else if (tmpSpell.ResId == 0 && tmpSpell.EmpId > 0)
                                         {
-                                            tmpSpell.MpType = ManPlanType.Emp;
+                                            tmpSpell.MpType = ManPlanType.ManPlanUser;
                                         }
                                         tmpSpell.Comment = tmpRow["Comment"].ToString();
                                         tmpSpell.Customer = tmpRow["CompanyName"].ToString();
@@ -1697,16 +1696,16 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
 
                                         switch (frmSettings.CalenderPeriodView)
                                         {
-                                            case CalenderPeriod.CalenderWeekView:
+                                            case CalenderPeriod.Week:
 
                                                 weeklyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderMonthView:
+                                            case CalenderPeriod.Month:
 
                                                 monthlyCalendar1.Spell.Add(tmpSpell);
                                                 break;
-                                            case CalenderPeriod.CalenderDayView:
+                                            case CalenderPeriod.Day:
 
                                                 dailyCalendar1.Spell.Add(tmpSpell);
                                                 break;
@@ -1734,17 +1733,17 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
                                         tmpSpell.TmpId = i++;
                                         switch (frmSettings.CalenderPeriodView)
                                         {
-                                            case CalenderPeriod.CalenderWeekView:
+                                            case CalenderPeriod.Week:
 
                                                 weeklyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderMonthView:
+                                            case CalenderPeriod.Month:
 
                                                 monthlyCalendar1.Spell.Add(tmpSpell);
                                                 break;
 
-                                            case CalenderPeriod.CalenderDayView:
+                                            case CalenderPeriod.Day:
 
                                                 dailyCalendar1.Spell.Add(tmpSpell);
                                                 break;
@@ -1756,16 +1755,16 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
                                 #region Fill all CalenderDayViews with spells and allospellstring
                                 switch (frmSettings.CalenderPeriodView)
                                 {
-                                    case CalenderPeriod.CalenderWeekView:
+                                    case CalenderPeriod.Week:
                                         weeklyCalendar1.ObjId = 0;
                                         weeklyCalendar1.fillCal();
                                         break;
 
-                                    case CalenderPeriod.CalenderMonthView:
+                                    case CalenderPeriod.Month:
                                         monthlyCalendar1.ObjId = 0;
                                         monthlyCalendar1.fillCal();
                                         break;
-                                    case CalenderPeriod.CalenderDayView:
+                                    case CalenderPeriod.Day:
                                         dailyCalendar1.ObjId = 0;
                                         dailyCalendar1.fillCal();
                                         break;
@@ -1780,7 +1779,7 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
                         #region Time for the employee groups
                         // An employee group only enables its menu items and empties the calendar.
                         // No spells are loaded for it.
-                        case ManPlanType.EmpGroup:
+                        case ManPlanType.Organisation:
 
                             #region Enable context menu for EmployeeGroup
                             contextMenuNodes.Items[0].Enabled = false;
@@ -1808,14 +1807,14 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
 
                             switch (frmSettings.CalenderPeriodView)
                             {
-                                case CalenderPeriod.CalenderWeekView:
+                                case CalenderPeriod.Week:
                                     weeklyCalendar1.Spell.Clear();
                                     break;
 
-                                case CalenderPeriod.CalenderMonthView:
+                                case CalenderPeriod.Month:
                                     monthlyCalendar1.Spell.Clear();
                                     break;
-                                case CalenderPeriod.CalenderDayView:
+                                case CalenderPeriod.Day:
                                     dailyCalendar1.Spell.Clear();
                                     break;
 
@@ -1828,7 +1827,7 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
                     // This runs after the node-specific code. In calendar mode it hides all three
                     // detail controls and shows only the calendar for the current period,
                     // overriding the visibility set inside the cases.
-                    if (frmSettings.CalendarViewType == CalendarView.CalendarView)
+                    if (frmSettings.CalendarViewType == CalendarView.Calendar)
                     {
                         // This is overwritten by the switch just below for the month and day
                         // views.
@@ -1855,18 +1854,18 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
 
                         switch (frmSettings.CalenderPeriodView)
                         {
-                            case CalenderPeriod.CalenderWeekView:
+                            case CalenderPeriod.Week:
                                 weeklyCalendar1.Visible = true;
                                 monthlyCalendar1.Visible = false;
                                 dailyCalendar1.Visible = false;
                                 break;
 
-                            case CalenderPeriod.CalenderMonthView:
+                            case CalenderPeriod.Month:
                                 weeklyCalendar1.Visible = false;
                                 monthlyCalendar1.Visible = true;
                                 dailyCalendar1.Visible = false;
                                 break;
-                            case CalenderPeriod.CalenderDayView:
+                            case CalenderPeriod.Day:
                                 weeklyCalendar1.Visible = false;
                                 monthlyCalendar1.Visible = false;
                                 dailyCalendar1.Visible = true;

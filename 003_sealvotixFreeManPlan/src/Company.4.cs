@@ -74,13 +74,13 @@ namespace se.alvotix.FreeManPlan
                 // Kolla om du har droppat en spell över ett spell
                 foreach (clSpell li in weeklyCalendar1.Spell)
                 {
-                    if (li.Status != SpellStatus.SPELL_DELETED)
+                    if (li.Status != SpellStatus.Deleted)
                     {
                         RectangleF rectSpell = new RectangleF(li.Pos, li.Size);
                         if (rectSpell.Contains(tpControl))
                         {
                             // A time slot shift receives the selected employee in EmpId.
-                            if (li.MpType == ManPlanType.PLAN_TIME && activeNodeInfo.nodeType == ManPlanType.PLAN_EMP)
+                            if (li.MpType == ManPlanType.Resource && activeNodeInfo.nodeType == ManPlanType.ManPlanUser)
                             {
                                 DialogResult dialogResult = MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + li.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo);
                                 if (dialogResult == DialogResult.Yes)
@@ -104,7 +104,7 @@ namespace se.alvotix.FreeManPlan
 
                             // An employee shift receives the selected time slot's resource in
                             // ResId.
-                            if (li.MpType == ManPlanType.PLAN_EMP && activeNodeInfo.nodeType == ManPlanType.PLAN_TIME)
+                            if (li.MpType == ManPlanType.ManPlanUser && activeNodeInfo.nodeType == ManPlanType.Resource)
                             {
                                 DialogResult dialogResult = MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + li.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo);
                                 if (dialogResult == DialogResult.Yes)
@@ -214,7 +214,7 @@ namespace se.alvotix.FreeManPlan
                 }
 
                 int hourEnd = 0, minutesEnd = 0;
-                if (frmSettings.DragAndDropSpellType == DragAndDropType.FIXEDTIME)
+                if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
                 {
                     // FIXEDTIME keeps the template's length but starts at the drop point. Only the
                     // Hours and Minutes parts of the span are used, so a span of 24 hours or more
@@ -258,7 +258,7 @@ namespace se.alvotix.FreeManPlan
                 string footDate = "";
                 // SELECTEDTIMETYPE ignores the drop's hour and minute and takes the template's own
                 // from and to times. Only the day column comes from the drop position.
-                if (frmSettings.DragAndDropSpellType == DragAndDropType.SELECTEDTIMETYPE)
+                if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
                 {
                     hourString = done.Hour.ToString();
                     minutesString = done.Minute.ToString();
@@ -331,7 +331,7 @@ namespace se.alvotix.FreeManPlan
 
                 switch (activeNodeInfo.nodeType)
                 {
-                    case ManPlanType.PLAN_EMP:
+                    case ManPlanType.ManPlanUser:
                         myCommand2.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellId,@comId,@resId,@empId,'0','0','0',@datefrom,@dateto,@break1From,@break2From,@break3From,@break4From,@break1To,@break2To,@break3To,@break4To,@created,@updated)";
                         myCommand2.Parameters.AddWithValue("@spellId", "" + createID);
                         myCommand2.Parameters.AddWithValue("@comId", "" + activeNodeInfo.comId);
@@ -350,7 +350,7 @@ namespace se.alvotix.FreeManPlan
                         myCommand2.Parameters.Add("@created", SqlDbType.DateTime).Value = DateTime.Now;
                         myCommand2.Parameters.Add("@updated", SqlDbType.DateTime).Value = DateTime.Now;
                         break;
-                    case ManPlanType.PLAN_TIME:
+                    case ManPlanType.Resource:
                         // Time slot shifts are stored with empty break columns. Only employee
                         // shifts copy the template's four breaks.
                         myCommand2.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellId,@comId,@resId,@empId,'0','0','0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
@@ -363,7 +363,7 @@ namespace se.alvotix.FreeManPlan
                         myCommand2.Parameters.Add("@created", SqlDbType.DateTime).Value = DateTime.Now;
                         myCommand2.Parameters.Add("@updated", SqlDbType.DateTime).Value = DateTime.Now;
                         break;
-                    case ManPlanType.PLAN_DEFAULT:
+                    case ManPlanType.Company:
                         break;
                 }
                 myCommand2.ExecuteNonQuery();

@@ -45,12 +45,12 @@ namespace se.alvotix.FreeManPlan
 				foreach (clSpell spell in dailyCalendar1.Spell)
 				{
 					// Unsaved shifts are skipped because they have no row to update yet.
-					if (spell.Status != SpellStatus.notSaved)
+					if (spell.Status != SpellStatus.Deleted)
 					{
 						RectangleF r = new RectangleF(spell.Pos, spell.Size);
 						if (r.Contains(point))
 						{
-							if (spell.MpType == ManPlanType.Customer && this.activeNodeInfo.nodeType == ManPlanType.Employee)
+							if (spell.MpType == ManPlanType.Resource && this.activeNodeInfo.nodeType == ManPlanType.ManPlanUser)
 							{
 								DialogResult dialogResult = MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo);
 								if (dialogResult == DialogResult.Yes)
@@ -72,7 +72,7 @@ namespace se.alvotix.FreeManPlan
 									return;
 								}
 							}
-							if (spell.MpType == ManPlanType.Employee && this.activeNodeInfo.nodeType == ManPlanType.Customer)
+							if (spell.MpType == ManPlanType.ManPlanUser && this.activeNodeInfo.nodeType == ManPlanType.Resource)
 							{
 								DialogResult dialogResult2 = MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo);
 								if (dialogResult2 == DialogResult.Yes)
@@ -175,7 +175,7 @@ namespace se.alvotix.FreeManPlan
 				int endMinute = 0;
 				// Duration mode keeps the template's length from the snapped start. Only Hours and
 				// Minutes are read, so a length of a full day or more loses its days.
-				if (frmSettings.DragAndDropSpellType == DragAndDropType.Duration)
+				if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
 				{
 					duration = periodTo.Subtract(periodFrom);
 					endHour = startHour + Convert.ToInt32(duration.Hours);
@@ -211,7 +211,7 @@ namespace se.alvotix.FreeManPlan
 				string spellTo = "";
 				// Fix mode ignores the drop height and uses the template's own clock times. The
 				// date is dateFrom plus dayIndex - 1.
-				if (frmSettings.DragAndDropSpellType == DragAndDropType.Fix)
+				if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
 				{
 					startHourText = periodFrom.Hour.ToString();
 					startMinuteText = periodFrom.Minute.ToString();
@@ -284,7 +284,7 @@ namespace se.alvotix.FreeManPlan
 				{
 					// sqlCommand3 still holds @companyId and @periodName from the period lookup.
 					// The insert text does not use them.
-					case ManPlanType.Employee:
+					case ManPlanType.ManPlanUser:
 						sqlCommand3.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellId,@comId,@resId,@empId,'0','0','0',@datefrom,@dateto,@break1From,@break2From,@break3From,@break4From,@break1To,@break2To,@break3To,@break4To,@created,@updated)";
 						sqlCommand3.Parameters.AddWithValue("@spellId", nextSpellId);
 						sqlCommand3.Parameters.AddWithValue("@comId", (object)activeNodeInfo.comId ?? "");
@@ -303,7 +303,7 @@ namespace se.alvotix.FreeManPlan
 						sqlCommand3.Parameters.Add("@created", SqlDbType.DateTime).Value = DateTime.Now;
 						sqlCommand3.Parameters.Add("@updated", SqlDbType.DateTime).Value = DateTime.Now;
 						break;
-					case ManPlanType.Customer:
+					case ManPlanType.Resource:
 						// Customer shifts are stored without breaks, so empty strings are written
 						// in place of the template's break times.
 						sqlCommand3.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellId,@comId,@resId,@empId,'0','0','0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
@@ -318,7 +318,7 @@ namespace se.alvotix.FreeManPlan
 						break;
 					// For a resource node the command text is still the period select, so the
 					// ExecuteNonQuery below runs that select and inserts nothing.
-					case ManPlanType.Resource:
+					case ManPlanType.Company:
 						break;
 				}
 				sqlCommand3.ExecuteNonQuery();

@@ -39,14 +39,14 @@ namespace se.alvotix.FreeManPlan
                 // employee shift.
                 foreach (clSpell o in monthlyCalendar1.Spell)
                 {
-                    if (o.Status != SpellStatus.None)
+                    if (o.Status != SpellStatus.Deleted)
                     {
                         RectangleF thrObject = new RectangleF(o.Pos, o.Size);
                         if (thrObject.Contains(convPoint))
                         {
                             // The same-kind case and a declined prompt fall through the loop, and
                             // a new shift is created after it.
-                            if (o.MpType == ManPlanType.Resours && activeNodeInfo.nodeType == ManPlanType.Employee)
+                            if (o.MpType == ManPlanType.Resource && activeNodeInfo.nodeType == ManPlanType.ManPlanUser)
                             {
                                 DialogResult dr = MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + o.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo);
                                 if (dr == DialogResult.Yes)
@@ -66,7 +66,7 @@ namespace se.alvotix.FreeManPlan
                                     return;
                                 }
                             }
-                            if (o.MpType == ManPlanType.Employee && activeNodeInfo.nodeType == ManPlanType.Resours)
+                            if (o.MpType == ManPlanType.ManPlanUser && activeNodeInfo.nodeType == ManPlanType.Resource)
                             {
                                 DialogResult dr = MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + o.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo);
                                 if (dr == DialogResult.Yes)
@@ -178,7 +178,7 @@ namespace se.alvotix.FreeManPlan
                         // template's length. Hours and minutes are added separately and any minute
                         // overflow carries into the hour. Example: start 9:45 with a 7:30 template
                         // gives 16:75, which becomes 17:15.
-                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Default)
+                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
                         {
                             // Only the Hours and Minutes parts of the span are used, so a template
                             // of 24 hours or more loses its whole days.
@@ -221,7 +221,7 @@ namespace se.alvotix.FreeManPlan
 
                         // Start mode ignores the drop time and uses the template's own clock
                         // times. Only the drop day is taken from the drop point.
-                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Start)
+                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
                         {
                             starthour = dtStartTime.Hour.ToString();
                             startminut = dtStartTime.Minute.ToString();
@@ -306,7 +306,7 @@ namespace se.alvotix.FreeManPlan
                         {
                             case ManPlanType.Company:
                                 break;
-                            case ManPlanType.Employee:
+                            case ManPlanType.ManPlanUser:
                                 // Employee shifts copy the template's break times. Resource shifts
                                 // below store empty strings for every break.
                                 sqlcmd.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellId,@comId,@resId,@userId,'0','0','0',@datefrom,@dateto,@br1start,@br2start,@br3start,@br4start,@br1end,@br2end,@br3end,@br4end,@created,@updated)";
@@ -329,7 +329,7 @@ namespace se.alvotix.FreeManPlan
                                 sqlcmd.Parameters.Add("@created", SqlDbType.DateTime).Value = DateTime.Now;
                                 sqlcmd.Parameters.Add("@updated", SqlDbType.DateTime).Value = DateTime.Now;
                                 break;
-                            case ManPlanType.Resours:
+                            case ManPlanType.Resource:
                                 sqlcmd.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellId,@comId,@resId,@userId,'0','0','0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
                                 sqlcmd.Parameters.AddWithValue("@spellId", Convert.ToString(SpellId));
                                 sqlcmd.Parameters.AddWithValue("@comId", Convert.ToString(activeNodeInfo.comId));
@@ -378,13 +378,13 @@ namespace se.alvotix.FreeManPlan
                             case ManPlanType.Company:
                                 CompanyList.DoDragDrop(node, DragDropEffects.None);
                                 break;
-                            case ManPlanType.Customer:
+                            case ManPlanType.Organisation:
                                 CompanyList.DoDragDrop(node, DragDropEffects.None);
                                 break;
-                            case ManPlanType.Employee:
+                            case ManPlanType.ManPlanUser:
                                 CompanyList.DoDragDrop(node, DragDropEffects.All);
                                 break;
-                            case ManPlanType.Resours:
+                            case ManPlanType.Resource:
                                 CompanyList.DoDragDrop(node, DragDropEffects.All);
                                 break;
                         }
@@ -509,7 +509,7 @@ namespace se.alvotix.FreeManPlan
                     weeklyCalendar1.undo();
                     weeklyCalendar1.Invalidate();
                 }
-                if (frmSettings.CalenderPeriodView == CalenderPeriod.DayOne)
+                if (frmSettings.CalenderPeriodView == CalenderPeriod.Day)
                 {
                     dailyCalendar1.undo();
                     dailyCalendar1.Invalidate();
@@ -531,7 +531,7 @@ namespace se.alvotix.FreeManPlan
                     weeklyCalendar1.redo();
                     weeklyCalendar1.Invalidate();
                 }
-                if (frmSettings.CalenderPeriodView == CalenderPeriod.DayOne)
+                if (frmSettings.CalenderPeriodView == CalenderPeriod.Day)
                 {
                     dailyCalendar1.redo();
                     dailyCalendar1.Invalidate();

@@ -64,7 +64,7 @@ namespace se.alvotix.FreeManPlan
                        {
                            switch (sp.Status)
                            {
-                               case SpellStatus.New:
+                               case SpellStatus.Added:
                                    // A new shift gets its id here, before the insert, so the id
                                    // stored in the row and the one kept on the object are the
                                    // same.
@@ -88,7 +88,7 @@ namespace se.alvotix.FreeManPlan
                                    cmd.Parameters.Clear();
                                    // After a successful write the shift is marked Changed, so the
                                    // next save skips it instead of inserting it a second time.
-                                   sp.Status = SpellStatus.Changed;
+                                   sp.Status = SpellStatus.Unchanged;
                                    break;
                                case SpellStatus.Deleted:
                                    // Deleted shifts keep the Deleted status after the row is
@@ -107,9 +107,9 @@ namespace se.alvotix.FreeManPlan
                                    cmd.Parameters.AddWithValue("@spellid", sp.Id);
                                    cmd.ExecuteNonQuery();
                                    cmd.Parameters.Clear();
-                                   sp.Status = SpellStatus.Changed;
+                                   sp.Status = SpellStatus.Unchanged;
                                    break;
-                               case SpellStatus.Changed:
+                               case SpellStatus.Unchanged:
                                    break;
                            }
                        }
@@ -120,7 +120,7 @@ namespace se.alvotix.FreeManPlan
                        {
                            switch (sp.Status)
                            {
-                               case SpellStatus.New:
+                               case SpellStatus.Added:
                                    sp.Id = (int)clSpell.getNextSpellId();
 
                                    cmd.CommandText = "Insert into Spells" +
@@ -139,7 +139,7 @@ namespace se.alvotix.FreeManPlan
                                    cmd.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                    cmd.ExecuteNonQuery();
                                    cmd.Parameters.Clear();
-                                   sp.Status = SpellStatus.Changed;
+                                   sp.Status = SpellStatus.Unchanged;
                                    break;
                                case SpellStatus.Deleted:
                                    cmd.CommandText = "Delete from spells where SpellId = @spellid";
@@ -155,9 +155,9 @@ namespace se.alvotix.FreeManPlan
                                    cmd.Parameters.AddWithValue("@spellid", sp.Id);
                                    cmd.ExecuteNonQuery();
                                    cmd.Parameters.Clear();
-                                   sp.Status = SpellStatus.Changed;
+                                   sp.Status = SpellStatus.Unchanged;
                                    break;
-                               case SpellStatus.Changed:
+                               case SpellStatus.Unchanged:
                                    break;
                            }
                        }
@@ -168,7 +168,7 @@ namespace se.alvotix.FreeManPlan
                        {
                            switch (sp.Status)
                            {
-                               case SpellStatus.New:
+                               case SpellStatus.Added:
                                    sp.Id = (int)clSpell.getNextSpellId();
 
                                    cmd.CommandText = "Insert into Spells" +
@@ -187,7 +187,7 @@ namespace se.alvotix.FreeManPlan
                                    cmd.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                    cmd.ExecuteNonQuery();
                                    cmd.Parameters.Clear();
-                                   sp.Status = SpellStatus.Changed;
+                                   sp.Status = SpellStatus.Unchanged;
                                    break;
                                case SpellStatus.Deleted:
                                    cmd.CommandText = "Delete from spells where SpellId = @spellid";
@@ -203,9 +203,9 @@ namespace se.alvotix.FreeManPlan
                                    cmd.Parameters.AddWithValue("@spellid", sp.Id);
                                    cmd.ExecuteNonQuery();
                                    cmd.Parameters.Clear();
-                                   sp.Status = SpellStatus.Changed;
+                                   sp.Status = SpellStatus.Unchanged;
                                    break;
-                               case SpellStatus.Changed:
+                               case SpellStatus.Unchanged:
                                    break;
                            }
                        }
@@ -275,7 +275,7 @@ namespace se.alvotix.FreeManPlan
                     // Only employee nodes open a printable schedule. Other node types do nothing.
                     switch (activeNodeInfo.nodeType)
                     {
-                        case ManPlanType.employee:
+                        case ManPlanType.ManPlanUser:
                             frmPrintSchema = new ShowSpellsForPeriod();
                             frmPrintSchema.ObjId = activeNodeInfo.userId;
                             frmPrintSchema.ShowSpellForEmp();

@@ -1,7 +1,6 @@
 namespace se.alvotix.FreeManPlan {
     using System;
     using System.Windows.Forms;
-    using se.foretag.tid.schemalaggning.Componets;
 
     public partial class Company : System.Windows.Forms.Form {
         private void dailyCalendar1_ChangeSpell(object sender, clSpell sp) {
@@ -49,7 +48,7 @@ namespace se.alvotix.FreeManPlan {
             // The menu checks and the toolbar buttons mirror each other: the button for the active
             // view is disabled and the other one enabled, so only the view not shown can be
             // picked.
-            if (frmSettings.CalendarViewType == CalendarView.spells) {
+            if (frmSettings.CalendarViewType == CalendarView.Calendar) {
                 this.egenskaperToolStripMenuItem1.Checked = false;
                 this.kalenderToolStripMenuItem1.Checked = true;
                 ShowCalendar.Enabled = false;
@@ -101,7 +100,7 @@ namespace se.alvotix.FreeManPlan {
 
                 // Companies can only be added under a customer node; any other node type does
                 // nothing.
-                if (activeNodeInfo.nodeType == ManPlanType.customer) {
+                if (activeNodeInfo.nodeType == ManPlanType.Organisation) {
                     clLic lic = new clLic();
                     ClCompany c = new ClCompany();
                     // The current company count is checked against the license limit before the
@@ -255,7 +254,7 @@ namespace se.alvotix.FreeManPlan {
 
                 // Publishing works only for an employee node; for other node types nothing
                 // happens.
-                if (activeNodeInfo.nodeType == ManPlanType.employee) {
+                if (activeNodeInfo.nodeType == ManPlanType.ManPlanUser) {
                     ShowSpellsForPeriod d = new ShowSpellsForPeriod();
                     d.ObjId = activeNodeInfo.userId;
                     d.ShowSpellForEmp();
@@ -326,7 +325,7 @@ namespace se.alvotix.FreeManPlan {
         private void changeToWeek(object sender, System.EventArgs e) {
             try {
                 // The period is set before the reload so showNodeInfo draws the week view.
-                frmSettings.CalenderPeriodView = CalenderPeriod.week;
+                frmSettings.CalenderPeriodView = CalenderPeriod.Week;
                 StartMDI.log.writeToLog("Begin Company - weeklyCalendar1_SpellIsChanged");
                 this.mdi.tbStatus2.Text = lang.getLngString(1033, StartMDI.settings.Language);
                 this.SumSpellTime();
@@ -380,7 +379,7 @@ namespace se.alvotix.FreeManPlan {
         private void changeToSpell(object sender, System.EventArgs e) {
             // Switching the filter also moves to the calendar view, so the calendar and properties
             // buttons are updated here too.
-            frmSettings.FilterCalendarView = FilterType.spell;
+            frmSettings.FilterCalendarView = FilterType.Spell;
             showSpell.Enabled = false;
             showEvent.Enabled = true;
             ShowCalendar.Enabled = false;
@@ -424,7 +423,7 @@ namespace se.alvotix.FreeManPlan {
 
         private void changeToEvent(object sender, System.EventArgs e) {
             // Changing the filter also turns the view back to the calendar.
-            frmSettings.FilterCalendarView = FilterType.exwork;
+            frmSettings.FilterCalendarView = FilterType.Event;
             showEvent.ToolTipText = lang.getLngString(1309, StartMDI.settings.Language);
             ShowCalendar.Enabled = false;
             ShowProperties.Enabled = true;
@@ -433,7 +432,7 @@ namespace se.alvotix.FreeManPlan {
 
         private void changeToCalendar(object sender, System.EventArgs e) {
             // The view type is stored before showNodeInfo, which reads it to choose what to draw.
-            frmSettings.CalendarViewType = CalendarView.spells;
+            frmSettings.CalendarViewType = CalendarView.Calendar;
             egenskaperToolStripMenuItem1.Checked = false;
             egenskaperToolStripMenuItem.Checked = false;
             kalenderToolStripMenuItem1.Checked = true;
@@ -445,7 +444,7 @@ namespace se.alvotix.FreeManPlan {
 
         private void changeToProperties(object sender, System.EventArgs e) {
             // The view type is stored before the reload so showNodeInfo draws the properties view.
-            frmSettings.CalendarViewType = CalendarView.properties;
+            frmSettings.CalendarViewType = CalendarView.Properties;
             egenskaperToolStripMenuItem1.Checked = true;
             egenskaperToolStripMenuItem.Checked = true;
             kalenderToolStripMenuItem1.Checked = false;
@@ -457,7 +456,7 @@ namespace se.alvotix.FreeManPlan {
 
         private void changeToFlotingPos(object sender, System.EventArgs e) {
             // Only the drop mode and the status text change here; the calendar is not reloaded.
-            frmSettings.DragAndDropSpellType = DragAndDropType.approximate;
+            frmSettings.DragAndDropSpellType = DragAndDropType.Floating;
             this.mdi.tbStatus3.Text = this.mdi.tbStatus3.Text = lang.getLngString(1056, StartMDI.settings.Language);
             ExactPos.Enabled = true;
             floatingPos.Enabled = false;
@@ -465,20 +464,20 @@ namespace se.alvotix.FreeManPlan {
         }
 
         private void changeToExactPos(object sender, System.EventArgs e) {
-            frmSettings.DragAndDropSpellType = DragAndDropType.exact;
+            frmSettings.DragAndDropSpellType = DragAndDropType.Exact;
             this.mdi.tbStatus3.Text = this.mdi.tbStatus3.Text = lang.getLngString(1055, StartMDI.settings.Language);
             ExactPos.Enabled = false;
             floatingPos.Enabled = true;
         }
 
         private void changeToMonth(object sender, System.EventArgs e) {
-            frmSettings.CalenderPeriodView = CalenderPeriod.month;
+            frmSettings.CalenderPeriodView = CalenderPeriod.Month;
             this.mdi.tbStatus2.Text = lang.getLngString(1111, StartMDI.settings.Language);
             showNodeInfo();
         }
 
         private void changeToDay(object sender, System.EventArgs e) {
-            frmSettings.CalenderPeriodView = CalenderPeriod.day;
+            frmSettings.CalenderPeriodView = CalenderPeriod.Day;
             this.mdi.tbStatus2.Text = lang.getLngString(1110, StartMDI.settings.Language);
             showNodeInfo();
         }
@@ -492,24 +491,24 @@ namespace se.alvotix.FreeManPlan {
             this.mdi.tbStatus1.Text = this.picDate.Value.ToString("yyyy-MM-dd");
             // The status text follows the stored drag mode, so it stays right after another window
             // changed the shared status bar.
-            if (frmSettings.DragAndDropSpellType == DragAndDropType.approximate) {
+            if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating) {
                 this.mdi.tbStatus3.Text = lang.getLngString(1056, StartMDI.settings.Language);
             }
             else {
                 this.mdi.tbStatus3.Text = lang.getLngString(1055, StartMDI.settings.Language);
             }
 
-            if (frmSettings.CalenderPeriodView == CalenderPeriod.week) {
+            if (frmSettings.CalenderPeriodView == CalenderPeriod.Week) {
                 this.mdi.tbStatus2.Text = lang.getLngString(1033, StartMDI.settings.Language);
             }
-            else if (frmSettings.CalenderPeriodView == CalenderPeriod.day) {
+            else if (frmSettings.CalenderPeriodView == CalenderPeriod.Day) {
                 this.mdi.tbStatus2.Text = lang.getLngString(1110, StartMDI.settings.Language);
             }
-            else if (frmSettings.CalenderPeriodView == CalenderPeriod.month) {
+            else if (frmSettings.CalenderPeriodView == CalenderPeriod.Month) {
                 this.mdi.tbStatus2.Text = lang.getLngString(1111, StartMDI.settings.Language);
             }
             // Any filter other than exwork shows the shift label.
-            if (frmSettings.FilterCalendarView == FilterType.exwork) {
+            if (frmSettings.FilterCalendarView == FilterType.Event) {
                 this.mdi.tbStatus4.Text = lang.getLngString(1309, StartMDI.settings.Language);
             }
             else {
@@ -558,13 +557,13 @@ namespace se.alvotix.FreeManPlan {
         private void btnPrintAllSpellsInCalender_Click(object sender, System.EventArgs e) {
             // Printing follows the stored period; for any other period nothing is printed.
             switch (frmSettings.CalenderPeriodView) {
-                case CalenderPeriod.week:
+                case CalenderPeriod.Week:
                     weeklyCalendar1.skrivUtVeckochemaToolStripMenuItem1_Click(this, null);
                     break;
-                case CalenderPeriod.month:
+                case CalenderPeriod.Month:
                     monthlyCalendar1.skrivUtVeckochemaToolStripMenuItem1_Click(this, null);
                     break;
-                case CalenderPeriod.day:
+                case CalenderPeriod.Day:
                     dailyCalendar1.skrivUtVeckochemaToolStripMenuItem1_Click(this, null);
                     break;
                 default:

@@ -58,7 +58,7 @@ namespace se.alvotix.FreeManPlan
                                 if (spellRect.Contains(targetp))
                                 {
                                     // A selected employee on a customer shift writes EmpId.
-                                    if ((spell.MpType == ManPlanType.Customer) && (activeNodeInfo.nodeType == ManPlanType.User))
+                                    if ((spell.MpType == ManPlanType.Resource) && (activeNodeInfo.nodeType == ManPlanType.ManPlanUser))
                                     {
                                         if (MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
@@ -84,7 +84,7 @@ namespace se.alvotix.FreeManPlan
                                     }
                                     // A selected customer on an employee shift writes ResId, not
                                     // EmpId.
-                                    if ((spell.MpType == ManPlanType.User) && (activeNodeInfo.nodeType == ManPlanType.Customer))
+                                    if ((spell.MpType == ManPlanType.ManPlanUser) && (activeNodeInfo.nodeType == ManPlanType.Resource))
                                     {
                                         if (MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
@@ -196,7 +196,7 @@ namespace se.alvotix.FreeManPlan
                         // Keeps the template's length from the snapped start. TimeSpan.Hours drops
                         // whole days, so after the midnight adjustment above the span always stays
                         // under 24 hours.
-                        if (frmSettings.DragAndDropSpellType == DragAndDropType.keep_lenght)
+                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
                         {
                             TimeSpan span = toTime.Subtract(fromTime);
                             endHour = hour + Convert.ToInt32(span.Hours);
@@ -234,7 +234,7 @@ namespace se.alvotix.FreeManPlan
                         string dateFrom = "";
                         // Spell_time ignores the cursor's time of day. It uses the template's own
                         // start and end times and takes only the day from the cursor column.
-                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Spell_time)
+                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
                         {
                             hourText = fromTime.Hour.ToString();
                             minuteText = fromTime.Minute.ToString();
@@ -314,7 +314,7 @@ namespace se.alvotix.FreeManPlan
                         // does not reference them.
                         switch (activeNodeInfo.nodeType)
                         {
-                            case ManPlanType.User:
+                            case ManPlanType.ManPlanUser:
                                 // An employee shift copies the template's four break windows.
                                 // CustId is always the literal '0'.
                                 dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
@@ -338,7 +338,7 @@ namespace se.alvotix.FreeManPlan
                                 dbCommand.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                 break;
 
-                            case ManPlanType.Customer:
+                            case ManPlanType.Resource:
                                 // A customer shift stores empty breaks. It still passes resid and
                                 // empid from the node, whatever values the node holds.
                                 dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
@@ -352,10 +352,10 @@ namespace se.alvotix.FreeManPlan
                                 dbCommand.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                 break;
 
-                            // For ManPlanType.None no CommandText is set. The command still holds
+                            // For ManPlanType.Company no CommandText is set. The command still holds
                             // the template SELECT, so the ExecuteNonQuery below runs that query
                             // again and inserts nothing.
-                            case ManPlanType.None:
+                            case ManPlanType.Company:
                                 break;
                         }
                         dbCommand.ExecuteNonQuery();
@@ -393,7 +393,7 @@ namespace se.alvotix.FreeManPlan
                                     // The link rules match the week view: an employee onto a
                                     // customer shift sets EmpId, and a customer onto an employee
                                     // shift sets ResId.
-                                    if ((spell.MpType == ManPlanType.Customer) && (activeNodeInfo.nodeType == ManPlanType.User))
+                                    if ((spell.MpType == ManPlanType.Resource) && (activeNodeInfo.nodeType == ManPlanType.ManPlanUser))
                                     {
                                         if (MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
@@ -410,7 +410,7 @@ namespace se.alvotix.FreeManPlan
                                             return;
                                         }
                                     }
-                                    if ((spell.MpType == ManPlanType.User) && (activeNodeInfo.nodeType == ManPlanType.Customer))
+                                    if ((spell.MpType == ManPlanType.ManPlanUser) && (activeNodeInfo.nodeType == ManPlanType.Resource))
                                     {
                                         if (MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
@@ -502,7 +502,7 @@ namespace se.alvotix.FreeManPlan
                         int endMinute = 0;
                         // The end is computed with the same carry rules as the week view. A
                         // template that was not found gives an end equal to the start.
-                        if (frmSettings.DragAndDropSpellType == DragAndDropType.keep_lenght)
+                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
                         {
                             TimeSpan span = toTime.Subtract(fromTime);
                             endHour = hour + Convert.ToInt32(span.Hours);
@@ -537,7 +537,7 @@ namespace se.alvotix.FreeManPlan
                         string dateTo = "";
                         // Template times are placed on the month day under the cursor. A template
                         // that crosses midnight ends the next day.
-                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Spell_time)
+                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
                         {
                             hourText = fromTime.Hour.ToString();
                             minuteText = fromTime.Minute.ToString();
@@ -605,7 +605,7 @@ namespace se.alvotix.FreeManPlan
                         // row is added.
                         switch (activeNodeInfo.nodeType)
                         {
-                            case ManPlanType.User:
+                            case ManPlanType.ManPlanUser:
                                 dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
@@ -625,7 +625,7 @@ namespace se.alvotix.FreeManPlan
                                 dbCommand.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                 break;
 
-                            case ManPlanType.Customer:
+                            case ManPlanType.Resource:
                                 dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
@@ -637,7 +637,7 @@ namespace se.alvotix.FreeManPlan
                                 dbCommand.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                 break;
 
-                            case ManPlanType.None:
+                            case ManPlanType.Company:
                                 break;
                         }
                         dbCommand.ExecuteNonQuery();
@@ -669,7 +669,7 @@ namespace se.alvotix.FreeManPlan
                                 RectangleF spellRect = new RectangleF(spell.Pos, spell.Size);
                                 if (spellRect.Contains(targetp))
                                 {
-                                    if ((spell.MpType == ManPlanType.Customer) && (activeNodeInfo.nodeType == ManPlanType.User))
+                                    if ((spell.MpType == ManPlanType.Resource) && (activeNodeInfo.nodeType == ManPlanType.ManPlanUser))
                                     {
                                         if (MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
@@ -686,7 +686,7 @@ namespace se.alvotix.FreeManPlan
                                             return;
                                         }
                                     }
-                                    if ((spell.MpType == ManPlanType.User) && (activeNodeInfo.nodeType == ManPlanType.Customer))
+                                    if ((spell.MpType == ManPlanType.ManPlanUser) && (activeNodeInfo.nodeType == ManPlanType.Resource))
                                     {
                                         if (MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
@@ -772,7 +772,7 @@ namespace se.alvotix.FreeManPlan
                         }
                         int endHour = 0;
                         int endMinute = 0;
-                        if (frmSettings.DragAndDropSpellType == DragAndDropType.keep_lenght)
+                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
                         {
                             TimeSpan span = toTime.Subtract(fromTime);
                             endHour = hour + Convert.ToInt32(span.Hours);
@@ -805,7 +805,7 @@ namespace se.alvotix.FreeManPlan
                         string endMinuteText = "";
                         string dateFrom = "";
                         string dateTo = "";
-                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Spell_time)
+                        if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
                         {
                             hourText = fromTime.Hour.ToString();
                             minuteText = fromTime.Minute.ToString();
@@ -877,7 +877,7 @@ namespace se.alvotix.FreeManPlan
                         }
                         switch (activeNodeInfo.nodeType)
                         {
-                            case ManPlanType.User:
+                            case ManPlanType.ManPlanUser:
                                 dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
@@ -897,7 +897,7 @@ namespace se.alvotix.FreeManPlan
                                 dbCommand.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                 break;
 
-                            case ManPlanType.Customer:
+                            case ManPlanType.Resource:
                                 dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
@@ -909,7 +909,7 @@ namespace se.alvotix.FreeManPlan
                                 dbCommand.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                 break;
 
-                            case ManPlanType.None:
+                            case ManPlanType.Company:
                                 break;
                         }
                         dbCommand.ExecuteNonQuery();
@@ -949,7 +949,7 @@ namespace se.alvotix.FreeManPlan
                                 // The shift type and the node type do not have to match. Any
                                 // employee or customer node can delete any employee or customer
                                 // shift.
-                                if (((spell.MpType == ManPlanType.Customer) || (spell.MpType == ManPlanType.User)) && ((activeNodeInfo.nodeType == ManPlanType.User) || (activeNodeInfo.nodeType == ManPlanType.Customer)))
+                                if (((spell.MpType == ManPlanType.Resource) || (spell.MpType == ManPlanType.ManPlanUser)) && ((activeNodeInfo.nodeType == ManPlanType.ManPlanUser) || (activeNodeInfo.nodeType == ManPlanType.Resource)))
                                 {
                                     SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings[1].ToString());
                                     SqlCommand command = new SqlCommand("", connection);
@@ -982,7 +982,7 @@ namespace se.alvotix.FreeManPlan
                             RectangleF spellRect = new RectangleF(spell.Pos, spell.Size);
                             if (spellRect.Contains(clientPoint))
                             {
-                                if (((spell.MpType == ManPlanType.Customer) || (spell.MpType == ManPlanType.User)) && ((activeNodeInfo.nodeType == ManPlanType.User) || (activeNodeInfo.nodeType == ManPlanType.Customer)))
+                                if (((spell.MpType == ManPlanType.Resource) || (spell.MpType == ManPlanType.ManPlanUser)) && ((activeNodeInfo.nodeType == ManPlanType.ManPlanUser) || (activeNodeInfo.nodeType == ManPlanType.Resource)))
                                 {
                                     SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings[1].ToString());
                                     SqlCommand command = new SqlCommand("", connection);
@@ -1010,7 +1010,7 @@ namespace se.alvotix.FreeManPlan
                             RectangleF spellRect = new RectangleF(spell.Pos, spell.Size);
                             if (spellRect.Contains(clientPoint))
                             {
-                                if (((spell.MpType == ManPlanType.Customer) || (spell.MpType == ManPlanType.User)) && ((activeNodeInfo.nodeType == ManPlanType.User) || (activeNodeInfo.nodeType == ManPlanType.Customer)))
+                                if (((spell.MpType == ManPlanType.Resource) || (spell.MpType == ManPlanType.ManPlanUser)) && ((activeNodeInfo.nodeType == ManPlanType.ManPlanUser) || (activeNodeInfo.nodeType == ManPlanType.Resource)))
                                 {
                                     SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings[1].ToString());
                                     SqlCommand command = new SqlCommand("", connection);

@@ -228,7 +228,7 @@ namespace se.alvotix.FreeManPlan
 
                 // The button for the current drag mode is disabled and the other is enabled, so
                 // the enabled button always offers the switch to the other mode.
-                if (frmSettings.DragAndDropSpellType == DragAndDropType.FloatingPosition)
+                if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
                 {
                     floatingPos.Enabled = false;
                     ExactPos.Enabled = true;
@@ -242,7 +242,7 @@ namespace se.alvotix.FreeManPlan
                 }
                 // The same pattern is used for the view type: the button for the active view is
                 // disabled.
-                if (frmSettings.CalendarViewType == CalendarView.Schedule)
+                if (frmSettings.CalendarViewType == CalendarView.Calendar)
                 {
                     ShowCalendar.Enabled = false;
                     ShowProperties.Enabled = true;
@@ -456,7 +456,7 @@ namespace se.alvotix.FreeManPlan
                                         // while the node text uses trimmed ones. Compare against
                                         // nodeName carefully if either side is reformatted.
                                         resinfo.nodeName = ResName + " " + ResLastName;
-                                        resinfo.nodeType = ManPlanType.Employee;
+                                        resinfo.nodeType = ManPlanType.ManPlanUser;
                                         resNode.Tag = resinfo;
 
                                         // Image indexes 0 to 4 and 6 are positions in
@@ -484,7 +484,7 @@ namespace se.alvotix.FreeManPlan
                                 nodeinfo rninfo = new nodeinfo();
                                 rninfo.comId = compId;
                                 rninfo.nodeName = "Resurser";
-                                rninfo.nodeType = ManPlanType.Resourses;
+                                rninfo.nodeType = ManPlanType.ResourceGroup;
 
                                 resourseNode.Tag = rninfo;
 
@@ -513,7 +513,7 @@ namespace se.alvotix.FreeManPlan
                                         lanninfo.comId = cnode.comId;
                                         lanninfo.nodeName = ResName;
                                         lanninfo.resId = ResId;
-                                        lanninfo.nodeType = ManPlanType.Resourse;
+                                        lanninfo.nodeType = ManPlanType.Resource;
 
                                         resourcesNode.ImageIndex = 3;
                                         resourcesNode.SelectedImageIndex = 3;
@@ -633,7 +633,7 @@ namespace se.alvotix.FreeManPlan
                                     resinfo.comId = cnode.comId;
                                     resinfo.userId = ResId;
                                     resinfo.nodeName = ResName + " " + ResLastName;
-                                    resinfo.nodeType = ManPlanType.Employee;
+                                    resinfo.nodeType = ManPlanType.ManPlanUser;
                                     resNode.Tag = resinfo;
 
                                     if (actUser)
@@ -656,7 +656,7 @@ namespace se.alvotix.FreeManPlan
                             nodeinfo rninfo = new nodeinfo();
                             rninfo.comId = compId;
                             rninfo.nodeName = "Resurser";
-                            rninfo.nodeType = ManPlanType.Resourses;
+                            rninfo.nodeType = ManPlanType.ResourceGroup;
 
                             resourseNode.Tag = rninfo;
 
@@ -683,7 +683,7 @@ namespace se.alvotix.FreeManPlan
                                     lanninfo.comId = cnode.comId;
                                     lanninfo.nodeName = ResName;
                                     lanninfo.resId = ResId;
-                                    lanninfo.nodeType = ManPlanType.Resourse;
+                                    lanninfo.nodeType = ManPlanType.Resource;
 
                                     resourcesNode.ImageIndex = 3;
                                     resourcesNode.SelectedImageIndex = 3;

@@ -425,17 +425,17 @@ namespace se.alvotix.FreeManPlan
             rci.Offset(1, 1);
             switch (mp)
             {
-                case ManPlanType.Events:
+                case ManPlanType.Company:
                     g.DrawIcon(icoEvent, rci);
                     break;
-                case ManPlanType.Employees:
+                case ManPlanType.ManPlanUser:
                     // An icon is drawn only if its 16 px square fits inside rc; the second icon,
                     // 16 px to the right, needs twice the width.
                     if (rci.Location.Y + rci.Height < rc.Location.Y + rc.Height && rc.Width > mySize.Width)
                     {
                         g.DrawIcon(icoUser, rci);
                     }
-                    if (spType == SpellType.RepSpell || spType == SpellType.RepBreak)
+                    if (spType == SpellType.Rule || spType == SpellType.RegularRule)
                     {
                         // Upprepning
                         if (rci.Location.Y + rci.Height < rc.Location.Y + rc.Height && rc.Width > mySize.Width * 2)
@@ -444,7 +444,7 @@ namespace se.alvotix.FreeManPlan
                             g.DrawIcon(icoRepeat, rci);
                         }
                     }
-                    else if (spType == SpellType.EventSpell)
+                    else if (spType == SpellType.Event)
                     {
                     // Event kopplat spelpost
                         if (rci.Location.Y + rci.Height < rc.Location.Y + rc.Height && rc.Width > mySize.Width * 2)
@@ -455,7 +455,7 @@ namespace se.alvotix.FreeManPlan
 
                     }
                     break;
-                case ManPlanType.Rooms:
+                case ManPlanType.Bound:
                     if (rci.Location.Y + rci.Height < rc.Location.Y + rc.Height && rc.Width > mySize.Width)
                     {
                         g.DrawIcon(icoUser, rci);
@@ -467,13 +467,13 @@ namespace se.alvotix.FreeManPlan
                     }
 
                     break;
-                case ManPlanType.Equipment:
+                case ManPlanType.Resource:
                     if (rci.Location.Y + rci.Height < rc.Location.Y + rc.Height && rc.Width > mySize.Width)
                     {
                         g.DrawIcon(icoRes, rci);
                     }
                     break;
-                case ManPlanType.Vehicle:
+                case ManPlanType.ResourceGroup:
                     break;
                 default:
                     return;
@@ -804,7 +804,7 @@ namespace se.alvotix.FreeManPlan
                                     copySpell.BgColor = spell.BgColor;
                                     // The copy is marked NewDate so a delete removes it from the
                                     // list outright instead of marking it.
-                                    copySpell.Status = SpellStatus.NewDate;
+                                    copySpell.Status = SpellStatus.Added;
                                     copySpell.SpellName = spell.SpellName;
                                     copySpell.ComId = spell.ComId;
                                     copySpell.ResId = spell.ResId;
@@ -838,9 +838,9 @@ namespace se.alvotix.FreeManPlan
                                     spell.ToTime = spell.ToTime.Add(ts);
                                     // A spell still marked NewDate keeps that status after a move,
                                     // so it stays new rather than becoming Changed.
-                                    if (spell.Status != SpellStatus.NewDate)
+                                    if (spell.Status != SpellStatus.Added)
                                     {
-                                        spell.Status = SpellStatus.Changed;
+                                        spell.Status = SpellStatus.Updated;
                                     }
                                     isDirty(this, null);
                                     SpellIsChanged(this, null);
@@ -920,13 +920,13 @@ namespace se.alvotix.FreeManPlan
                                 this.Cursor = Cursors.SizeAll;
                                 // Only plain spells can be dragged. Repeating and event-bound
                                 // spells show a message instead and are never moved.
-                                if (spell.SpellType == SpellType.Spell)
+                                if (spell.SpellType == SpellType.Normal)
                                 {
                                     isDraging = true;
                                     spell.Pos = e.Location;
                                     mousePoint = e.Location;
                                 }
-                                else if (spell.SpellType == SpellType.RepSpell)
+                                else if (spell.SpellType == SpellType.Rule)
                                 {
                                     if (!alreadyAsktForDelete)
                                     {
@@ -937,7 +937,7 @@ namespace se.alvotix.FreeManPlan
                                         alreadyAsktForDelete = true;
                                     }
                                 }
-                                else if (spell.SpellType == SpellType.EventSpell)
+                                else if (spell.SpellType == SpellType.Event)
                                 {
                                     if (!alreadyAsktForDelete)
                                     {
@@ -1033,11 +1033,11 @@ namespace se.alvotix.FreeManPlan
                 {
                     if (spell.Status != SpellStatus.Deleted)
                     {
-                        if (objId == spell.TmpId && spell.SpellType == SpellType.Spell)
+                        if (objId == spell.TmpId && spell.SpellType == SpellType.Normal)
                         {
                             isDirty(this, null);
                             // NewDate inte påverkat databasen, ta bort objektet från arrayen
-                            if (spell.Status == SpellStatus.Changed || spell.Status == SpellStatus.Unchanged)
+                            if (spell.Status == SpellStatus.Updated || spell.Status == SpellStatus.Unchanged)
                             {
                                 spell.Status = SpellStatus.Deleted;
                             }
@@ -1050,7 +1050,7 @@ namespace se.alvotix.FreeManPlan
                             }
 
                         }
-                        else if (objId == spell.TmpId && spell.SpellType == SpellType.RepSpell && spell.FromTime == objDate)
+                        else if (objId == spell.TmpId && spell.SpellType == SpellType.Rule && spell.FromTime == objDate)
                         {
                             if (!alreadyAsktForDelete)
                             {
@@ -1065,7 +1065,7 @@ namespace se.alvotix.FreeManPlan
                                         // Ta bort alla calender spell från arrayen
                                         foreach (clSpell s2 in arSpell)
                                         {
-                                            if (spell.Id == s2.Id && s2.SpellType == SpellType.RepSpell)
+                                            if (spell.Id == s2.Id && s2.SpellType == SpellType.Rule)
                                             {
                                                 s2.Status = SpellStatus.Deleted;
                                             }
@@ -1077,7 +1077,7 @@ namespace se.alvotix.FreeManPlan
                                         // Ta bort alla calender spell från arrayen
                                         foreach (clSpell s2 in arSpell)
                                         {
-                                            if (spell.Id == s2.Id && s2.SpellType == SpellType.RepSpell && s2.FromTime >= spell.FromTime)
+                                            if (spell.Id == s2.Id && s2.SpellType == SpellType.Rule && s2.FromTime >= spell.FromTime)
                                             {
                                                 s2.Status = SpellStatus.Deleted;
                                             }
@@ -1094,11 +1094,11 @@ namespace se.alvotix.FreeManPlan
                             }
 
                         }
-                        else if (objId == spell.TmpId && spell.SpellType == SpellType.EventSpell)
+                        else if (objId == spell.TmpId && spell.SpellType == SpellType.Event)
                         {
                             // Event-bound spells shown for employees cannot be deleted here; the
                             // method returns at once without a repaint.
-                            if (spell.MpType == ManPlanType.Employees)
+                            if (spell.MpType == ManPlanType.ManPlanUser)
                             {
                             
                             MessageBox.Show(lang.getLngString(1318, StartMDI.settings.Language), lang.getLngString(1116, StartMDI.settings.Language), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1124,7 +1124,7 @@ namespace se.alvotix.FreeManPlan
                                 bool Res = msg.delEvent(spell.ComId, spell.Id, ref webresult);
                                 if (!Res)
                                 {
-                                    if (webresult.err == ErrorType.MsgError)
+                                    if (webresult.err == ErrorType.Exception)
                                     {
                                         MessageBox.Show(webresult.msg, lang.getLngString(1144, StartMDI.settings.Language) + " btnAddNeed_Click", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -1291,17 +1291,17 @@ namespace se.alvotix.FreeManPlan
             {
                 if (spell.Status != SpellStatus.Deleted)
                 {
-                    if (objId == spell.TmpId && spell.SpellType == SpellType.Spell)
+                    if (objId == spell.TmpId && spell.SpellType == SpellType.Normal)
                     {
                         ChangeSpell(this, spell);
                         break;
                     }
-                    else if (objId == spell.TmpId && spell.SpellType == SpellType.RepSpell)
+                    else if (objId == spell.TmpId && spell.SpellType == SpellType.Rule)
                     {
                         ChangeRepSpell(this, spell);
                         break;
                     }
-                    else if (objId == spell.TmpId && spell.SpellType == SpellType.EventSpell)
+                    else if (objId == spell.TmpId && spell.SpellType == SpellType.Event)
                     {
                         ChangeEvent(this, spell);
                         break;
@@ -1317,7 +1317,7 @@ namespace se.alvotix.FreeManPlan
             // Visa egenskaper till selected spell
             foreach (clSpell spell in arSpell)
             {
-                if (spell.Status != SpellStatus.Deleted && objId == spell.TmpId && spell.SpellType == SpellType.Spell)
+                if (spell.Status != SpellStatus.Deleted && objId == spell.TmpId && spell.SpellType == SpellType.Normal)
                 {
                     ShowProperies(this, spell);
                     break;
@@ -1734,12 +1734,12 @@ namespace se.alvotix.FreeManPlan
                 {
                     if (spell.Status != SpellStatus.Deleted)
                     {
-                        if (objId == spell.TmpId && spell.SpellType == SpellType.Spell)
+                        if (objId == spell.TmpId && spell.SpellType == SpellType.Normal)
                         {
                             ChangeSpell(this, spell);
                             break;
                         }
-                        else if (objId == spell.TmpId && spell.SpellType == SpellType.RepSpell && spell.FromTime == objDate)
+                        else if (objId == spell.TmpId && spell.SpellType == SpellType.Rule && spell.FromTime == objDate)
                         {
                             if (!alreadyAsktForDelete)
                             {
@@ -1760,7 +1760,7 @@ namespace se.alvotix.FreeManPlan
                             }
 
                         }
-                        else if (objId == spell.TmpId && spell.SpellType == SpellType.EventSpell)
+                        else if (objId == spell.TmpId && spell.SpellType == SpellType.Event)
                         {
                             ChangeEvent(this, spell);
                             break;

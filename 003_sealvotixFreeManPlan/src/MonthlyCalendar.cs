@@ -504,10 +504,10 @@ namespace se.alvotix.FreeManPlan
 
             switch (mp)
             {
-                case ManPlanType.ManPlanEvent:
+                case ManPlanType.Company:
                     g.DrawIcon(icoEvent, rcTemp);
                     break;
-                case ManPlanType.ManPlanEmp:
+                case ManPlanType.ManPlanUser:
                     // Each icon is drawn only if the block is taller than the icon's bottom edge
                     // and wide enough for it.
                     if (rcTemp.Location.Y + rcTemp.Height < rc.Location.Y + rc.Height)
@@ -518,7 +518,7 @@ namespace se.alvotix.FreeManPlan
                         }
                     }
 
-                    if (spType == SpellType.repSpell || spType == SpellType.repSpellRule)
+                    if (spType == SpellType.Rule || spType == SpellType.RegularRule)
                     {
                         if (rcTemp.Location.Y + rcTemp.Height < rc.Location.Y + rc.Height)
                         {
@@ -532,7 +532,7 @@ namespace se.alvotix.FreeManPlan
                         }
 
                     }
-                    else if (spType == SpellType.normalSpellBoundToEvent)
+                    else if (spType == SpellType.Event)
                     {
                         if (rcTemp.Location.Y + rcTemp.Height < rc.Location.Y + rc.Height)
                         {
@@ -545,7 +545,7 @@ namespace se.alvotix.FreeManPlan
                         }
                     }
                     break;
-                case ManPlanType.ManPLanResAndEmp:
+                case ManPlanType.Bound:
                     if (rcTemp.Location.Y + rcTemp.Height < rc.Location.Y + rc.Height)
                     {
                         if (rc.Width > size.Width)
@@ -562,7 +562,7 @@ namespace se.alvotix.FreeManPlan
                         }
                     }
                     break;
-                case ManPlanType.ManPlanRes:
+                case ManPlanType.Resource:
                     if (rcTemp.Location.Y + rcTemp.Height < rc.Location.Y + rc.Height)
                     {
                         if (rc.Width > size.Width)
@@ -678,7 +678,7 @@ namespace se.alvotix.FreeManPlan
             
                 foreach (clSpell sp in spell)
                 {
-                    if (sp.Status != SpellStatus.deleted)
+                    if (sp.Status != SpellStatus.Deleted)
                     {
                         pos++;
                         leftOverlaping = 0;
@@ -689,7 +689,7 @@ namespace se.alvotix.FreeManPlan
                         nrOfOverlapping = 0;
                         foreach (clSpell tempSpell in spell)
                         {
-                            if (tempSpell.Status != SpellStatus.deleted)
+                            if (tempSpell.Status != SpellStatus.Deleted)
                             {
                                 isOverlapping = false;
                                 nrOfOverlapping++;
@@ -852,7 +852,7 @@ namespace se.alvotix.FreeManPlan
 
                 foreach (clSpell sp in arSpell)
                 {
-                    if (sp.Status != SpellStatus.deleted)
+                    if (sp.Status != SpellStatus.Deleted)
                     {
                         // objId is cleared before each candidate is tested and the loop returns on
                         // the first hit. The first non-deleted spell in list order wins, and a
@@ -893,7 +893,7 @@ namespace se.alvotix.FreeManPlan
                 {
                    foreach (clSpell sp in arSpell)
                     {
-                        if (sp.Status != SpellStatus.deleted)
+                        if (sp.Status != SpellStatus.Deleted)
                         {
                             if (objId == sp.TmpId && objType == sp.SpellType)
                             {
@@ -927,7 +927,7 @@ namespace se.alvotix.FreeManPlan
                                     tempspell.ToTime = tempspell.ToTime.Add(ts);
                                     tempspell.Size = sp.Size;
                                     tempspell.BgColor = sp.BgColor;
-                                    tempspell.Status = SpellStatus.newSpell;
+                                    tempspell.Status = SpellStatus.Added;
                                     tempspell.SpellName = sp.SpellName;
                                     tempspell.ComId = sp.ComId;
                                     tempspell.ResId = sp.ResId;
@@ -966,7 +966,7 @@ namespace se.alvotix.FreeManPlan
                                     sp.ToTime = sp.ToTime.Add(ts);
                                     // A newly created spell keeps newSpell so the save still
                                     // inserts it. Any other spell is marked changed.
-                                    if (sp.Status != SpellStatus.newSpell) { sp.Status = SpellStatus.changed; }
+                                    if (sp.Status != SpellStatus.Added) { sp.Status = SpellStatus.Updated; }
 
                                     isDirty(this, null);
                                     SpellIsChanged(this, null);
@@ -980,7 +980,7 @@ namespace se.alvotix.FreeManPlan
                     bool foundMatch = false;
                     foreach (clSpell sp in arSpell)
                     {
-                        if (sp.Status != SpellStatus.deleted)
+                        if (sp.Status != SpellStatus.Deleted)
                         {
                             RectangleF rc = new RectangleF(sp.Pos, sp.Size);
 
@@ -1052,7 +1052,7 @@ namespace se.alvotix.FreeManPlan
                     {
                         foreach (clSpell sp in arSpell)
                         {
-                            if (sp.Status != SpellStatus.deleted)
+                            if (sp.Status != SpellStatus.Deleted)
                             {
                                 if (sp.TmpId == objId && sp.SpellType == objType)
                                 {
@@ -1060,13 +1060,13 @@ namespace se.alvotix.FreeManPlan
                                     this.Cursor = Cursors.SizeAll;
                                     // Only plain spells can be dragged. Repeating and event-bound
                                     // spells show a notice instead, and isDraging stays false.
-                                    if (sp.SpellType == SpellType.normalSpell)
+                                    if (sp.SpellType == SpellType.Normal)
                                     {
                                         isDraging = true;
                                         sp.Pos = ((PointF)e.Location);
                                         mousePoint = e.Location;
                                     }
-                                    else if (sp.SpellType == SpellType.repSpell )
+                                    else if (sp.SpellType == SpellType.Rule )
                                     {
                                         // The flag limits the notice to one per move event even if
                                         // several entries match. It is reset right after the loop,
@@ -1080,7 +1080,7 @@ namespace se.alvotix.FreeManPlan
                                             alreadyAsktForDelete = true;
                                         }
                                     }
-                                    else if (sp.SpellType == SpellType.normalSpellBoundToEvent)
+                                    else if (sp.SpellType == SpellType.Event)
                                     {
                                         if (alreadyAsktForDelete == false)
                                         {
@@ -1103,7 +1103,7 @@ namespace se.alvotix.FreeManPlan
                     foundMatch = false;
                     foreach (clSpell sp in arSpell)
                     {
-                        if (sp.Status != SpellStatus.deleted)
+                        if (sp.Status != SpellStatus.Deleted)
                         {
                             // objId is reset for each spell tested, so any mouse movement without
                             // a button clears the selection. Only a click in MouseUp sets it
@@ -1162,18 +1162,18 @@ namespace se.alvotix.FreeManPlan
 
                 foreach (clSpell sp in arSpell)
                 {
-                    if (sp.Status != SpellStatus.deleted)
+                    if (sp.Status != SpellStatus.Deleted)
                     {
-                        if (objId == sp.TmpId && sp.SpellType == SpellType.normalSpell)
+                        if (objId == sp.TmpId && sp.SpellType == SpellType.Normal)
                         {
                             isDirty(this, null);
 
                             // Spells that are changed or being dragged are only marked deleted, so
                             // they stay in the list for the save to handle. Any other status,
                             // newSpell included, is removed from the list outright.
-                            if (sp.Status == SpellStatus.changed || sp.Status == SpellStatus.draging)
+                            if (sp.Status == SpellStatus.Updated || sp.Status == SpellStatus.Unchanged)
                             {
-                                sp.Status = SpellStatus.deleted;
+                                sp.Status = SpellStatus.Deleted;
                             }
                             else
                             {
@@ -1184,7 +1184,7 @@ namespace se.alvotix.FreeManPlan
                                 break;
                             }
                         }
-                        else if (objId == sp.TmpId && sp.SpellType == SpellType.repSpell)
+                        else if (objId == sp.TmpId && sp.SpellType == SpellType.Rule)
                         {
                             // Only the occurrence whose start equals the clicked one (objDate) is
                             // acted on. Other occurrences with the same TmpId are skipped.
@@ -1209,9 +1209,9 @@ namespace se.alvotix.FreeManPlan
                                             // removed.
                                             foreach (clSpell tempSp in arSpell)
                                             {
-                                                if (sp.Id == tempSp.Id && tempSp.SpellType == SpellType.repSpell)
+                                                if (sp.Id == tempSp.Id && tempSp.SpellType == SpellType.Rule)
                                                 {
-                                                    tempSp.Status = SpellStatus.deleted;
+                                                    tempSp.Status = SpellStatus.Deleted;
                                                 }
                                             }
                                         }
@@ -1222,16 +1222,16 @@ namespace se.alvotix.FreeManPlan
                                             {
                                                 // Occurrences from the clicked start onward are
                                                 // marked, matching the rule ended from this day.
-                                                if (sp.Id == tempSp.Id && tempSp.SpellType == SpellType.repSpell && tempSp.FromTime >= sp.FromTime)
+                                                if (sp.Id == tempSp.Id && tempSp.SpellType == SpellType.Rule && tempSp.FromTime >= sp.FromTime)
                                                 {
-                                                    tempSp.Status = SpellStatus.deleted;
+                                                    tempSp.Status = SpellStatus.Deleted;
                                                 }
                                             }
                                         }
                                         else if (dlg.rbDelForThisDay.Checked == true)
                                         {
                                             rp.delRepSpellForThisDay(sp);
-                                            sp.Status = SpellStatus.deleted;
+                                            sp.Status = SpellStatus.Deleted;
                                         }
                                     }
                                     dlg.closeDialog();
@@ -1239,11 +1239,11 @@ namespace se.alvotix.FreeManPlan
                                 }
                             }
                         }
-                        else if (objId == sp.TmpId && sp.SpellType == SpellType.normalSpellBoundToEvent)
+                        else if (objId == sp.TmpId && sp.SpellType == SpellType.Event)
                         {
                             // Employee-side spells bound to an event are never deleted from here;
                             // the user gets a notice and the handler exits.
-                            if (sp.MpType == ManPlanType.ManPlanEmp)
+                            if (sp.MpType == ManPlanType.ManPlanUser)
                             {
                                 MessageBox.Show(lang.getLngString(1318, StartMDI.settings.Language), lang.getLngString(1116, StartMDI.settings.Language), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 return;
@@ -1271,7 +1271,7 @@ namespace se.alvotix.FreeManPlan
                                 bool isDeleted = msg.delEvent(sp.ComId,sp.Id,ref webresult);
                                 if (isDeleted == false)
                                 {
-                                    if (webresult.err == ErrorType.error)
+                                    if (webresult.err == ErrorType.Exception)
                                     {
                                         MessageBox.Show(webresult.msg, lang.getLngString(1144, StartMDI.settings.Language) + " btnAddNeed_Click", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                     }
@@ -1282,7 +1282,7 @@ namespace se.alvotix.FreeManPlan
                                 }
 
                                 ev.delEvent(sp.Id);
-                                sp.Status = SpellStatus.deleted;
+                                sp.Status = SpellStatus.Deleted;
                             }
 
                         }
@@ -1435,19 +1435,19 @@ namespace se.alvotix.FreeManPlan
 
             foreach (clSpell sp in arSpell)
             {
-                if (sp.Status != SpellStatus.deleted)
+                if (sp.Status != SpellStatus.Deleted)
                 {
-                    if (objId == sp.TmpId && sp.SpellType == SpellType.normalSpell)
+                    if (objId == sp.TmpId && sp.SpellType == SpellType.Normal)
                     {
                         ChangeSpell(this, sp);
                         break;
                     }
-                    else if (objId == sp.TmpId && sp.SpellType == SpellType.repSpell)
+                    else if (objId == sp.TmpId && sp.SpellType == SpellType.Rule)
                     {
                         ChangeRepSpell(this, sp);
                         break;
                     }
-                    else if (objId == sp.TmpId && sp.SpellType == SpellType.normalSpellBoundToEvent)
+                    else if (objId == sp.TmpId && sp.SpellType == SpellType.Event)
                     {
                         ChangeEvent(this, sp);
                         break;
@@ -1466,9 +1466,9 @@ namespace se.alvotix.FreeManPlan
 
             foreach (clSpell sp in arSpell)
             {
-                if (sp.Status != SpellStatus.deleted)
+                if (sp.Status != SpellStatus.Deleted)
                 {
-                    if (objId == sp.TmpId && sp.SpellType == SpellType.normalSpell)
+                    if (objId == sp.TmpId && sp.SpellType == SpellType.Normal)
                     {
                         ShowProperies(this, sp);
                         break;
@@ -1552,7 +1552,7 @@ namespace se.alvotix.FreeManPlan
 
                 foreach (clSpell sp in spell)
                 {
-                    if (sp.Status != SpellStatus.deleted)
+                    if (sp.Status != SpellStatus.Deleted)
                     {
                         pos++;
                         leftOverlaping = 0;
@@ -1560,7 +1560,7 @@ namespace se.alvotix.FreeManPlan
                         nrOfOverlapping = 0;
                         foreach (clSpell tempSpell in spell)
                         {
-                            if (tempSpell.Status != SpellStatus.deleted)
+                            if (tempSpell.Status != SpellStatus.Deleted)
                             {
                                 isOverlapping = false;
                                 nrOfOverlapping++;
@@ -1871,14 +1871,14 @@ namespace se.alvotix.FreeManPlan
 
                 foreach (clSpell sp in arSpell)
                 {
-                    if (sp.Status != SpellStatus.deleted)
+                    if (sp.Status != SpellStatus.Deleted)
                     {
-                        if (objId == sp.TmpId && sp.SpellType == SpellType.normalSpell)
+                        if (objId == sp.TmpId && sp.SpellType == SpellType.Normal)
                         {
                             ChangeSpell(this, sp);
                             break;
                         }
-                        else if (objId == sp.TmpId && sp.SpellType == SpellType.repSpell)
+                        else if (objId == sp.TmpId && sp.SpellType == SpellType.Rule)
                         {
                             if (sp.FromTime == objDate)
                             {
@@ -1901,7 +1901,7 @@ namespace se.alvotix.FreeManPlan
                                 }
                             }
                         }
-                        else if (objId == sp.TmpId && sp.SpellType == SpellType.normalSpellBoundToEvent)
+                        else if (objId == sp.TmpId && sp.SpellType == SpellType.Event)
                         {
                             ChangeEvent(this, sp);
                             break;

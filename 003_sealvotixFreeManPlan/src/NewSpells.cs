@@ -8,7 +8,7 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Company;
+using static se.alvotix.FreeManPlan.Company;
 using System.ComponentModel;
 
 #endregion
@@ -444,7 +444,7 @@ namespace se.alvotix.FreeManPlan
                 else
                 {
                     // For a new spell, the employee or resource of the tree node is preselected.
-                    if (nodI.nodeType == ManPlanType.User && nodI.userId != 0)
+                    if (nodI.nodeType == ManPlanType.ManPlanUser && nodI.userId != 0)
                     {
                         dbPickEmp.SelectedValue = nodI.userId;
                     }

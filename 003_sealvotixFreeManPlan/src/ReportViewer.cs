@@ -180,7 +180,7 @@ namespace se.alvotix.FreeManPlan
 			sqlSelect = "SELECT Spells.FromTime, Spells.ToTime, Spells.SpellId, Spells.ComId, Spells.ResId, Spells.EmpId, Spells.Comment, Spells.Break1FromTime, " +
 						 " Spells.Created,Spells.Updated, Spells.Break2FromTime, Spells.Break3FromTime, Spells.Break4FromTime, Spells.Break1ToTime, " +
 						 " Spells.Break2ToTime, Spells.Break3ToTime, Spells.Break4ToTime, ManPlanUser.FirstName, ManPlanUser.ChemeColor, Resourses.ResName, " +
-						 " Spells.CustId, Customers.CompanyName " +
+						 " Resourses.ChemeColor AS ResColor, Spells.CustId, Customers.CompanyName " +
 						 " FROM ManPlanUser LEFT OUTER JOIN " +
 						 " Spells ON ManPlanUser.CompanyId = Spells.ComId AND ManPlanUser.UserId = Spells.EmpId LEFT OUTER JOIN " +
 						 " Customers ON Spells.CustId = Customers.CustId LEFT OUTER JOIN " +
@@ -217,7 +217,7 @@ namespace se.alvotix.FreeManPlan
 					aSpell.ResId = (int) myrow["ResId"];
 					aSpell.EmpId = (int) myrow["EmpId"];
 					aSpell.CustId = (int) myrow["CustId"];
-					aSpell.Status = SpellStatus.Confirmed;					//Bekräftat = 1
+					aSpell.Status = SpellStatus.Unchanged;					//Bekräftat = 1
 					aSpell.Comment = myrow["Comment"].ToString();
 					aSpell.Customer = myrow["CompanyName"].ToString();
 					aSpell.Break1FromTime = myrow["Break1FromTime"].ToString();
@@ -238,7 +238,7 @@ namespace se.alvotix.FreeManPlan
 					// GroupBy 1 swaps them.
 					if (aSpell.ResId > 0 && aSpell.EmpId > 0)
 					{
-						aSpell.MpType = ManPlanType.Out;
+						aSpell.MpType = ManPlanType.Bound;
 						if (GroupBy == 0)
 						{
 							aSpell.ResourseName = myrow["ResName"].ToString().Trim();  
@@ -252,12 +252,12 @@ namespace se.alvotix.FreeManPlan
 					}
 					else if(aSpell.ResId > 0 && aSpell.EmpId == 0  && GroupBy == 1)
 					{
-						aSpell.MpType = ManPlanType.ResourseAlias;
+						aSpell.MpType = ManPlanType.Resource;
 						aSpell.SpellName = myrow["ResName"].ToString().Trim();  
 					}
 					else if(aSpell.ResId == 0 && aSpell.EmpId > 0 && GroupBy == 0)
 					{
-						aSpell.MpType = ManPlanType.Planner;
+						aSpell.MpType = ManPlanType.ManPlanUser;
 						aSpell.SpellName = myrow["FirstName"].ToString().Trim();  
 					}
 				
@@ -276,8 +276,8 @@ namespace se.alvotix.FreeManPlan
 					aSpell.Id =  (int)myrow["SpellId"];
 					// Only spells whose MpType fits the chosen grouping reach the report list.
 					// Recurring and event spells below are added without this check.
-					if (GroupBy == 0 && (aSpell.MpType == ManPlanType.Out || aSpell.MpType == ManPlanType.Planner ) ||
-						GroupBy == 1 && (aSpell.MpType == ManPlanType.Out || aSpell.MpType == ManPlanType.ResourseAlias ) )
+					if (GroupBy == 0 && (aSpell.MpType == ManPlanType.Bound || aSpell.MpType == ManPlanType.ManPlanUser ) ||
+						GroupBy == 1 && (aSpell.MpType == ManPlanType.Bound || aSpell.MpType == ManPlanType.Resource ) )
 					{
 						Spells.Add(aSpell);	
 					}
@@ -333,13 +333,13 @@ namespace se.alvotix.FreeManPlan
 					eventSpell.ResId = (int) myrow["EventId"];
 					eventSpell.EmpId = (int) myrow["UserId"];
 					eventSpell.CustId = (int) myrow["CustId"];
-					eventSpell.Status = SpellStatus.Confirmed;					//Bekräftat = 1
+					eventSpell.Status = SpellStatus.Unchanged;					//Bekräftat = 1
 					eventSpell.Comment = myrow["Description"].ToString();
 					eventSpell.Customer = myrow["CompanyName"].ToString();
 					eventSpell.Created = (DateTime) myrow["Created"];
 					eventSpell.Updated = (DateTime) myrow["Updated"];
 					eventSpell.SpellType = SpellType.Event;
-					eventSpell.MpType = ManPlanType.Planner;
+					eventSpell.MpType = ManPlanType.ManPlanUser;
 
 					eventSpell.SpellName = myrow["FirstName"].ToString().Trim() + " " + myrow["LastName"].ToString().Trim();
 					

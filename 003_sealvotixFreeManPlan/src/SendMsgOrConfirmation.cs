@@ -164,7 +164,7 @@ namespace se.alvotix.FreeManPlan
                         bool ok = this.msg.sendConfirmationToWork(this.companyId, (int)dgr.Cells["UserId"].Value, this.reqId, ref this.result);
                         if (!ok)
                         {
-                            if (this.result.err == ErrorType.errSQL)
+                            if (this.result.err == ErrorType.Exception)
                             {
                                 MessageBox.Show(this.result.msg, lang.getLngString(1144, StartMDI.settings.Language) + " btnAddNeed_Click", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }

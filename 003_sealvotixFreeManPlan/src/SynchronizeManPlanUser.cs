@@ -365,7 +365,7 @@ namespace se.alvotix.FreeManPlan
 		{
 			try
 			{
-				se.alvotix.FreeManPlan.Communicator.ClPlanUser user = new se.alvotix.FreeManPlan.Communicator.ClPlanUser();
+				se.alvotix.FreeManPlan.ClPlanUser user = new se.alvotix.FreeManPlan.ClPlanUser();
 				user.getUser(Convert.ToInt32(lbClientUsers.SelectedValue));
                 foreach (DataRow dr in ds.Tables["Emp"].Rows)
                 {
@@ -418,7 +418,7 @@ namespace se.alvotix.FreeManPlan
 		{
 			try
 			{
-				se.alvotix.FreeManPlan.Communicator.ClPlanUser user = new se.alvotix.FreeManPlan.Communicator.ClPlanUser();
+				se.alvotix.FreeManPlan.ClPlanUser user = new se.alvotix.FreeManPlan.ClPlanUser();
 				// Before the import, user.UserId holds the web id.
 				user.UserId = Convert.ToInt32(lbWebUsers.SelectedValue);
 
@@ -462,7 +462,7 @@ namespace se.alvotix.FreeManPlan
 		/// Creates a new local ManPlanUser row from user and writes the new id back into
 		/// user.UserId. Returns false, after showing the error, when the update step throws.
 		/// </summary>
-		public bool saveEmployee(ref se.alvotix.FreeManPlan.Communicator.ClPlanUser user)
+		public bool saveEmployee(ref se.alvotix.FreeManPlan.ClPlanUser user)
 		{
 			string sqlQuery = "";
 			int userId = 0;

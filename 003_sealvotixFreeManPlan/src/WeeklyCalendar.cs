@@ -5,11 +5,9 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using se.alvotix.FreeManPlan;
-using se.alvotix.FreeManPlan.lib;
 using se.alvotix.FreeManPlan.Communicator;
 using System.Globalization;
 using System.Drawing.Printing;
-using managers;
 
 namespace se.alvotix.FreeManPlan
 {
@@ -18,7 +16,7 @@ namespace se.alvotix.FreeManPlan
 	/// </summary>
 	public class WeeklyCalendar : System.Windows.Forms.UserControl
 	{
-		clCulture lang = new managers.clCulture();
+		clCulture lang = new clCulture();
 		public event SelectedSpellEvent SpellIsSelected;
 		public event SelectedSpellEvent ChangeEvent;
 		public event SelectedSpellEvent ChangeSpell;
@@ -434,12 +432,12 @@ namespace se.alvotix.FreeManPlan
 						
 			switch (mp)
 			{
-				case ManPlanType.res: //resurs
+				case ManPlanType.Company: //resurs
 					g.DrawIcon(icon5, rectangle);
 					break;
-				case ManPlanType.emp: //anställd
+				case ManPlanType.ResourceGroup: //anställd
 					break;
-				case ManPlanType.orders: // order
+				case ManPlanType.ManPlanUser: // order
 					// Icons are drawn only when the booking is tall enough and wide enough for one
 					// (or, for the second icon, two) 16 px icons.
 					if (rc.Location.Y + rectangle.Height < rc.Location.Y + rc.Height &&
@@ -447,14 +445,14 @@ namespace se.alvotix.FreeManPlan
 					{
 						g.DrawIcon(icon2, rectangle);
 					}
-					if ((spType == SpellType.repetition || spType == SpellType.repBookedResOrOrd) &&
+					if ((spType == SpellType.Rule || spType == SpellType.RegularRule) &&
 						(rc.Location.Y + rectangle.Height < rc.Location.Y + rc.Height &&
 						rc.Width > fSize.Width * 2))
 					{
 						rectangle.Offset(16, 1);
 						g.DrawIcon(icon3, rectangle);
 					}
-					else if (spType == SpellType.eventSpell &&
+					else if (spType == SpellType.Event &&
 						(rc.Location.Y + rectangle.Height < rc.Location.Y + rc.Height &&
 						rc.Width > fSize.Width * 2))
 					{
@@ -462,7 +460,7 @@ namespace se.alvotix.FreeManPlan
 						g.DrawIcon(icon5, rectangle);
 					}
 					break;
-				case ManPlanType.ordRes: //order med resurs
+				case ManPlanType.Bound: //order med resurs
 					if (rc.Location.Y + rectangle.Height < rc.Location.Y + rc.Height &&
 						rc.Width > fSize.Width)
 					{
@@ -475,7 +473,7 @@ namespace se.alvotix.FreeManPlan
 						g.DrawIcon(icon, rectangle);
 					}
 					break;
-				case ManPlanType.ordEmp: //order med anställd
+				case ManPlanType.Resource: //order med anställd
 					if (rc.Location.Y + rectangle.Height < rc.Location.Y + rc.Height &&
 						rc.Width > fSize.Width)
 					{
@@ -580,7 +578,7 @@ namespace se.alvotix.FreeManPlan
 				bool isCross = false;
 				foreach (clSpell sp in spell)
 				{
-					if (sp.Status != SpellStatus.deleted)
+					if (sp.Status != SpellStatus.Deleted)
 					{
 						iNumber++;
 						iLine = 0;
@@ -588,7 +586,7 @@ namespace se.alvotix.FreeManPlan
 						iLine2 = 0;
 						foreach (clSpell spchk in spell)
 						{
-							if (spchk.Status != SpellStatus.deleted)
+							if (spchk.Status != SpellStatus.Deleted)
 							{
 
 								isCross = false;
@@ -746,7 +744,7 @@ namespace se.alvotix.FreeManPlan
 				
 				foreach (clSpell sp in arSpell)
 				{
-					if (sp.Status != SpellStatus.deleted)
+					if (sp.Status != SpellStatus.Deleted)
 					{
 						// objId is cleared for each live booking tested. If nothing is hit, it
 						// ends as 0, meaning no selection.
@@ -778,13 +776,13 @@ namespace se.alvotix.FreeManPlan
 		{
 			try
 			{
-				ucEmployee emp = new managers.ucEmployee();
-				ucResourses res = new managers.ucResourses();
+				ucEmployee emp = new ucEmployee();
+				ucResourses res = new ucResourses();
 				if (isDraging)
 				{
 					foreach (clSpell sp in arSpell)
 					{
-						if (sp.Status != SpellStatus.deleted)
+						if (sp.Status != SpellStatus.Deleted)
 						{
 							if (objId == sp.TmpId && objType == sp.SpellType)
 							{
@@ -814,7 +812,7 @@ namespace se.alvotix.FreeManPlan
 									sp2.ToTime = sp2.ToTime.Add(diff);
 									sp2.Size = sp.Size;
 									sp2.BgColor = sp.BgColor;
-									sp2.Status = SpellStatus.tmpNew;
+									sp2.Status = SpellStatus.Added;
 									sp2.SpellName = sp.SpellName;
 								
 									sp2.ComId = sp.ComId;
@@ -848,9 +846,9 @@ namespace se.alvotix.FreeManPlan
 									sp.ToTime = sp.ToTime.Add(diff);
 									// A booking that is still unsaved keeps tmpNew so that it is
 									// saved as new rather than as a change.
-									if (sp.Status != SpellStatus.tmpNew)
+									if (sp.Status != SpellStatus.Added)
 									{
-										sp.Status = SpellStatus.tmpChanged;
+										sp.Status = SpellStatus.Updated;
 									}
 									isDirty(this, null);
 									SpellIsChanged(this, null);
@@ -864,7 +862,7 @@ namespace se.alvotix.FreeManPlan
 					bool isInCal = false;
 					foreach (clSpell sp in arSpell)
 					{
-						if (sp.Status != SpellStatus.deleted)
+						if (sp.Status != SpellStatus.Deleted)
 						{
 							RectangleF spellRec = new RectangleF(sp.Pos, sp.Size);
 							if (spellRec.Contains(e.Location))
@@ -919,18 +917,18 @@ namespace se.alvotix.FreeManPlan
 				{
 					foreach (clSpell sp in arSpell)
 					{
-						if (sp.Status != SpellStatus.deleted && sp.TmpId == objId && sp.SpellType == objType)
+						if (sp.Status != SpellStatus.Deleted && sp.TmpId == objId && sp.SpellType == objType)
 						{
 							this.Cursor = System.Windows.Forms.Cursors.SizeAll;
 							// Only normal bookings can be dragged. Repeated bookings and events
 							// only show a message.
-							if (sp.SpellType == SpellType.normal)
+							if (sp.SpellType == SpellType.Normal)
 							{
 								isDraging = true;
 								sp.Pos = e.Location;
 								mousePoint = e.Location;
 							}
-							else if (sp.SpellType == SpellType.repetition)
+							else if (sp.SpellType == SpellType.Rule)
 							{
 
 								if (!alreadyAsktForDelete)
@@ -945,7 +943,7 @@ namespace se.alvotix.FreeManPlan
 
 								}
 							}
-							else if (sp.SpellType == SpellType.eventSpell)
+							else if (sp.SpellType == SpellType.Event)
 							{
 								if (!alreadyAsktForDelete)
 								{
@@ -973,7 +971,7 @@ namespace se.alvotix.FreeManPlan
 				bool isInCal = false;
 				foreach (clSpell sp in arSpell)
 				{
-					if (sp.Status != SpellStatus.deleted)
+					if (sp.Status != SpellStatus.Deleted)
 					{
 						// Hovering clears objId for each booking tested, so the selection comes
 						// only from the press and release handlers.
@@ -1036,17 +1034,17 @@ namespace se.alvotix.FreeManPlan
 			{
 				foreach (clSpell sp in arSpell)
 				{
-					if (sp.Status != SpellStatus.deleted)
+					if (sp.Status != SpellStatus.Deleted)
 					{
-						if (objId == sp.TmpId && sp.SpellType == SpellType.normal)
+						if (objId == sp.TmpId && sp.SpellType == SpellType.Normal)
 						{
 							isDirty(this, null);
 							// Bookings that already exist in storage are only marked deleted so
 							// that the deletion can be saved. A booking that was never saved is
 							// removed from the list.
-							if (sp.Status == SpellStatus.tmpChanged || sp.Status == SpellStatus.unchanged)
+							if (sp.Status == SpellStatus.Updated || sp.Status == SpellStatus.Unchanged)
 							{
-								sp.Status = SpellStatus.deleted;
+								sp.Status = SpellStatus.Deleted;
 							}
 							else
 							{
@@ -1057,8 +1055,8 @@ namespace se.alvotix.FreeManPlan
 								break;
 							}
 						}
-						else if (objId == sp.TmpId && sp.SpellType == SpellType.repetition ||
-						sp.SpellType == SpellType.repBookedResOrOrd && sp.FromTime == objDate)
+						else if (objId == sp.TmpId && sp.SpellType == SpellType.Rule ||
+						sp.SpellType == SpellType.RegularRule && sp.FromTime == objDate)
 						{
 							// The flag makes the delete dialog appear only once for each menu
 							// click, even when several list entries match. It is reset after the
@@ -1078,9 +1076,9 @@ namespace se.alvotix.FreeManPlan
 											// Because of the same precedence, every
 											// repBookedResOrOrd booking in the list is also
 											// marked, whatever its Id.
-											if(sp.Id == s1.Id && s1.SpellType == SpellType.repetition || s1.SpellType == SpellType.repBookedResOrOrd)
+											if(sp.Id == s1.Id && s1.SpellType == SpellType.Rule || s1.SpellType == SpellType.RegularRule)
 											{
-												s1.Status = SpellStatus.deleted;
+												s1.Status = SpellStatus.Deleted;
 											}
 										}
 									}
@@ -1089,11 +1087,11 @@ namespace se.alvotix.FreeManPlan
 										repSp.endRepSpellFromThisDay(sp);
 										foreach(clSpell s1 in arSpell)
 										{
-											if(sp.Id == s1.Id && s1.SpellType == SpellType.repetition || s1.SpellType == SpellType.repBookedResOrOrd)
+											if(sp.Id == s1.Id && s1.SpellType == SpellType.Rule || s1.SpellType == SpellType.RegularRule)
 											{
 												if(s1.FromTime >= sp.FromTime)
 												{
-													s1.Status = SpellStatus.deleted;
+													s1.Status = SpellStatus.Deleted;
 												}
 											}
 										}
@@ -1101,7 +1099,7 @@ namespace se.alvotix.FreeManPlan
 									else if (fm.rbDelForThisDay.Checked)
 									{
 										repSp.delRepSpellForThisDay(sp);
-										sp.Status = SpellStatus.deleted;
+										sp.Status = SpellStatus.Deleted;
 									}
 								}
 
@@ -1109,11 +1107,11 @@ namespace se.alvotix.FreeManPlan
 								alreadyAsktForDelete = true;
 							}
 						}
-						else if (objId == sp.TmpId && sp.SpellType == SpellType.eventSpell)
+						else if (objId == sp.TmpId && sp.SpellType == SpellType.Event)
 						{
 							// Events of the orders type are refused here with a message and the
 							// method returns.
-							if(sp.MpType == ManPlanType.orders)
+							if(sp.MpType == ManPlanType.ManPlanUser)
 							{
 									
 								MessageBox.Show(lang.getLngString(1318, StartMDI.settings.Language),lang.getLngString(1116,StartMDI.settings.Language), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1137,7 +1135,7 @@ namespace se.alvotix.FreeManPlan
 								bool ok = udsM.delEvent(sp.ComId,sp.Id, ref webresult);
 								if(!ok)
 								{
-									if(webresult.err == ErrorType.Databas)
+									if(webresult.err == ErrorType.Exception)
 									{
 										MessageBox.Show(webresult.msg, lang.getLngString(1144,StartMDI.settings.Language) + " btnAddNeed_Click", MessageBoxButtons.OK, MessageBoxIcon.Error);
 									}
@@ -1149,7 +1147,7 @@ namespace se.alvotix.FreeManPlan
 								// The local delete and the deleted mark happen whether or not the
 								// remote delEvent call succeeded.
 								ev.delEvent(sp.Id);
-								sp.Status = SpellStatus.deleted;
+								sp.Status = SpellStatus.Deleted;
 							}
 						}
 					}
@@ -1293,19 +1291,19 @@ namespace se.alvotix.FreeManPlan
 		{
 			foreach (clSpell sp in arSpell)
 			{
-				if (sp.Status != SpellStatus.deleted)
+				if (sp.Status != SpellStatus.Deleted)
 				{
-					if (objId == sp.TmpId && sp.SpellType == SpellType.normal)
+					if (objId == sp.TmpId && sp.SpellType == SpellType.Normal)
 					{
 						ChangeSpell.Invoke(this, sp);
 						break;
 					}
-					else if (objId == sp.TmpId && sp.SpellType == SpellType.repetition)
+					else if (objId == sp.TmpId && sp.SpellType == SpellType.Rule)
 					{
 						ChangeRepSpell.Invoke(this, sp);
 						break;
 					}
-					else if (objId == sp.TmpId && sp.SpellType == SpellType.eventSpell)
+					else if (objId == sp.TmpId && sp.SpellType == SpellType.Event)
 					{
 						ChangeEvent(this, sp);
 						break;
@@ -1319,8 +1317,8 @@ namespace se.alvotix.FreeManPlan
 		{
 			foreach (clSpell sp in arSpell)
 			{
-				if (sp.Status != SpellStatus.deleted &&
-					objId == sp.TmpId && sp.SpellType == SpellType.normal)
+				if (sp.Status != SpellStatus.Deleted &&
+					objId == sp.TmpId && sp.SpellType == SpellType.Normal)
 				{
 					ShowProperies.Invoke(this, sp);
 					break;
@@ -1435,7 +1433,7 @@ namespace se.alvotix.FreeManPlan
 				spell.Sort();
 				foreach (clSpell sp in spell)
 				{
-					if (sp.Status != SpellStatus.deleted)
+					if (sp.Status != SpellStatus.Deleted)
 					{
 						iNumber++;
 						iLine = 0;
@@ -1443,7 +1441,7 @@ namespace se.alvotix.FreeManPlan
 						iLine2 = 0;
 						foreach (clSpell spchk in spell)
 						{
-							if (spchk.Status != SpellStatus.deleted)
+							if (spchk.Status != SpellStatus.Deleted)
 							{
 
 								isCross = false;
@@ -1748,14 +1746,14 @@ namespace se.alvotix.FreeManPlan
 			{
 				foreach (clSpell sp in arSpell)
 				{
-					if (sp.Status != SpellStatus.deleted)
+					if (sp.Status != SpellStatus.Deleted)
 					{
-						if (objId == sp.TmpId && sp.SpellType == SpellType.normal)
+						if (objId == sp.TmpId && sp.SpellType == SpellType.Normal)
 						{
 							ChangeSpell(this, sp);
 							break;
 						}
-						else if (objId == sp.TmpId && sp.SpellType == SpellType.repetition &&
+						else if (objId == sp.TmpId && sp.SpellType == SpellType.Rule &&
 							sp.FromTime == objDate)
 						{
 							if (!alreadyAsktForDelete)
@@ -1773,7 +1771,7 @@ namespace se.alvotix.FreeManPlan
 								alreadyAsktForDelete = true;
 							}
 						}
-						else if (objId == sp.TmpId && sp.SpellType == SpellType.eventSpell)
+						else if (objId == sp.TmpId && sp.SpellType == SpellType.Event)
 						{
 							ChangeEvent(this, sp);
 							break;

@@ -346,19 +346,15 @@ namespace se.alvotix.FreeManPlan.AdminEvent
             
             private System.Data.DataColumn columnMobilNo1;
 
-            [DebuggerNonUserCode()]
             [GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
             public event EventInfoRowChangeEventHandler EventInfoRowChanging;
             
-            [DebuggerNonUserCode()]
             [GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
             public event EventInfoRowChangeEventHandler EventInfoRowChanged;
             
-            [DebuggerNonUserCode()]
             [GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
             public event EventInfoRowChangeEventHandler EventInfoRowDeleting;
             
-            [DebuggerNonUserCode()]
             [GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
             public event EventInfoRowChangeEventHandler EventInfoRowDeleted;
 
