@@ -311,9 +311,10 @@ namespace se.alvotix.FreeManPlan
 						{
 							this.InaccessibleTo=(DateTime)myRow["InaccessibleTo"];
 						}
-					// WebUserId is cast without a DBNull check, so a null in that column throws
-					// and getUser returns false with the message in errorMsg.
-					this.webUserId =(int)myRow["WebUserId"];
+					if(myRow["WebUserId"]!=System.DBNull.Value)
+						{
+							this.webUserId =(int)myRow["WebUserId"];
+						}
 					if(myRow["LatestSpellsPublishedFrom"]!=System.DBNull.Value)
 						{
 							this.latestSpellsPublishedFrom=(DateTime)myRow["LatestSpellsPublishedFrom"];

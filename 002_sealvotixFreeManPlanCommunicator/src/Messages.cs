@@ -789,8 +789,9 @@ namespace se.alvotix.FreeManPlan.Communicator
                 else
                 {
                     // Queued as function 16. p1-p3 are the credentials and p4-p12 the user fields
-                    // in the order ImportUser takes them. p13 carries the local user id as text.
-                    addToPool(16, this.login, this.pwd, this.CustomerId.ToString(), user.FirstName, user.LastName, user.TelNo, user.MobilNo, user.PostalAddress, user.PostalCode, user.Street, user.Email, user.PersonalId, "" + user.UserId + "", "", "");
+                    // in the order ImportUser takes them. p13 carries the local user id as text,
+                    // p14 the CompanyId.
+                    addToPool(16, this.login, this.pwd, this.CustomerId.ToString(), user.FirstName, user.LastName, user.TelNo, user.MobilNo, user.PostalAddress, user.PostalCode, user.Street, user.Email, user.PersonalId, "" + user.UserId + "", CompanyId.ToString(), "");
 
                     ret = false;
                     result.err = ErrorType.Varning;
@@ -1122,6 +1123,12 @@ namespace se.alvotix.FreeManPlan.Communicator
                                     ret = true;
                                     break;
                                 }
+                            case 11:
+                                {
+                                    ws.editRequirement(p1, p2, p3, Convert.ToInt32(p4), DateTime.Now, 0, DateTime.Now, DateTime.Now, 0, 0, "", 0, "", ref this.res, localhost.UpdateType.Delete);
+                                    ret = true;
+                                    break;
+                                }
                             case 12:
                                 {
                                     ret = ws.SendConfirmation(p1.ToString(), p2.ToString(), p3.ToString(), Convert.ToInt32(p4), Convert.ToInt32(p5), ref this.res);
@@ -1164,7 +1171,7 @@ namespace se.alvotix.FreeManPlan.Communicator
                                     // A fresh result is used so a failure in regUserSync does not
                                     // depend on any caller's state.
                                     result res = new result();
-                                    ret = this.regUserSync(Convert.ToInt32(p1), UserId, 1, ref res);
+                                    ret = this.regUserSync(Convert.ToInt32(p14), UserId, 1, ref res);
                                     if (ret)
                                     {
                                         // The connection is opened only for this update, since
@@ -1173,7 +1180,7 @@ namespace se.alvotix.FreeManPlan.Communicator
                                         cmdIns.CommandText = "Update ManPlanUser set WebUserId = @WebUserId, IsSynchronized = '1' where UserId = @UserId";
                                         cmdIns.Parameters.Clear();
                                         cmdIns.Parameters.AddWithValue("@WebUserId", UserId);
-                                        cmdIns.Parameters.AddWithValue("@UserId", Convert.ToInt32(p14));
+                                        cmdIns.Parameters.AddWithValue("@UserId", Convert.ToInt32(p13));
                                         cmdIns.ExecuteNonQuery();
                                         cn.Close();
                                     }
@@ -1182,8 +1189,14 @@ namespace se.alvotix.FreeManPlan.Communicator
                                 }
                             default:
                                 // Function ids without a case are read and left untouched.
-                                break;
+                                continue;
                         }
+                        cn.Open();
+                        cmdIns.CommandText = "Delete from WsPool where PoolId = @PoolId";
+                        cmdIns.Parameters.Clear();
+                        cmdIns.Parameters.AddWithValue("@PoolId", PoolId);
+                        cmdIns.ExecuteNonQuery();
+                        cn.Close();
                     }
                 }
                 else

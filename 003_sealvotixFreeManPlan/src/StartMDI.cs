@@ -31,6 +31,7 @@ namespace se.alvotix.FreeManPlan
             Size = new System.Drawing.Size(1100, 780);
             ToolStripMenuItem file = new ToolStripMenuItem("Arkiv");
             file.DropDownItems.Add("Kunder", null, delegate { new Customers().ShowDialog(); });
+            file.DropDownItems.Add("Rapport", null, delegate { new ReportViewer() { MdiParent = this }.Show(); });
             file.DropDownItems.Add("Registrera", null, delegate { new RegNewCustomer().ShowDialog(); });
             file.DropDownItems.Add("Avsluta", null, delegate { Close(); });
             ToolStripMenuItem help = new ToolStripMenuItem("Hjälp");

@@ -8,8 +8,8 @@
 //   each: time <TAB> SMS|Mail <TAB> receiver <TAB> text.
 // - Sign-in accepts only the login and password of the settings; RegNewCustomer (licence server)
 //   always refuses with an empty key; returnLatestVersion answers the version of the settings.
-// - GET /answer?messageId=N&answer=TEXT records an employee's answer to message N, as an
-//   incoming SMS reply would.
+// - GET /answer?mobileNo=NUMBER&answer=TEXT records an employee's SMS reply: it answers the
+//   latest unanswered message sent to that number.
 // Settings (command line "--key value" or appsettings.json): urls, state, login, password, version.
 // Start: dotnet run --project stubs/ManPlanWS -- --urls http://127.0.0.1:8089 --state /tmp/manplanws
 using System.Data;
@@ -50,14 +50,14 @@ app.MapPost("/ManPlanWS12.asmx", async (HttpContext ctx) =>
     await Reply(ctx, response);
 });
 
-app.MapGet("/answer", (int messageId, string answer) =>
+app.MapGet("/answer", (string mobileNo, string answer) =>
 {
     lock (gate)
     {
         State s = Load();
-        Message m = s.Messages.FirstOrDefault(x => x.MessageId == messageId);
+        Message m = s.Messages.LastOrDefault(x => x.MobileNo == mobileNo && !x.RecivedAnswer);
         if (m == null) return Results.NotFound();
-        m.RecivedAnswer = true; m.RecivedDate = DateTime.Now; m.Answer = answer; m.AnswerFromMobileNo = m.MobileNo;
+        m.RecivedAnswer = true; m.RecivedDate = DateTime.Now; m.Answer = answer; m.AnswerFromMobileNo = mobileNo;
         Save(s);
         return Results.Text("ok");
     }

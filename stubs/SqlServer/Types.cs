@@ -11,11 +11,11 @@ class SqlError : Exception
 
 /// <summary>
 /// SQL Server data types as far as the stand-in needs them. Values are kept the SQLite way:
-/// null, long, double, string or byte[]; a datetime is the text "yyyy-MM-dd HH:mm:ss.fff".
+/// null, long, double or string; a datetime is the text "yyyy-MM-dd HH:mm:ss.fff".
 /// </summary>
 static class Types
 {
-    public enum F { Str, Int, BigInt, SmallInt, TinyInt, Bit, Float, Real, Date, Dec, Bin }
+    public enum F { Str, Int, BigInt, SmallInt, TinyInt, Bit, Float, Real, Date }
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
     static readonly DateTime Base1900 = new DateTime(1900, 1, 1);
@@ -37,18 +37,8 @@ static class Types
         "float" or "double" => F.Float,
         "real" => F.Real,
         "datetime" or "smalldatetime" or "date" or "datetime2" => F.Date,
-        "decimal" or "numeric" or "money" or "smallmoney" => F.Dec,
-        "image" or "varbinary" or "binary" or "blob" => F.Bin,
         _ => F.Str,
     };
-
-    public static int Scale(string t)
-    {
-        var b = BaseName(t);
-        if (b.EndsWith("money")) return 4;
-        int i = t.IndexOf(',');
-        return i > 0 && int.TryParse(t.Substring(i + 1).Trim(' ', ')'), out int s) ? s : 0;
-    }
 
     public static string Canon(DateTime d) => d.ToString(DateFormat, Inv);
 
@@ -80,14 +70,13 @@ static class Types
             switch (f)
             {
                 case F.Str: return s;
-                case F.Bin: return System.Text.Encoding.Latin1.GetBytes(s);
                 case F.Date: return ParseDate(s);
                 case F.Bit:
                     if (t.Equals("true", StringComparison.OrdinalIgnoreCase)) return 1L;
                     if (t.Equals("false", StringComparison.OrdinalIgnoreCase)) return 0L;
                     if (double.TryParse(t, NumberStyles.Float, Inv, out double bd)) return bd != 0 ? 1L : 0L;
                     break;
-                case F.Float or F.Real or F.Dec:
+                case F.Float or F.Real:
                     if (t == "") return 0.0;
                     if (double.TryParse(t, NumberStyles.Float, Inv, out double dd)) return dd;
                     break;
@@ -98,7 +87,6 @@ static class Types
             }
             throw new SqlError(245, $"Conversion failed when converting the varchar value '{s}' to data type {BaseName(type)}.");
         }
-        if (v is byte[] bytes) return f == F.Str ? System.Text.Encoding.Latin1.GetString(bytes) : bytes;
         if (v is bool bo) v = bo ? 1L : 0L;
         if (v is DateTime dt) return f == F.Str || f == F.Date ? Canon(dt) : v;
         if (v is decimal m) v = (double)m;
@@ -108,9 +96,8 @@ static class Types
         {
             case F.Str: return v is double x ? x.ToString("R", Inv) : Convert.ToString(v, Inv);
             case F.Bit: return Convert.ToDouble(v) != 0 ? 1L : 0L;
-            case F.Float or F.Real or F.Dec: return Convert.ToDouble(v);
+            case F.Float or F.Real: return Convert.ToDouble(v);
             case F.Date: return Canon(Base1900.AddDays(Convert.ToDouble(v)));
-            case F.Bin: return v;
             default: return Range(v is double dv ? (long)Math.Truncate(dv) : (long)v, f, type);
         }
     }
@@ -131,14 +118,13 @@ static class Types
     /// <summary>The type of a result column SQLite gives no declared type for, from its values.</summary>
     public static string Infer(IEnumerable<object> values)
     {
-        bool any = false, allLong = true, allNum = true, allDate = true, fitsInt = true, bin = false;
+        bool any = false, allLong = true, allNum = true, allDate = true, fitsInt = true;
         foreach (var v in values)
         {
             if (v == null) continue;
             any = true;
             if (v is long l) { allDate = false; if (l < int.MinValue || l > int.MaxValue) fitsInt = false; }
             else if (v is double) { allLong = false; allDate = false; }
-            else if (v is byte[]) { bin = true; allLong = allNum = allDate = false; }
             else
             {
                 allLong = allNum = false;
@@ -146,7 +132,6 @@ static class Types
             }
         }
         if (!any) return "int";
-        if (bin) return "varbinary";
         if (allLong) return fitsInt ? "int" : "bigint";
         if (allNum) return "float";
         return allDate ? "datetime" : "nvarchar";
