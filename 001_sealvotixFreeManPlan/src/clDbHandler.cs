@@ -228,9 +228,8 @@ namespace se.alvotix.FreeManPlan
                  y = (int)comm.ExecuteScalar();
                  if (y == 0)
                  {
-                     // ReqId is the only key, so each requirement can hold just one user/event
-                     // pair per row.
-                     comm.CommandText = "Create table UserToRequirement (ReqId INT PRIMARY KEY NOT NULL, "
+                     // One row for each user booked to a requirement.
+                     comm.CommandText = "Create table UserToRequirement (ReqId INT NOT NULL, "
                  + " UserId INT, "
                  + " EventId INT) ";
                      comm.ExecuteNonQuery();

@@ -187,8 +187,9 @@ namespace se.alvotix.FreeManPlan
 			cm.Parameters.Clear();
 			cm.Parameters.AddWithValue("@TypeOfReqId", this.typeOfReqId);
 			cm.Connection.Open();
-			// Convert.ToInt32 turns a missing row (null) into 0 instead of throwing.
-			this.webTypeOfReqId = Convert.ToInt32(cm.ExecuteScalar());
+			// A missing row (null) or a type not yet sent to the web (NULL) gives 0.
+			object web = cm.ExecuteScalar();
+			this.webTypeOfReqId = web == DBNull.Value ? 0 : Convert.ToInt32(web);
 			cm.Connection.Close();
 			return true;
 		}

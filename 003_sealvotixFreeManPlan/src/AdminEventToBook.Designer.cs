@@ -27,8 +27,9 @@ namespace se.alvotix.FreeManPlan {
             this.lblDescription = new System.Windows.Forms.Label();
             this.tbDescription = new System.Windows.Forms.TextBox();
             this.lblNeed = new System.Windows.Forms.Label();
+            this.cbNeed = new System.Windows.Forms.ComboBox();
             this.dgReq = new System.Windows.Forms.DataGridView();
-            this.TypeOfReqId = new System.Windows.Forms.DataGridViewComboBoxColumn();
+            this.TypeOfReqId = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.NoOfReq = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.NoOfBooked = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.FromTime = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -167,6 +168,15 @@ namespace se.alvotix.FreeManPlan {
             this.lblNeed.Name = "lblNeed";
             this.lblNeed.Text = "Behov";
             // 
+            // cbNeed
+            // 
+            this.cbNeed.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbNeed.Location = new System.Drawing.Point(100, 142);
+            this.cbNeed.Name = "cbNeed";
+            this.cbNeed.Size = new System.Drawing.Size(200, 21);
+            this.cbNeed.TabIndex = 7;
+            this.cbNeed.SelectedIndexChanged += new System.EventHandler(this.cbNeed_SelectedIndexChanged);
+            // 
             // dgReq
             // 
             this.dgReq.AllowUserToAddRows = false;
@@ -178,18 +188,21 @@ namespace se.alvotix.FreeManPlan {
             this.NoOfBooked,
             this.FromTime,
             this.ToTime});
-            this.dgReq.Location = new System.Drawing.Point(12, 163);
+            this.dgReq.Location = new System.Drawing.Point(12, 169);
             this.dgReq.MultiSelect = false;
             this.dgReq.Name = "dgReq";
             this.dgReq.RowHeadersVisible = false;
-            this.dgReq.Size = new System.Drawing.Size(608, 200);
-            this.dgReq.TabIndex = 7;
+            this.dgReq.Size = new System.Drawing.Size(608, 194);
+            this.dgReq.TabIndex = 8;
+            this.dgReq.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgReq_CellFormatting);
+            this.dgReq.CurrentCellChanged += new System.EventHandler(this.dgReq_CurrentCellChanged);
             // 
             // TypeOfReqId
             // 
             this.TypeOfReqId.DataPropertyName = "TypeOfReqId";
             this.TypeOfReqId.HeaderText = "Behov";
             this.TypeOfReqId.Name = "TypeOfReqId";
+            this.TypeOfReqId.ReadOnly = true;
             this.TypeOfReqId.Width = 180;
             // 
             // NoOfReq
@@ -228,7 +241,7 @@ namespace se.alvotix.FreeManPlan {
             this.btnAddNeed.Location = new System.Drawing.Point(12, 370);
             this.btnAddNeed.Name = "btnAddNeed";
             this.btnAddNeed.Size = new System.Drawing.Size(80, 25);
-            this.btnAddNeed.TabIndex = 8;
+            this.btnAddNeed.TabIndex = 9;
             this.btnAddNeed.Text = "Lägg till";
             this.btnAddNeed.UseVisualStyleBackColor = true;
             this.btnAddNeed.Click += new System.EventHandler(this.btnAddNeed_Click);
@@ -238,7 +251,7 @@ namespace se.alvotix.FreeManPlan {
             this.btnDelNeed.Location = new System.Drawing.Point(100, 370);
             this.btnDelNeed.Name = "btnDelNeed";
             this.btnDelNeed.Size = new System.Drawing.Size(80, 25);
-            this.btnDelNeed.TabIndex = 9;
+            this.btnDelNeed.TabIndex = 10;
             this.btnDelNeed.Text = "Ta bort";
             this.btnDelNeed.UseVisualStyleBackColor = true;
             this.btnDelNeed.Click += new System.EventHandler(this.btnDelNeed_Click);
@@ -248,7 +261,7 @@ namespace se.alvotix.FreeManPlan {
             this.btnBookEmp.Location = new System.Drawing.Point(330, 370);
             this.btnBookEmp.Name = "btnBookEmp";
             this.btnBookEmp.Size = new System.Drawing.Size(140, 25);
-            this.btnBookEmp.TabIndex = 10;
+            this.btnBookEmp.TabIndex = 11;
             this.btnBookEmp.Text = "Boka personal";
             this.btnBookEmp.UseVisualStyleBackColor = true;
             this.btnBookEmp.Click += new System.EventHandler(this.btnBookEmp_Click);
@@ -258,7 +271,7 @@ namespace se.alvotix.FreeManPlan {
             this.btnSendMsg.Location = new System.Drawing.Point(480, 370);
             this.btnSendMsg.Name = "btnSendMsg";
             this.btnSendMsg.Size = new System.Drawing.Size(140, 25);
-            this.btnSendMsg.TabIndex = 11;
+            this.btnSendMsg.TabIndex = 12;
             this.btnSendMsg.Text = "Skicka bekräftelse";
             this.btnSendMsg.UseVisualStyleBackColor = true;
             this.btnSendMsg.Click += new System.EventHandler(this.btnSendMsg_Click);
@@ -268,7 +281,7 @@ namespace se.alvotix.FreeManPlan {
             this.btnPrint.Location = new System.Drawing.Point(12, 420);
             this.btnPrint.Name = "btnPrint";
             this.btnPrint.Size = new System.Drawing.Size(80, 27);
-            this.btnPrint.TabIndex = 12;
+            this.btnPrint.TabIndex = 13;
             this.btnPrint.Text = "Skriv ut";
             this.btnPrint.UseVisualStyleBackColor = true;
             this.btnPrint.Click += new System.EventHandler(this.btnPrint_Click);
@@ -278,7 +291,7 @@ namespace se.alvotix.FreeManPlan {
             this.btnDelete.Location = new System.Drawing.Point(100, 420);
             this.btnDelete.Name = "btnDelete";
             this.btnDelete.Size = new System.Drawing.Size(80, 27);
-            this.btnDelete.TabIndex = 13;
+            this.btnDelete.TabIndex = 14;
             this.btnDelete.Text = "Radera";
             this.btnDelete.UseVisualStyleBackColor = true;
             this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
@@ -288,7 +301,7 @@ namespace se.alvotix.FreeManPlan {
             this.btnSave.Location = new System.Drawing.Point(450, 420);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(80, 27);
-            this.btnSave.TabIndex = 14;
+            this.btnSave.TabIndex = 15;
             this.btnSave.Text = "Spara";
             this.btnSave.UseVisualStyleBackColor = true;
             this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
@@ -298,7 +311,7 @@ namespace se.alvotix.FreeManPlan {
             this.btnCancel.Location = new System.Drawing.Point(540, 420);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(80, 27);
-            this.btnCancel.TabIndex = 15;
+            this.btnCancel.TabIndex = 16;
             this.btnCancel.Text = "Avbryt";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
@@ -325,6 +338,7 @@ namespace se.alvotix.FreeManPlan {
             this.Controls.Add(this.lblDescription);
             this.Controls.Add(this.tbDescription);
             this.Controls.Add(this.lblNeed);
+            this.Controls.Add(this.cbNeed);
             this.Controls.Add(this.dgReq);
             this.Controls.Add(this.btnAddNeed);
             this.Controls.Add(this.btnDelNeed);
@@ -363,8 +377,9 @@ namespace se.alvotix.FreeManPlan {
         private System.Windows.Forms.Label lblDescription;
         private System.Windows.Forms.TextBox tbDescription;
         private System.Windows.Forms.Label lblNeed;
+        private System.Windows.Forms.ComboBox cbNeed;
         private System.Windows.Forms.DataGridView dgReq;
-        private System.Windows.Forms.DataGridViewComboBoxColumn TypeOfReqId;
+        private System.Windows.Forms.DataGridViewTextBoxColumn TypeOfReqId;
         private System.Windows.Forms.DataGridViewTextBoxColumn NoOfReq;
         private System.Windows.Forms.DataGridViewTextBoxColumn NoOfBooked;
         private System.Windows.Forms.DataGridViewTextBoxColumn FromTime;

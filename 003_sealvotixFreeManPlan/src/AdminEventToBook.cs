@@ -63,9 +63,9 @@ namespace se.alvotix.FreeManPlan {
                 this.cbCustomer.DataSource = ds.Tables["Cust"];
                 this.cbCustomer.ValueMember = "CustId";
                 this.cbCustomer.DisplayMember = "CompanyName";
-                this.TypeOfReqId.DataSource = ds.Tables["Type"];
-                this.TypeOfReqId.ValueMember = "TypeOfReqId";
-                this.TypeOfReqId.DisplayMember = "Description";
+                this.cbNeed.DataSource = ds.Tables["Type"];
+                this.cbNeed.ValueMember = "TypeOfReqId";
+                this.cbNeed.DisplayMember = "Description";
 
                 if (this.eventId > 0) {
                     clEvent ev = new clEvent();
@@ -204,16 +204,39 @@ namespace se.alvotix.FreeManPlan {
         }
 
         /// <summary>
-        /// The requirement's name is the description of its type.
+        /// A requirement is named by the description of its type.
         /// </summary>
-        private string getReqName(DataRow row) {
-            DataRow[] type = ((DataTable)this.TypeOfReqId.DataSource).Select("TypeOfReqId = " + Convert.ToInt32(row["TypeOfReqId"]));
+        private string getReqName(object typeOfReqId) {
+            DataRow[] type = ((DataTable)this.cbNeed.DataSource).Select("TypeOfReqId = " + Convert.ToInt32(typeOfReqId));
             return type.Length > 0 ? type[0]["Description"].ToString() : "";
+        }
+
+        /// <summary>
+        /// The grid shows the type's name; the type itself is chosen in cbNeed for the selected row.
+        /// </summary>
+        private void dgReq_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e) {
+            if (this.dgReq.Columns[e.ColumnIndex].Name == "TypeOfReqId") {
+                e.Value = getReqName(e.Value);
+                e.FormattingApplied = true;
+            }
+        }
+
+        private void dgReq_CurrentCellChanged(object sender, EventArgs e) {
+            if (this.dgReq.CurrentRow != null) {
+                this.cbNeed.SelectedValue = ((DataRowView)this.dgReq.CurrentRow.DataBoundItem)["TypeOfReqId"];
+            }
+        }
+
+        private void cbNeed_SelectedIndexChanged(object sender, EventArgs e) {
+            if (this.dgReq.CurrentRow != null && this.cbNeed.SelectedValue != null) {
+                ((DataRowView)this.dgReq.CurrentRow.DataBoundItem).Row["TypeOfReqId"] = this.cbNeed.SelectedValue;
+            }
         }
 
         private void btnAddNeed_Click(object sender, EventArgs e) {
             // Columns: ReqId (0 until stored), TypeOfReqId, NoOfReq, NoOfBooked, FromTime, ToTime.
             this.tblReq.Rows.Add(0, 0, 1, 0, this.dtpFrom.Value, this.dtpTo.Value);
+            this.dgReq.CurrentCell = this.dgReq.Rows[this.dgReq.Rows.Count - 1].Cells[0];
         }
 
         private void btnDelNeed_Click(object sender, EventArgs e) {
@@ -231,7 +254,7 @@ namespace se.alvotix.FreeManPlan {
                 if (!saveEvent()) return;
                 GetEmployeesForEvent d = new GetEmployeesForEvent();
                 d.ReqId = Convert.ToInt32(row["ReqId"]);
-                d.ReqName = getReqName(row);
+                d.ReqName = getReqName(row["TypeOfReqId"]);
                 d.EventId = this.eventId;
                 d.CompanyId = this.companyId;
                 d.ShowDialog();
@@ -251,7 +274,7 @@ namespace se.alvotix.FreeManPlan {
                 if (!saveEvent()) return;
                 SendMsgOrConfirmation d = new SendMsgOrConfirmation();
                 d.ReqId = Convert.ToInt32(row["ReqId"]);
-                d.ReqName = getReqName(row);
+                d.ReqName = getReqName(row["TypeOfReqId"]);
                 d.EventId = this.eventId;
                 d.CompanyId = this.companyId;
                 d.ShowDialog();

@@ -48,7 +48,8 @@ namespace se.alvotix.FreeManPlan
 
         /// <summary>
         /// Upgrades the database to this version, loads the settings and replays the calls to
-        /// the web service that were queued while it could not be reached.
+        /// the web service that were queued while it could not be reached, then opens the Company
+        /// window.
         /// </summary>
         private void StartMDI_Load(object sender, EventArgs e)
         {
@@ -60,6 +61,9 @@ namespace se.alvotix.FreeManPlan
                     log.writeToLog("Database upgraded to " + Application.ProductVersion);
                 settings.getSettings();
                 new Messages().flushWsPool();
+                Company company = new Company();
+                company.MdiParent = this;
+                company.Show();
                 log.writeToLog("End StartMDI - StartMDI_Load");
             }
             catch (Exception myException)
