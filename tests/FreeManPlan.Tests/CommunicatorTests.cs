@@ -264,7 +264,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			int webReqB = Convert.ToInt32(DatabaseFixture.Scalar("Select WebReqId from Requirement where ReqId = @p0", reqB));
 			Assert.Equal("Mässa", (string)WebReq(webReqB).Element("EventName"));
 			int webUser2 = Convert.ToInt32(DatabaseFixture.Scalar("Select WebUserId from ManPlanUser where UserId = @p0", user2));
-			Assert.True(WebState().Element("Users").Elements().Any(e => (int)e.Element("UserId") == webUser2 && (string)e.Element("LastName") == "Al" && (bool)e.Element("Synced")));
+			Assert.Contains(WebState().Element("Users").Elements(), e => (int)e.Element("UserId") == webUser2 && (string)e.Element("LastName") == "Al" && (bool)e.Element("Synced"));
 		}
 
 		[Fact]
@@ -296,7 +296,7 @@ namespace se.alvotix.FreeManPlan.Tests
 
 			// A requirement the web does not know gives no answers.
 			DataSet ds = msg.getAllRequstForWork(com, 92089, ref res);
-			Assert.Equal(0, ds.Tables.Count);
+			Assert.Empty(ds.Tables);
 		}
 	}
 }

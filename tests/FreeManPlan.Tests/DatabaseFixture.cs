@@ -9,7 +9,7 @@ namespace se.alvotix.FreeManPlan.Tests
 	/// <summary>
 	/// Shared by every test that needs the database: tests/run.sh starts the SQL Server stand-in on
 	/// a fresh database, and this upgrades it once to the program's version, as the program does
-	/// at its start. The tests of the collection run one at a time.
+	/// at its start, and loads the program's settings. The tests of the collection run one at a time.
 	/// </summary>
 	public class DatabaseFixture
 	{
@@ -21,6 +21,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("sv-SE");
 			Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture;
 			Upgraded = new clDbHandler().updateDB(Version);
+			StartMDI.settings.getSettings();
 		}
 
 		/// <summary>Runs SQL with @p0, @p1, ... bound to the values and returns the first column of the first row.</summary>
