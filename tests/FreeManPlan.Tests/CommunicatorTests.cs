@@ -25,19 +25,6 @@ namespace se.alvotix.FreeManPlan.Tests
 		const string UrlKey = "se.alvotix.FreeManPlan.Communicator.localhost.ManPlanWS12";
 		static readonly string StateDir = Environment.GetEnvironmentVariable("FREEMANPLAN_WEB_STATE");
 
-		/// <summary>
-		/// In the test's AppDomain, Mono's first web service call starts System.Web's HttpRuntime, which swaps
-		/// the configuration for the web one (machine web.config, without this App.config, so ConnectionStrings[1]
-		/// is no longer ours). The program, a plain exe, keeps its own; so start HttpRuntime here and put a
-		/// fresh client configuration back.
-		/// </summary>
-		static CommunicatorTests()
-		{
-			RuntimeHelpers.RunClassConstructor(Type.GetType("System.Web.HttpRuntime, System.Web, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", true).TypeHandle);
-			typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null,
-				new[] { Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true) });
-		}
-
 		public CommunicatorTests(DatabaseFixture db) { }
 
 		static void Company(int id, string login, string pwd)
