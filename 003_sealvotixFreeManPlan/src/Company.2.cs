@@ -118,6 +118,9 @@ namespace se.alvotix.FreeManPlan
             // The calendar toolbar is joined to the MDI parent's top panel, so the buttons show in
             // the main window and not on this form.
             parent.tspTop.Join(calenderButtons);
+            // Mono's Join leaves every strip at the panel's origin, so this strip is put after the
+            // spell buttons' strip instead of under it.
+            calenderButtons.Location = new System.Drawing.Point(spellsButtons.Right, 0);
             calenderButtons.Visible = true;
         }
 
@@ -257,8 +260,8 @@ namespace se.alvotix.FreeManPlan
                     nodeinfo node = new nodeinfo();
                     node = (nodeinfo)currSelectedNode.Tag;
 
-                    // Only companies, employees and resources can be deleted here. Calendar and
-                    // event nodes, and any other type, leave bRemoved false, so the node stays in
+                    // Only companies, employees and resources can be deleted here. Resource group and
+                    // organisation nodes, and any other type, leave bRemoved false, so the node stays in
                     // the tree.
                     switch (node.nodeType)
                     {
@@ -302,14 +305,14 @@ namespace se.alvotix.FreeManPlan
                 StartMDI.log.writeToLog("Begin Company - NewResToolStripMenuItem_Click");
 
                 clearForm();
-                // A new resource is started only when the active node is a calendar node. For any
+                // A new resource is started only when the active node is a resource group node. For any
                 // other node, clearForm has already hidden every panel, so the form is left empty.
                 ManPlanType nodeType = activeNodeInfo.nodeType;
                 if (nodeType == ManPlanType.ResourceGroup)
                 {
                     ShowCalendar.Enabled = true;
                     ShowProperties.Enabled = false;
-                    // The new resource gets the company id from the calendar node's nodeinfo.
+                    // The new resource gets the company id from the resource group node's nodeinfo.
                     ucResourses1.newResourses(activeNodeInfo.comId);
                     ucCompany1.Visible = false;
                     ucEmployee1.Visible = false;

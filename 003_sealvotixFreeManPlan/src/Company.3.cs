@@ -302,6 +302,7 @@ namespace se.alvotix.FreeManPlan
                                     tmpRow[4] = string.Format("{0:f2}", duration.TotalHours);
                                     tmpRow[5] = tmpSpell.Customer.ToString();
                                     tmpRow[6] = tmpSpell.ResourseName.ToString();
+                                    dtProperties.Rows.Add(tmpRow);
                                 }
 
                                 DataGridViewColumn tmpCol = dgShowSpells.Columns[0];
@@ -859,9 +860,8 @@ Customers ON Event.CustomerId = Customers.CustId " +
                                     tmpRow[4] = string.Format("{0:f2}", duration.TotalHours);
                                     tmpRow[5] = tmpSpell.Customer.ToString();
                                     tmpRow[6] = tmpSpell.ResourseName.ToString();
-                                    // Only this branch adds the new row to dtProperties. A row
-                                    // made by NewRow is not part of the table until Rows.Add is
-                                    // called.
+                                    // A row made by NewRow is not part of the table until
+                                    // Rows.Add is called.
                                     dtProperties.Rows.Add(tmpRow);
 
                                 }
@@ -1313,6 +1313,7 @@ Customers.CustId = Event.CustomerId " +
                                     tmpRow[4] = string.Format("{0:f2}", duration.TotalHours);
                                     tmpRow[5] = tmpSpell.Customer.ToString();
                                     tmpRow[6] = tmpSpell.ResourseName.ToString();
+                                    dtProperties.Rows.Add(tmpRow);
 
                                 }
 
@@ -1579,6 +1580,7 @@ Customers.CustId = Event.CustomerId " +
                                     tmpRow[4] = string.Format("{0:f2}", duration.TotalHours);
                                     tmpRow[5] = tmpSpell.Customer.ToString();
                                     tmpRow[6] = tmpSpell.ResourseName.ToString();
+                                    dtProperties.Rows.Add(tmpRow);
 
                                 }
 
@@ -1777,7 +1779,7 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
                         #endregion
 
                         #region Time for the employee groups
-                        // An employee group only enables its menu items and empties the calendar.
+                        // An organisation only enables its menu items and empties the calendar.
                         // No spells are loaded for it.
                         case ManPlanType.Organisation:
 

@@ -79,7 +79,7 @@ namespace se.alvotix.FreeManPlan
                         RectangleF rectSpell = new RectangleF(li.Pos, li.Size);
                         if (rectSpell.Contains(tpControl))
                         {
-                            // A time slot shift receives the selected employee in EmpId.
+                            // A resource shift receives the selected employee in EmpId.
                             if (li.MpType == ManPlanType.Resource && activeNodeInfo.nodeType == ManPlanType.ManPlanUser)
                             {
                                 DialogResult dialogResult = MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + li.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo);
@@ -102,7 +102,7 @@ namespace se.alvotix.FreeManPlan
                                 }
                             }
 
-                            // An employee shift receives the selected time slot's resource in
+                            // An employee shift receives the selected resource node's id in
                             // ResId.
                             if (li.MpType == ManPlanType.ManPlanUser && activeNodeInfo.nodeType == ManPlanType.Resource)
                             {
@@ -216,7 +216,7 @@ namespace se.alvotix.FreeManPlan
                 int hourEnd = 0, minutesEnd = 0;
                 if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
                 {
-                    // FIXEDTIME keeps the template's length but starts at the drop point. Only the
+                    // Floating keeps the template's length but starts at the drop point. Only the
                     // Hours and Minutes parts of the span are used, so a span of 24 hours or more
                     // loses its whole days. Example: a template of 08:00 to 16:30 dropped at 10:15
                     // ends at 18:45.
@@ -256,7 +256,7 @@ namespace se.alvotix.FreeManPlan
                 string minutesEndString = "";
                 string headDate = "";
                 string footDate = "";
-                // SELECTEDTIMETYPE ignores the drop's hour and minute and takes the template's own
+                // Exact ignores the drop's hour and minute and takes the template's own
                 // from and to times. Only the day column comes from the drop position.
                 if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
                 {
@@ -351,7 +351,7 @@ namespace se.alvotix.FreeManPlan
                         myCommand2.Parameters.Add("@updated", SqlDbType.DateTime).Value = DateTime.Now;
                         break;
                     case ManPlanType.Resource:
-                        // Time slot shifts are stored with empty break columns. Only employee
+                        // Resource shifts are stored with empty break columns. Only employee
                         // shifts copy the template's four breaks.
                         myCommand2.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellId,@comId,@resId,@empId,'0','0','0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
                         myCommand2.Parameters.AddWithValue("@spellId", "" + createID);

@@ -11,7 +11,7 @@ namespace se.alvotix.FreeManPlan
 	{
 		/// <summary>
 		/// Handles a shift template dropped on the day calendar. Dropping on a saved shift of the
-		/// opposite kind (customer shift for a selected employee, or the reverse) only links the
+		/// opposite kind (resource shift for a selected employee, or the reverse) only links the
 		/// two after a yes. Any other drop inserts a new Spells row built from the template chosen
 		/// in cbSpells.
 		/// </summary>
@@ -44,7 +44,7 @@ namespace se.alvotix.FreeManPlan
 				point = dailyCalendar1.PointToClient(pt);
 				foreach (clSpell spell in dailyCalendar1.Spell)
 				{
-					// Unsaved shifts are skipped because they have no row to update yet.
+					// Shifts marked Deleted are skipped.
 					if (spell.Status != SpellStatus.Deleted)
 					{
 						RectangleF r = new RectangleF(spell.Pos, spell.Size);
@@ -140,7 +140,7 @@ namespace se.alvotix.FreeManPlan
 						}
 					}
 				}
-				// This assumes two day columns of equal width. Only the Fix mode uses the index.
+				// This assumes two day columns of equal width. Only the Exact mode uses the index.
 				int dayIndex = Convert.ToInt32(point.X / dayWidth);
 				int startHour = Convert.ToInt32(Math.Truncate((double)((float)(point.Y - headerHeight) / pixelsPerMinute / 60f)));
 				// Convert.ToInt32 rounds here rather than truncating. At 0.5 pixels per minute, a
@@ -173,7 +173,7 @@ namespace se.alvotix.FreeManPlan
 				}
 				int endHour = 0;
 				int endMinute = 0;
-				// Duration mode keeps the template's length from the snapped start. Only Hours and
+				// Floating mode keeps the template's length from the snapped start. Only Hours and
 				// Minutes are read, so a length of a full day or more loses its days.
 				if (frmSettings.DragAndDropSpellType == DragAndDropType.Floating)
 				{
@@ -209,7 +209,7 @@ namespace se.alvotix.FreeManPlan
 				string endMinuteText = "";
 				string spellFrom = "";
 				string spellTo = "";
-				// Fix mode ignores the drop height and uses the template's own clock times. The
+				// Exact mode ignores the drop height and uses the template's own clock times. The
 				// date is dateFrom plus dayIndex - 1.
 				if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
 				{
@@ -232,7 +232,7 @@ namespace se.alvotix.FreeManPlan
 				}
 				else
 				{
-					// In Duration mode the shift is always placed on dateFrom. An end hour of 24
+					// In Floating mode the shift is always placed on dateFrom. An end hour of 24
 					// or more is moved to the next calendar day, so 20:00 plus 6 hours ends at
 					// 02:00 the next day.
 					if (endHour >= 24)
@@ -304,7 +304,7 @@ namespace se.alvotix.FreeManPlan
 						sqlCommand3.Parameters.Add("@updated", SqlDbType.DateTime).Value = DateTime.Now;
 						break;
 					case ManPlanType.Resource:
-						// Customer shifts are stored without breaks, so empty strings are written
+						// Resource shifts are stored without breaks, so empty strings are written
 						// in place of the template's break times.
 						sqlCommand3.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellId,@comId,@resId,@empId,'0','0','0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
 						sqlCommand3.Parameters.AddWithValue("@spellId", nextSpellId);
@@ -316,7 +316,7 @@ namespace se.alvotix.FreeManPlan
 						sqlCommand3.Parameters.Add("@created", SqlDbType.DateTime).Value = DateTime.Now;
 						sqlCommand3.Parameters.Add("@updated", SqlDbType.DateTime).Value = DateTime.Now;
 						break;
-					// For a resource node the command text is still the period select, so the
+					// For a company node the command text is still the period select, so the
 					// ExecuteNonQuery below runs that select and inserts nothing.
 					case ManPlanType.Company:
 						break;

@@ -112,7 +112,7 @@ namespace se.alvotix.FreeManPlan
                 string br4end = "";
                 // When several template rows match, the last row with a non-blank ToTime wins. If
                 // none match, the start and end stay at DateTime.Now, so the length is about zero
-                // and Start mode takes the current clock time.
+                // and Exact mode takes the current clock time.
                 foreach (DataRow dr in dsEmp.Tables[0].Rows)
                 {
                     if (dr["ToTime"].ToString().Trim() != "")
@@ -174,7 +174,7 @@ namespace se.alvotix.FreeManPlan
                         // Lägg in spell
                         int tEndHour = 0;
                         int tEndMinut = 0;
-                        // Default mode keeps the drop point as the start and adds the period
+                        // Floating mode keeps the drop point as the start and adds the period
                         // template's length. Hours and minutes are added separately and any minute
                         // overflow carries into the hour. Example: start 9:45 with a 7:30 template
                         // gives 16:75, which becomes 17:15.
@@ -219,7 +219,7 @@ namespace se.alvotix.FreeManPlan
                         string dd1 = "";
 
 
-                        // Start mode ignores the drop time and uses the template's own clock
+                        // Exact mode ignores the drop time and uses the template's own clock
                         // times. Only the drop day is taken from the drop point.
                         if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
                         {
@@ -247,7 +247,7 @@ namespace se.alvotix.FreeManPlan
                         }
                         else
                         {
-                            // A default-mode end at or past 24:00 wraps to the next day. Example:
+                            // A floating-mode end at or past 24:00 wraps to the next day. Example:
                             // start 20:00 plus 6:00 gives 26:00, stored as 02:00 on the following
                             // date.
                             if (tEndHour >= 24)
@@ -370,7 +370,7 @@ namespace se.alvotix.FreeManPlan
                     {
 
                         // Only employee and resource nodes start a drag that can be dropped.
-                        // Company and customer nodes use DragDropEffects.None, which the drop
+                        // Company and organisation nodes use DragDropEffects.None, which the drop
                         // target cannot accept. The effect depends on activeNodeInfo, not on the
                         // node under the mouse.
                         switch (activeNodeInfo.nodeType)

@@ -41,7 +41,7 @@ namespace se.alvotix.FreeManPlan
        /// <summary>
        /// Writes the pending changes of the calendar selected in frmSettings.CalenderPeriodView to
        /// the Spells table. Each shift's Status chooses insert, delete or update, and shifts marked
-       /// Changed are skipped.
+       /// Unchanged are skipped.
        /// </summary>
        private void btnSaveAllSpellsInCalender_Click(object sender, System.EventArgs e)
        {
@@ -86,7 +86,7 @@ namespace se.alvotix.FreeManPlan
                                    cmd.Parameters.Add("@updated", System.Data.SqlDbType.DateTime).Value = DateTime.Now;
                                    cmd.ExecuteNonQuery();
                                    cmd.Parameters.Clear();
-                                   // After a successful write the shift is marked Changed, so the
+                                   // After a successful write the shift is marked Unchanged, so the
                                    // next save skips it instead of inserting it a second time.
                                    sp.Status = SpellStatus.Unchanged;
                                    break;

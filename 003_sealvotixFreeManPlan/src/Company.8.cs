@@ -94,11 +94,11 @@ namespace se.alvotix.FreeManPlan {
         private void newComToolStripMenuItem_Click(object sender, System.EventArgs e) {
             try { 
                 StartMDI.log.writeToLog("Begin Company - newComToolStripMenuItem_Click");
-                // The form is cleared even when no company is created, so a non-customer node or a
+                // The form is cleared even when no company is created, so a non-organisation node or a
                 // license refusal leaves an empty form.
                 this.clearForm();
 
-                // Companies can only be added under a customer node; any other node type does
+                // Companies can only be added under an organisation node; any other node type does
                 // nothing.
                 if (activeNodeInfo.nodeType == ManPlanType.Organisation) {
                     clLic lic = new clLic();
@@ -507,7 +507,7 @@ namespace se.alvotix.FreeManPlan {
             else if (frmSettings.CalenderPeriodView == CalenderPeriod.Month) {
                 this.mdi.tbStatus2.Text = lang.getLngString(1111, StartMDI.settings.Language);
             }
-            // Any filter other than exwork shows the shift label.
+            // Any filter other than Event shows the shift label.
             if (frmSettings.FilterCalendarView == FilterType.Event) {
                 this.mdi.tbStatus4.Text = lang.getLngString(1309, StartMDI.settings.Language);
             }

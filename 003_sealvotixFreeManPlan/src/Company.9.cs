@@ -17,7 +17,7 @@ namespace se.alvotix.FreeManPlan
 		private void CompanyList_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
             // Insert has two outcomes. If the cursor is over an existing shift of the opposite
-            // kind, the selected employee or customer is linked to it. Otherwise a new shift is
+            // kind, the selected employee or resource is linked to it. Otherwise a new shift is
             // built from the period template named in cbSpells and placed at the cursor.
             if (e.KeyCode == Keys.Insert)
             {
@@ -57,7 +57,7 @@ namespace se.alvotix.FreeManPlan
                                 RectangleF spellRect = new RectangleF(spell.Pos, spell.Size);
                                 if (spellRect.Contains(targetp))
                                 {
-                                    // A selected employee on a customer shift writes EmpId.
+                                    // A selected employee on a resource shift writes EmpId.
                                     if ((spell.MpType == ManPlanType.Resource) && (activeNodeInfo.nodeType == ManPlanType.ManPlanUser))
                                     {
                                         if (MessageBox.Show("Vill du koppla " + activeNodeInfo.nodeName.Trim() + " till " + spell.SpellName.Trim() + "?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
@@ -82,7 +82,7 @@ namespace se.alvotix.FreeManPlan
                                             return;
                                         }
                                     }
-                                    // A selected customer on an employee shift writes ResId, not
+                                    // A selected resource on an employee shift writes ResId, not
                                     // EmpId.
                                     if ((spell.MpType == ManPlanType.ManPlanUser) && (activeNodeInfo.nodeType == ManPlanType.Resource))
                                     {
@@ -117,7 +117,7 @@ namespace se.alvotix.FreeManPlan
                         DataSet dataSet = new DataSet();
                         new SqlDataAdapter(dbCommand).Fill(dataSet);
                         // If no row matches, or every row has an empty ToTime, both times stay at
-                        // the same moment. The span is then zero, so in keep_lenght mode the new
+                        // the same moment. The span is then zero, so in Floating mode the new
                         // shift ends when it starts.
                         DateTime fromTime = DateTime.Now;
                         DateTime toTime = DateTime.Now;
@@ -232,7 +232,7 @@ namespace se.alvotix.FreeManPlan
                         string endMinuteText = "";
                         string dateTo = "";
                         string dateFrom = "";
-                        // Spell_time ignores the cursor's time of day. It uses the template's own
+                        // Exact ignores the cursor's time of day. It uses the template's own
                         // start and end times and takes only the day from the cursor column.
                         if (frmSettings.DragAndDropSpellType == DragAndDropType.Exact)
                         {
@@ -317,7 +317,7 @@ namespace se.alvotix.FreeManPlan
                             case ManPlanType.ManPlanUser:
                                 // An employee shift copies the template's four break windows.
                                 // CustId is always the literal '0'.
-                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
+                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0','0','0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
                                 dbCommand.Parameters.AddWithValue("@resid", Convert.ToString(activeNodeInfo.resId));
@@ -339,9 +339,9 @@ namespace se.alvotix.FreeManPlan
                                 break;
 
                             case ManPlanType.Resource:
-                                // A customer shift stores empty breaks. It still passes resid and
+                                // A resource shift stores empty breaks. It still passes resid and
                                 // empid from the node, whatever values the node holds.
-                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
+                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0','0','0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
                                 dbCommand.Parameters.AddWithValue("@resid", Convert.ToString(activeNodeInfo.resId));
@@ -391,7 +391,7 @@ namespace se.alvotix.FreeManPlan
                                 if (spellRect.Contains(targetp))
                                 {
                                     // The link rules match the week view: an employee onto a
-                                    // customer shift sets EmpId, and a customer onto an employee
+                                    // resource shift sets EmpId, and a resource onto an employee
                                     // shift sets ResId.
                                     if ((spell.MpType == ManPlanType.Resource) && (activeNodeInfo.nodeType == ManPlanType.ManPlanUser))
                                     {
@@ -606,7 +606,7 @@ namespace se.alvotix.FreeManPlan
                         switch (activeNodeInfo.nodeType)
                         {
                             case ManPlanType.ManPlanUser:
-                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
+                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0','0','0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
                                 dbCommand.Parameters.AddWithValue("@resid", Convert.ToString(activeNodeInfo.resId));
@@ -626,7 +626,7 @@ namespace se.alvotix.FreeManPlan
                                 break;
 
                             case ManPlanType.Resource:
-                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
+                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0','0','0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
                                 dbCommand.Parameters.AddWithValue("@resid", Convert.ToString(activeNodeInfo.resId));
@@ -646,7 +646,7 @@ namespace se.alvotix.FreeManPlan
                         showNodeInfo();
                     }
                     // Day view. Two columns, but the shift always goes on firstDate, except in
-                    // Spell_time mode.
+                    // Exact mode.
                     if (showDay.Enabled == false)
                     {
                         StartMDI.log.writeToLog("Begin Company - dailyCalendar1_DragDrop");
@@ -655,7 +655,7 @@ namespace se.alvotix.FreeManPlan
                         DateTime lastDate = default(DateTime);
                         cal.getDatesInDay(picDate.Value, ref firstDate, ref lastDate);
                         // With a width of 600, each column is 300 pixels. dayIndex therefore only
-                        // matters in Spell_time mode, where column 1 maps to firstDate and column
+                        // matters in Exact mode, where column 1 maps to firstDate and column
                         // 0 to the day before.
                         int columnWidth = dailyCalendar1.Width / 2;
                         int headerHeight = 40;
@@ -811,7 +811,7 @@ namespace se.alvotix.FreeManPlan
                             minuteText = fromTime.Minute.ToString();
                             endHourText = toTime.Hour.ToString();
                             endMinuteText = toTime.Minute.ToString();
-                            // In Spell_time mode this view still offsets by dayIndex. A start to
+                            // In Exact mode this view still offsets by dayIndex. A start to
                             // the left of column 1 therefore lands on the previous day.
                             if (Convert.ToInt32(hourText) > Convert.ToInt32(endHourText))
                             {
@@ -826,7 +826,7 @@ namespace se.alvotix.FreeManPlan
                         }
                         else
                         {
-                            // In keep_lenght mode, an end past midnight always lands on firstDate
+                            // In Floating mode, an end past midnight always lands on firstDate
                             // + 1 in this view.
                             if (endHour >= 0x18)
                             {
@@ -878,7 +878,7 @@ namespace se.alvotix.FreeManPlan
                         switch (activeNodeInfo.nodeType)
                         {
                             case ManPlanType.ManPlanUser:
-                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
+                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0','0','0',@datefrom,@dateto,@break1from,@break2from,@break3from,@break4from,@break1to,@break2to,@break3to,@break4to,@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
                                 dbCommand.Parameters.AddWithValue("@resid", Convert.ToString(activeNodeInfo.resId));
@@ -898,7 +898,7 @@ namespace se.alvotix.FreeManPlan
                                 break;
 
                             case ManPlanType.Resource:
-                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
+                                dbCommand.CommandText = "Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) values(@spellid,@comid,@resid,@empid,'0','0','0',@datefrom,@dateto,'','','','','','','','',@created,@updated)";
                                 dbCommand.Parameters.AddWithValue("@spellid", spellId);
                                 dbCommand.Parameters.AddWithValue("@comid", Convert.ToString(activeNodeInfo.comId));
                                 dbCommand.Parameters.AddWithValue("@resid", Convert.ToString(activeNodeInfo.resId));
@@ -928,7 +928,7 @@ namespace se.alvotix.FreeManPlan
                 }
             }
             // Delete removes the first live shift under the cursor without asking. It works only
-            // while an employee or customer node is selected, and only on employee or customer
+            // while an employee or resource node is selected, and only on employee or resource
             // shifts.
             if (e.KeyCode == System.Windows.Forms.Keys.Delete)
             {
@@ -947,7 +947,7 @@ namespace se.alvotix.FreeManPlan
                             if (spellRect.Contains(clientPoint))
                             {
                                 // The shift type and the node type do not have to match. Any
-                                // employee or customer node can delete any employee or customer
+                                // employee or resource node can delete any employee or resource
                                 // shift.
                                 if (((spell.MpType == ManPlanType.Resource) || (spell.MpType == ManPlanType.ManPlanUser)) && ((activeNodeInfo.nodeType == ManPlanType.ManPlanUser) || (activeNodeInfo.nodeType == ManPlanType.Resource)))
                                 {

@@ -52,8 +52,8 @@ namespace se.alvotix.FreeManPlan {
                     myCmd.Parameters.AddWithValue("@templateId", templateId);
                     myCmd.Parameters.AddWithValue("@name", this.tbName.Text.Trim());
                     myCmd.Parameters.AddWithValue("@comId", sp.ComId);
-                    // A resource spell has no employee: ManPlanUserId is left NULL (clDbHandler.updateDB).
-                    myCmd.Parameters.AddWithValue("@empId", sp.EmpId > 0 ? (object)sp.EmpId : DBNull.Value);
+                    // A resource spell keeps ManPlanUserId 0: dropping the key (clDbHandler.updateDB) leaves the column NOT NULL.
+                    myCmd.Parameters.AddWithValue("@empId", sp.EmpId);
                     myCmd.Parameters.AddWithValue("@resId", sp.ResId);
                     myCmd.Parameters.AddWithValue("@custId", sp.CustId);
                     myCmd.Parameters.AddWithValue("@fromMinute", (int)(sp.FromTime - sp.FromTime.Date).TotalMinutes);

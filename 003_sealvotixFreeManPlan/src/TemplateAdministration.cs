@@ -30,7 +30,7 @@ namespace se.alvotix.FreeManPlan {
                 this.lbTemplates.DisplayMember = "Name";
                 this.lbTemplates.ValueMember = "TemplateId";
                 this.lbTemplates.DataSource = myDS.Tables["Templates"];
-                this.tbName.Text = this.lbTemplates.GetItemText(this.lbTemplates.SelectedItem);
+                this.tbName.Text = this.lbTemplates.Text;
             }
             catch (Exception exp) {
                 StartMDI.log.writeToLog("Exception:" + exp.Message);

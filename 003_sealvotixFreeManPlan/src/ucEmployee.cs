@@ -1638,6 +1638,8 @@ namespace se.alvotix.FreeManPlan
 			System.Data.SqlClient.SqlDataAdapter daCompany = new System.Data.SqlClient.SqlDataAdapter(cmdCompany);
 			int in4UserReturncode = daCompany.Fill(dsCompany);
 			string strColor = "";
+			// clear() loads the category list by _companyId, so it is set to this company first.
+			_companyId = CompanyId;
 			clear();
 			if (in4UserReturncode > 0)
 			{
@@ -1649,8 +1651,8 @@ namespace se.alvotix.FreeManPlan
 					Street = in4UserRow["Street"].ToString().Trim();
 					PostalStreet = in4UserRow["PostalAddress"].ToString().Trim();
 					PostalCode = in4UserRow["PostalCode"].ToString().Trim();
-					// The ids are set only when a row is found, so an unknown UserId leaves
-					// _employeeId at 0. A later save would then create a new employee.
+					// _employeeId is set only when a row is found, so an unknown UserId leaves
+					// it at 0. A later save would then create a new employee.
 					_companyId = Convert.ToInt32(CompanyId);
 					_employeeId = Convert.ToInt32(UserId);
 					TelNo = in4UserRow["TelNo"].ToString().Trim();

@@ -109,7 +109,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			AddCompany(9602, 96020, 96020);
 			DateTime day = new DateTime(2031, 4, 7), other = new DateTime(2031, 5, 15);
 			SaveTemplate("Resurs 9602", new ArrayList { Spell(9602, 96020, 0, day.AddHours(9), day.AddHours(11), SpellStatus.Unchanged) });
-			Assert.Equal(1, Count("Select Count(*) from Templates where TemplateId = @p0 and ResId = 96020 and ManPlanUserId is null", TemplateId("Resurs 9602")));
+			Assert.Equal(1, Count("Select Count(*) from Templates where TemplateId = @p0 and ResId = 96020 and ManPlanUserId = 0", TemplateId("Resurs 9602")));
 
 			UseTemplate("Resurs 9602", other);
 
