@@ -383,14 +383,14 @@ namespace se.alvotix.FreeManPlan
 
         /// <summary>
         /// Ends the rule at this occurrence. StopRule becomes 3 and StopDate becomes the
-        /// occurrence's start. The generators compare with a strict less-than, so this occurrence
+        /// occurrence's day. The generators compare with a strict less-than, so this occurrence
         /// and every later one disappear. sp.Id must hold the RepeatId.
         /// </summary>
         public bool endRepSpellFromThisDay(clSpell sp)
         {
             SqlConnection myCon = new SqlConnection(ConfigurationManager.ConnectionStrings[1].ToString());
             SqlCommand myCmd = new SqlCommand("Update RepeatableSpell set StopDate = @stopdate,StopRule = '3' where RepeatId = @repeatid", myCon);
-            myCmd.Parameters.Add("@stopdate", SqlDbType.DateTime).Value = sp.FromTime;
+            myCmd.Parameters.Add("@stopdate", SqlDbType.DateTime).Value = sp.FromTime.Date;
             myCmd.Parameters.Add("@repeatid", SqlDbType.Int).Value = sp.Id;
             myCon.Open();
             myCmd.ExecuteNonQuery();

@@ -117,10 +117,10 @@ namespace se.alvotix.FreeManPlan
 
             // The calendar toolbar is joined to the MDI parent's top panel, so the buttons show in
             // the main window and not on this form.
+            // A strip docked at the top (a ToolStrip's default) stays at the panel's left edge under
+            // Mono, on top of the spell buttons' strip, so both are undocked to lie side by side.
+            calenderButtons.Dock = spellsButtons.Dock = DockStyle.None;
             parent.tspTop.Join(calenderButtons);
-            // Mono's Join leaves every strip at the panel's origin, so this strip is put after the
-            // spell buttons' strip instead of under it.
-            calenderButtons.Location = new System.Drawing.Point(spellsButtons.Right, 0);
             calenderButtons.Visible = true;
         }
 

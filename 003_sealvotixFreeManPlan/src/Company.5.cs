@@ -140,8 +140,9 @@ namespace se.alvotix.FreeManPlan
 						}
 					}
 				}
-				// This assumes two day columns of equal width. Only the Exact mode uses the index.
-				int dayIndex = Convert.ToInt32(point.X / dayWidth);
+				// The day view has one day column, right of its time column, so every drop is on
+				// column 1, which is dateFrom. Only the Exact mode uses the index.
+				int dayIndex = 1;
 				int startHour = Convert.ToInt32(Math.Truncate((double)((float)(point.Y - headerHeight) / pixelsPerMinute / 60f)));
 				// Convert.ToInt32 rounds here rather than truncating. At 0.5 pixels per minute, a
 				// drop at y = 345 gives 610 minutes, which is hour 10 and minute 10.

@@ -28,7 +28,7 @@ namespace se.alvotix.FreeManPlan
                 DateTime firstDate = new DateTime();
                 DateTime lastDate = new DateTime();
                 cal.getDatesInMonth(picDate.Value, ref firstDate, ref lastDate);
-                int dayWidth = monthlyCalendar1.Width / nrOfDaysInMonth;
+                int dayWidth = monthlyCalendar1.Width / (nrOfDaysInMonth + 1);
                 int timeStartPos = 40; // HEIGHT PIXEL VALUE WHERE CALENDER STARTS
                 float heightInMinutes = (monthlyCalendar1.Height - timeStartPos) / (24f * 60);
                 Point pClientPoint = new Point(e.X, e.Y);
@@ -136,12 +136,13 @@ namespace se.alvotix.FreeManPlan
                         }
                     }
                 }
-                        // The drop point is read as a grid: X over dayWidth is the 0-based day
-                        // column, and the Y offset below timeStartPos, in minutes, gives hour and
-                        // minute. Despite the names, tStartHour holds the day column, tStartMinuts
-                        // the hour and tStartSec the minute. Example: a 700 px wide month of 28
-                        // days gives dayWidth 25, so X 260 is column 10.
-                        int tStartHour = Convert.ToInt32(convPoint.X / dayWidth);
+                        // The drop point is read as a grid: the month view draws one column of
+                        // dayWidth per day from its right edge, so the columns counted from the
+                        // right give the day of the month, and the Y offset below timeStartPos, in
+                        // minutes, gives hour and minute. Despite the names, tStartHour holds the
+                        // day, tStartMinuts the hour and tStartSec the minute. Example: a 700 px
+                        // wide month of 27 days gives dayWidth 25, so X 260 is day 10.
+                        int tStartHour = nrOfDaysInMonth - (monthlyCalendar1.Width - 1 - convPoint.X) / dayWidth;
                         // heightInMinutes is pixels per minute, so dividing the Y offset by it
                         // gives minutes since midnight; dividing again by 60 and truncating gives
                         // the hour. Example: a calendar 1480 px high leaves 1440 px for 1440
@@ -232,10 +233,9 @@ namespace se.alvotix.FreeManPlan
                             // hours are treated as the same day.
                             if (Convert.ToInt32(starthour) > Convert.ToInt32(endhour))
                             {
-                                // firstDate plus the column index minus 1 is the drop day, so
-                                // firstDate plus the index is the day after. This holds only if
-                                // getDatesInMonth returns a firstDate one day before the first
-                                // column's date.
+                                // firstDate is the first of the month, so firstDate plus the day
+                                // minus 1 is the drop day and firstDate plus the day is the day
+                                // after.
                                 dd2 = firstDate.AddDays(tStartHour).ToString("yyyy-MM-dd") + " " + dtEndTime.ToString("HH:mm:00");
                                 dd1 = firstDate.AddDays(tStartHour - 1).ToString("yyyy-MM-dd") + " " + dtStartTime.ToString("HH:mm:00");
                             }

@@ -323,7 +323,7 @@ namespace se.alvotix.FreeManPlan
            {
                StartMDI.log.writeToLog("Begin Company - SumSpellTime");
                TimeSpan tSum = new TimeSpan(0, 0, 0, 0);
-               if (showWeek.Enabled == false)
+               if (frmSettings.CalenderPeriodView == CalenderPeriod.Week)
                {
                    foreach (clSpell tsp in weeklyCalendar1.Spell)
                    {
@@ -335,7 +335,7 @@ namespace se.alvotix.FreeManPlan
                        }
                    }
                }
-               if (showDay.Enabled == false)
+               if (frmSettings.CalenderPeriodView == CalenderPeriod.Day)
                {
                    foreach (clSpell tsp in dailyCalendar1.Spell)
                    {
@@ -347,7 +347,7 @@ namespace se.alvotix.FreeManPlan
                    }
                }
 
-               if (showMonth.Enabled == false)
+               if (frmSettings.CalenderPeriodView == CalenderPeriod.Month)
                {
                    foreach (clSpell tsp in monthlyCalendar1.Spell)
                    {
@@ -394,10 +394,10 @@ namespace se.alvotix.FreeManPlan
                TimeSpan tstemp3 = new TimeSpan(0, 0, 0, 0);
 
 
-               // Which calendar is summed depends on its show button being disabled, not on
-               // frmSettings.CalenderPeriodView as in the save routine. The disabled button is
-               // taken to mark the active view.
-               if (showWeek.Enabled == false)
+               // The calendar of frmSettings.CalenderPeriodView is summed, as in the save routine.
+               // The show buttons would not do: under Mono they read as disabled while a dialog
+               // is open.
+               if (frmSettings.CalenderPeriodView == CalenderPeriod.Week)
                {
                    foreach (clSpell tsp in weeklyCalendar1.Spell)
                    {
@@ -441,7 +441,7 @@ namespace se.alvotix.FreeManPlan
                        }
                    }
                }
-               if (showDay.Enabled == false)
+               if (frmSettings.CalenderPeriodView == CalenderPeriod.Day)
                {
                    foreach (clSpell tsp in dailyCalendar1.Spell)
                    {
@@ -480,7 +480,7 @@ namespace se.alvotix.FreeManPlan
 
 
 
-               if (showMonth.Enabled == false)
+               if (frmSettings.CalenderPeriodView == CalenderPeriod.Month)
                {
                    foreach (clSpell tsp in monthlyCalendar1.Spell)
                    {
@@ -524,10 +524,9 @@ namespace se.alvotix.FreeManPlan
                    if (result > 0)
 
                    {
-                       // These view checks run one after another and are not exclusive. If more
-                       // than one show button is disabled, the last matching branch decides the
-                       // meter.
-                       if (showWeek.Enabled == false)
+                       // These view checks run one after another. Only the branch of the stored
+                       // period runs.
+                       if (frmSettings.CalenderPeriodView == CalenderPeriod.Week)
                        {
                            // The meter value is halved so that exactly the expected hours give 50
                            // and twice the expected hours give 100. With 40 expected hours a week
@@ -539,7 +538,7 @@ namespace se.alvotix.FreeManPlan
                            // effective it shows -10.00.
                            spellMeter1.DisplayValue = string.Format("{0:f2}", (tsEffectiveTime.TotalHours - result));
                        }
-                       if (showDay.Enabled == false)
+                       if (frmSettings.CalenderPeriodView == CalenderPeriod.Day)
                        {
                            // In day view the expected time is one seventh of the weekly hours.
                            // With 40 weekly hours a day expects about 5.71 hours, so 6 effective
@@ -547,7 +546,7 @@ namespace se.alvotix.FreeManPlan
                            spellMeter1.SpellLevel = Convert.ToInt32((tsEffectiveTime.TotalHours / (result / 7)) * 100) / 2;
                            spellMeter1.DisplayValue = string.Format("{0:f2}", (tsEffectiveTime.TotalHours - (result / 7)));
                        }
-                       if (showMonth.Enabled == false)
+                       if (frmSettings.CalenderPeriodView == CalenderPeriod.Month)
                        {
                            // In month view the expected time is the daily share multiplied by
                            // nrOfDaysInMonth. With 40 weekly hours and 30 days that is about

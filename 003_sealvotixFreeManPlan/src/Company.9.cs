@@ -366,9 +366,9 @@ namespace se.alvotix.FreeManPlan
                         showNodeInfo();
                     }
                     // Month view. It follows the same steps as the week view, but the columns are
-                    // the days of the month, and columnWidth takes the day count from
-                    // nrOfDaysInMonth. Here firstDate is the first day of the month, and column 1
-                    // maps to it.
+                    // the days of the month, drawn from the calendar's right edge one columnWidth
+                    // each. Here firstDate is the first day of the month, and column 1 maps to
+                    // it.
                     if (showMonth.Enabled == false)
                     {
                         StartMDI.log.writeToLog("Begin Company - monthlyCalendar1_DragDrop");
@@ -376,9 +376,8 @@ namespace se.alvotix.FreeManPlan
                         DateTime firstDate = default(DateTime);
                         DateTime lastDate = default(DateTime);
                         cal.getDatesInMonth(picDate.Value, ref firstDate, ref lastDate);
-                        // Integer division. Any leftover pixels are at the right edge and count as
-                        // extra columns past the last day.
-                        int columnWidth = monthlyCalendar1.Width / nrOfDaysInMonth;
+                        // Integer division. The leftover pixels widen the time column at the left.
+                        int columnWidth = monthlyCalendar1.Width / (nrOfDaysInMonth + 1);
                         int headerHeight = 40;
                         float pixelsPerMinute = (float)(((float)(monthlyCalendar1.Height - headerHeight)) / 1440f);
                         Point mousePoint = new Point(MousePosition.X, MousePosition.Y);
@@ -470,7 +469,7 @@ namespace se.alvotix.FreeManPlan
                                 }
                             }
                         }
-                        int dayIndex = Convert.ToInt32(((float)(targetp.X / columnWidth)));
+                        int dayIndex = nrOfDaysInMonth - (monthlyCalendar1.Width - 1 - targetp.X) / columnWidth;
                         int hour = Convert.ToInt32((float)Math.Truncate((double)((((float)(targetp.Y - headerHeight)) / pixelsPerMinute) / 60f)));
                         int minute = Convert.ToInt32((float)((((float)(targetp.Y - headerHeight)) / pixelsPerMinute) % 60f));
                         // Same quarter-hour snapping: 52..59 rounds up to the next hour, 0..7 to
@@ -645,8 +644,7 @@ namespace se.alvotix.FreeManPlan
                         periodConnection.Close();
                         showNodeInfo();
                     }
-                    // Day view. Two columns, but the shift always goes on firstDate, except in
-                    // Exact mode.
+                    // Day view. The shift always goes on firstDate.
                     if (showDay.Enabled == false)
                     {
                         StartMDI.log.writeToLog("Begin Company - dailyCalendar1_DragDrop");
@@ -654,9 +652,6 @@ namespace se.alvotix.FreeManPlan
                         DateTime firstDate = default(DateTime);
                         DateTime lastDate = default(DateTime);
                         cal.getDatesInDay(picDate.Value, ref firstDate, ref lastDate);
-                        // With a width of 600, each column is 300 pixels. dayIndex therefore only
-                        // matters in Exact mode, where column 1 maps to firstDate and column
-                        // 0 to the day before.
                         int columnWidth = dailyCalendar1.Width / 2;
                         int headerHeight = 40;
                         float pixelsPerMinute = (float)(((float)(dailyCalendar1.Height - headerHeight)) / 1440f);
@@ -744,7 +739,8 @@ namespace se.alvotix.FreeManPlan
                                 }
                             }
                         }
-                        int dayIndex = Convert.ToInt32(((float)(targetp.X / columnWidth)));
+                        // The day view's one day column is column 1, which is firstDate.
+                        int dayIndex = 1;
                         int hour = Convert.ToInt32((float)Math.Truncate((double)((((float)(targetp.Y - headerHeight)) / pixelsPerMinute) / 60f)));
                         int minute = Convert.ToInt32((float)((((float)(targetp.Y - headerHeight)) / pixelsPerMinute) % 60f));
                         if (StartMDI.settings.SnapToGrid)
@@ -811,8 +807,6 @@ namespace se.alvotix.FreeManPlan
                             minuteText = fromTime.Minute.ToString();
                             endHourText = toTime.Hour.ToString();
                             endMinuteText = toTime.Minute.ToString();
-                            // In Exact mode this view still offsets by dayIndex. A start to
-                            // the left of column 1 therefore lands on the previous day.
                             if (Convert.ToInt32(hourText) > Convert.ToInt32(endHourText))
                             {
                                 dateTo = firstDate.AddDays((double)dayIndex).ToString("yyyy-MM-dd") + " " + toTime.ToString("HH:mm:00");

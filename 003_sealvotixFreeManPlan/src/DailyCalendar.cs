@@ -1168,9 +1168,8 @@ namespace se.alvotix.FreeManPlan
                 DateTime dtWeekStart = new DateTime();
                 DateTime dtWeekEnd = new DateTime();
 
-                // The date written into both strings is dtWeekStart as returned by
-                // cal.getDatesInWeek for activeDate, not activeDate itself.
-                cal.getDatesInWeek(activeDate, ref dtWeekStart, ref dtWeekEnd);
+                // The date written into both strings is the day shown, activeDate.
+                cal.getDatesInDay(activeDate, ref dtWeekStart, ref dtWeekEnd);
                 
                 int cH = this.Width;
                 int cW = 40;

@@ -426,12 +426,12 @@ namespace se.alvotix.FreeManPlan
 
 				user.CompanyId = companyId;
 				user.ActiveUser = true;
+				if (!user.saveUser(true)) { MessageBox.Show(user.ErrorMsg); return; }
 
 				resultat = msg.regUserSync(CompanyId,Convert.ToInt32(lbWebUsers.SelectedValue),1,ref result);
                 if (resultat)
                 {
 
-                    user.saveUser(true);
                     SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings[1].ToString());
                     SqlCommand sqlQuery = new SqlCommand("", conn);
                     conn.Open();

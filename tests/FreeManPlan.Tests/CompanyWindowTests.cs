@@ -17,24 +17,20 @@ namespace se.alvotix.FreeManPlan.Tests
 		[Fact]
 		public void Explore()
 		{
-			DatabaseFixture.Scalar("INSERT INTO Company (CompanyId,OrgId,Company,ChemeColor) VALUES (9990,1,'Utforsk AB','255,1,2,3')");
 			var mdi = new StartMDI();
-			var c = new Company { MdiParent = mdi };
-			c.Show();
-			Application.DoEvents();
-			Log("mdi visible " + mdi.Visible + " c visible " + c.Visible);
-			var lbl = FormDriver.Get<LinkLabel>(c, "lblNewVersion");
-			Log("lbl visible " + lbl.Visible);
-			foreach (Control t in mdi.tspTop.Controls) Log("strip " + t.Location + " " + t.Size + " items " + ((ToolStrip)t).Items.Count);
-			var ms = mdi.MainMenuStrip; ((ToolStripMenuItem)ms.Items[0]).Text = "&Arkiv"; ms.Items.Add(new ToolStripMenuItem("&Visa")); ms.Items.Add(new ToolStripMenuItem("Verkt&yg"));
 			mdi.Show();
 			Application.DoEvents();
-			Log("after mdi show: lbl visible " + lbl.Visible + " children " + mdi.MdiChildren.Length);
-			foreach (Control t in mdi.tspTop.Controls) Log("strip " + t.Location + " " + t.Size + " items " + ((ToolStrip)t).Items.Count);
-			foreach (ToolStripPanelRow r in mdi.tspTop.Rows) { Log("row " + r.Bounds + " disp " + r.DisplayRectangle + " n " + r.Controls.Length); foreach (Control t in r.Controls) Log("  in row " + t.Location + " " + t.Width); }
-			Log("panel " + mdi.tspTop.Bounds);
-			foreach (ToolStripMenuItem i in mdi.MainMenuStrip.Items) { Log("menu " + i.Text); foreach (ToolStripItem j in i.DropDownItems) Log("   " + j.Text); }
-			mdi.Close();
+			var c = (Company)mdi.MdiChildren[0];
+			foreach (ToolStrip t in mdi.tspTop.Controls) Log("strip " + t.Location + " " + t.Size + " items " + t.Items.Count + " dock " + t.Dock);
+			foreach (ToolStripPanelRow r in mdi.tspTop.Rows) { Log("row " + r.Bounds + " n " + r.Controls.Length); }
+			Action<string> dump = w => { foreach (ToolStrip t in mdi.tspTop.Controls) Log(w + " " + t.Location + " " + t.Width + " dock " + t.Dock + " autosize " + t.AutoSize + " vis " + t.Visible); };
+			mdi.Width = 1000; Application.DoEvents(); dump("resized");
+			c.Activate(); Application.DoEvents(); dump("activated");
+			var cal = FormDriver.Get<ToolStrip>(c, "calenderButtons");
+			cal.Location = new System.Drawing.Point(81, 0); Application.DoEvents(); dump("moved");
+			FormDriver.Raise(c, "Company_Activated"); Application.DoEvents(); dump("reactivated");
+			mdi.Width = 1050; Application.DoEvents(); dump("resized2");
+			mdi.Dispose();
 		}
 	}
 }

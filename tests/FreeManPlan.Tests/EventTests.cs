@@ -80,7 +80,7 @@ namespace se.alvotix.FreeManPlan.Tests
 		}
 
 		/// <summary>Once a modal dialog that <paramref name="which"/> picks is shown, it gets <paramref name="act"/> (once).</summary>
-		static void WhenShown(Func<Form, bool> which, Action<Form> act)
+		internal static void WhenShown(Func<Form, bool> which, Action<Form> act)
 		{
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate
@@ -93,20 +93,20 @@ namespace se.alvotix.FreeManPlan.Tests
 			timer.Start();
 		}
 
-		/// <summary>In the booking dialog, lists the available staff and ticks the company's two employees.</summary>
-		static void TickEmployees(Form f, int com)
+		/// <summary>In the booking dialog, lists the company's available staff (its two employees) and ticks them.</summary>
+		static void TickEmployees(Form f)
 		{
 			FormDriver.Get<RadioButton>(f, "rbAllAvailableEmp").Checked = true;
 			foreach (DataGridViewRow row in FormDriver.Get<DataGridView>(f, "dgEmployees").Rows)
-				row.Cells["Selected"].Value = (int)row.Cells["UserId"].Value / 10 == com;
+				row.Cells["Selected"].Value = true;
 		}
 
 		/// <summary>Books the company's two employees for the selected requirement through "Boka personal".</summary>
-		static void Book(AdminEventToBook d, int com)
+		static void Book(AdminEventToBook d)
 		{
 			WhenShown(f => f is GetEmployeesForEvent, f =>
 			{
-				TickEmployees(f, com);
+				TickEmployees(f);
 				FormDriver.Raise(f, "btnBookEmp_Click");
 			});
 			FormDriver.Raise(d, "btnBookEmp_Click");
@@ -174,7 +174,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (AdminEventToBook d = Open(com, NewEvent(com, "Mässa 9803")))
 			{
 				int req = FirstReqId(d);
-				Book(d, com);
+				Book(d);
 				Assert.Equal(2, Convert.ToInt32(DatabaseFixture.Scalar("Select Count(*) from UserToRequirement where ReqId = @p0", req)));
 				Assert.Equal(2, Convert.ToInt32(FormDriver.Get<DataGridView>(d, "dgReq").CurrentRow.Cells["NoOfBooked"].Value));
 				Assert.Equal(new[] { WebUserId(com * 10 + 3), WebUserId(com * 10 + 4) }, WebReq(WebReqId(req)).Element("Booked").Elements().Select(e => (int)e).OrderBy(i => i));
@@ -182,7 +182,7 @@ namespace se.alvotix.FreeManPlan.Tests
 		}
 
 		[Fact]
-		public void TheBookedGetARequestAndThenAConfirmation()
+		public void EmployeesAreSentARequestAndOnceBookedAConfirmation()
 		{
 			const int com = 9804;
 			Company(com);
@@ -190,12 +190,12 @@ namespace se.alvotix.FreeManPlan.Tests
 			{
 				WhenShown(f => f is GetEmployeesForEvent, f =>
 				{
-					TickEmployees(f, com);
+					TickEmployees(f);
 					using (new FormDriver.Answer(DialogResult.Yes))
 						FormDriver.Raise(f, "btnSendRequest_Click");
 				});
 				FormDriver.Raise(d, "btnBookEmp_Click");
-				Book(d, com);
+				Book(d);
 				WhenShown(f => f is SendMsgOrConfirmation, f =>
 				{
 					foreach (DataGridViewRow row in FormDriver.Get<DataGridView>(f, "dgEmployees").Rows)
@@ -220,7 +220,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			DataTable shown = null;
 			using (AdminEventToBook d = Open(com, NewEvent(com, "Mässa 9805")))
 			{
-				Book(d, com);
+				Book(d);
 				WhenShown(f => f.Controls.Count > 0 && f.Controls[0] is CrystalDecisions.Windows.Forms.CrystalReportViewer, f =>
 				{
 					shown = (DataTable)((DataGridView)((TabControl)f.Controls[0].Controls[0]).TabPages[0].Controls[0]).DataSource;
@@ -242,7 +242,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (AdminEventToBook d = Open(com, ev))
 			{
 				webReqId = WebReqId(FirstReqId(d));
-				Book(d, com);
+				Book(d);
 				using (FormDriver.Answer a = new FormDriver.Answer(DialogResult.Yes))
 				{
 					FormDriver.Raise(d, "btnDelete_Click");

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -146,7 +145,7 @@ namespace se.alvotix.FreeManPlan.Tests
 		}
 
 		[Fact]
-		public void AnEmployeesScheduleForAPeriodIsPrinted()
+		public void AnEmployeesScheduleForAPeriodIsPrintedInAPreview()
 		{
 			const int com = 9854, user = 98541;
 			Company(com);
@@ -155,19 +154,21 @@ namespace se.alvotix.FreeManPlan.Tests
 				DatabaseFixture.Scalar("Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Comment,Created,Updated) values(@p0,@p1,0,@p2,0,@p3,@p4,'Kassa',@p3,@p3)",
 					98540 + day, com, user, new DateTime(2030, 7, 1, 8, 0, 0).AddDays(day), new DateTime(2030, 7, 1, 16, 0, 0).AddDays(day));
 			using (ShowSpellsForPeriod d = new ShowSpellsForPeriod { ObjId = user })
-			using (Bitmap page = new Bitmap(850, 1100))
-			using (Graphics g = Graphics.FromImage(page))
 			{
 				d.ShowSpellForEmp();
 				d.Show();
 				FormDriver.Get<DateTimePicker>(d, "dtpFrom").Value = new DateTime(2030, 7, 1);
 				FormDriver.Get<DateTimePicker>(d, "dtpTo").Value = new DateTime(2030, 8, 31);
 				FormDriver.Raise(d, "btnShow_Click");
-				FormDriver.Raise(d, "printDocument1_BeginPrint", new PrintEventArgs());
-				PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
-				int pages = 1;
-				for (FormDriver.Raise(d, "printDocument1_PrintPage", e); e.HasMorePages; FormDriver.Raise(d, "printDocument1_PrintPage", e))
-					pages++;
+				int pages = 0;
+				FormDriver.Get<PrintDocument>(d, "printDocument1").PrintPage += delegate { pages++; };
+				// The preview prints the document when it is first drawn (a message box instead is closed too).
+				EventTests.WhenShown(f => true, f =>
+				{
+					for (int i = 0; i < 100 && pages == 0 && f is PrintPreviewDialog; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+					f.DialogResult = DialogResult.OK;
+				});
+				FormDriver.Raise(d, "btnPrint_Click");
 				Assert.True(pages > 1);
 				Assert.Equal(60, FormDriver.Get<int>(d, "printIndex"));
 			}

@@ -1,0 +1,200 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace se.alvotix.FreeManPlan.Tests
+{
+	/// <summary>
+	/// The program's start and the forms its menu opens: the main window, Customers, About and
+	/// RegNewCustomer. Companies 9300-9399.
+	/// </summary>
+	[Collection("Database")]
+	public class StartTests
+	{
+		public StartTests(DatabaseFixture db) { }
+
+		private static T Field<T>(Form form, string name)
+		{
+			return FormDriver.Get<T>(form, name);
+		}
+
+		[Fact]
+		public void StartUpgradesTheDatabaseLogsAndOpensTheCompanyWindow()
+		{
+			DatabaseFixture.Scalar("Update Settings set DbVersion = '1.0.0'");
+			string logFile = Path.Combine(Application.StartupPath, "FreeManPlan.log");
+			long before = File.Exists(logFile) ? new FileInfo(logFile).Length : 0;
+			using (var answer = new FormDriver.Answer(DialogResult.OK))
+			using (StartMDI main = new StartMDI())
+			{
+				main.Show();
+				Assert.Empty(answer.Shown);
+				Assert.Contains(main.MdiChildren, f => f is Company);
+			}
+			Assert.Equal(DatabaseFixture.Version, DatabaseFixture.Scalar("Select DbVersion from Settings"));
+			string added;
+			using (var reader = new StreamReader(new FileStream(logFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+			{
+				reader.BaseStream.Seek(before, SeekOrigin.Begin);
+				added = reader.ReadToEnd();
+			}
+			Assert.Contains("Database upgraded to " + DatabaseFixture.Version, added);
+			Assert.Contains("End StartMDI - StartMDI_Load", added);
+		}
+
+		[Fact]
+		public void CustomersAreListedAddedChangedAndDeleted()
+		{
+			DatabaseFixture.Scalar("Insert into Company (CompanyId, OrgId, Company) values (9301, 1, 'Kundbolaget 9301')");
+			using (var answer = new FormDriver.Answer(DialogResult.Yes))
+			using (Customers form = new Customers())
+			{
+				form.Show();
+				Field<ComboBox>(form, "cbCompany").Text = "Kundbolaget 9301";
+				FormDriver.Raise(form, "btnNew_Click");
+				Field<TextBox>(form, "tbCustomerNo").Text = "K9301";
+				Field<TextBox>(form, "tbCompanyName").Text = "Anna Kund";
+				FormDriver.Raise(form, "btnSave_Click");
+				Assert.Equal(1, Field<DataGridView>(form, "dataGridView1").Rows.Count);
+				Assert.Equal("Anna Kund", DatabaseFixture.Scalar("Select CompanyName from Customers where CompanyId = 9301 and CustomerNo = 'K9301'"));
+
+				FormDriver.Raise(form, "btnChange_Click");
+				Field<TextBox>(form, "tbCompanyName").Text = "Anna Berg";
+				FormDriver.Raise(form, "btnSave_Click");
+				Assert.Equal("Anna Berg", DatabaseFixture.Scalar("Select CompanyName from Customers where CompanyId = 9301"));
+
+				FormDriver.Raise(form, "btnDel_Click");
+				Assert.Equal(0, Convert.ToInt32(DatabaseFixture.Scalar("Select Count(*) from Customers where CompanyId = 9301")));
+				Assert.Equal(new[] { "Information: Vill du ta bort kunden?" }, answer.Shown);
+			}
+		}
+
+		[Fact]
+		public void ACompanyNameMatchingNoCompanyShowsTheErrorAndWritesNothing()
+		{
+			DatabaseFixture.Scalar("Insert into Company (CompanyId, OrgId, Company) values (9302, 1, 'Bytbolaget 9302')");
+			using (var answer = new FormDriver.Answer(DialogResult.OK))
+			using (Customers form = new Customers())
+			{
+				form.Show();
+				Field<ComboBox>(form, "cbCompany").Text = "Bytbolaget 9302";
+				// Another user renames the company while the form is open.
+				DatabaseFixture.Scalar("Update Company set Company = 'Nytt namn 9302' where CompanyId = 9302");
+				FormDriver.Raise(form, "btnNew_Click");
+				Field<TextBox>(form, "tbCompanyName").Text = "Ingen Kund";
+				FormDriver.Raise(form, "btnSave_Click");
+				Assert.Single(answer.Shown);
+				Assert.StartsWith("Fel i btnSave_Click", answer.Shown[0]);
+			}
+			Assert.Equal(0, Convert.ToInt32(DatabaseFixture.Scalar("Select Count(*) from Customers where CompanyName = 'Ingen Kund'")));
+		}
+
+		[Fact]
+		public void AboutShowsVersionCompanyAndLicence()
+		{
+			DatabaseFixture.Scalar("Update Settings set Company = 'Ombolaget 9303', Lic = 'LIC-9303'");
+			StartMDI.settings.getSettings();
+			try
+			{
+				using (var answer = new FormDriver.Answer(DialogResult.OK))
+				using (About about = new About())
+				{
+					about.Show();
+					Assert.Empty(answer.Shown);
+					Assert.Equal(DatabaseFixture.Version, Field<Label>(about, "tbVersion").Text);
+					Assert.Equal("Ombolaget 9303", Field<Label>(about, "tbCompany").Text);
+					Assert.Equal("LIC-9303", Field<Label>(about, "tbLic").Text);
+					// clLic reads nothing out of a key, so the customer number stays 0.
+					Assert.Equal("0", Field<Label>(about, "tbCustomerNo").Text);
+					Assert.Equal("Om ManPlan", about.Text);
+				}
+			}
+			finally
+			{
+				DatabaseFixture.Scalar("Update Settings set Company = '', Lic = ''");
+				StartMDI.settings.getSettings();
+			}
+		}
+
+		[Fact]
+		public void RegisterFlagsEmptyFieldsAndStoresTheEmptyKeyTheServiceGives()
+		{
+			DatabaseFixture.Scalar("Update Settings set Lic = 'OLD-9304'");
+			using (var answer = new FormDriver.Answer(DialogResult.OK))
+			using (RegNewCustomer form = new RegNewCustomer())
+			{
+				form.Show();
+				Assert.Empty(answer.Shown);
+				FormDriver.Raise(form, "btnReg_Click");
+				ErrorProvider errors = Field<ErrorProvider>(form, "errorProvider1");
+				Assert.Equal("Ange ditt efternamn.", errors.GetError(Field<TextBox>(form, "tbLastName")));
+				Assert.Empty(answer.Shown);
+
+				Field<TextBox>(form, "tbFirstName").Text = "Anna";
+				Field<TextBox>(form, "tbLastName").Text = "Berg";
+				Field<TextBox>(form, "tbCompany").Text = "Regbolaget 9304";
+				Field<TextBox>(form, "tbEmail").Text = "anna@example.com";
+				Field<CheckBox>(form, "chkAgreement").Checked = true;
+				FormDriver.Raise(form, "btnReg_Click");
+				Assert.Equal(new[] { "Meddelande: Registreringen är sparad." }, answer.Shown);
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+			}
+			Assert.Equal("", DatabaseFixture.Scalar("Select Lic from Settings"));
+		}
+
+		[Fact]
+		public void AKeyTypedInIsCheckedAndRefused()
+		{
+			DatabaseFixture.Scalar("Update Settings set Lic = 'OLD-9305'");
+			using (var answer = new FormDriver.Answer(DialogResult.OK))
+			using (RegNewCustomer form = new RegNewCustomer())
+			{
+				form.Show();
+				Field<TextBox>(form, "tbFirstName").Text = "Anna";
+				Field<TextBox>(form, "tbLastName").Text = "Berg";
+				Field<TextBox>(form, "tbCompany").Text = "Regbolaget 9305";
+				Field<TextBox>(form, "tbEmail").Text = "anna@example.com";
+				Field<CheckBox>(form, "chkAgreement").Checked = true;
+				Field<TextBox>(form, "tbLic").Text = "ABCD-9305";
+				// A customer number that is no number ends in the error message; nothing is stored.
+				Field<TextBox>(form, "tbCustomerNo").Text = "93x5";
+				FormDriver.Raise(form, "btnReg_Click");
+				Assert.Single(answer.Shown);
+				Assert.StartsWith("Fel i btnReg_Click", answer.Shown[0]);
+				Assert.Equal("OLD-9305", DatabaseFixture.Scalar("Select Lic from Settings"));
+
+				Field<TextBox>(form, "tbCustomerNo").Text = "9305";
+				FormDriver.Raise(form, "btnReg_Click");
+				Assert.Equal("Meddelande: Registreringen är sparad.", answer.Shown.Last());
+			}
+			Assert.Equal("", DatabaseFixture.Scalar("Select Lic from Settings"));
+		}
+
+		[Fact]
+		public void SwitchingLanguageChangesTheTexts()
+		{
+			using (var answer = new FormDriver.Answer(DialogResult.OK))
+			using (RegNewCustomer form = new RegNewCustomer())
+			{
+				form.Show();
+				Label firstName = Field<Label>(form, "lblFirstName");
+				RichTextBox agreement = Field<RichTextBox>(form, "tbAgreement");
+				Assert.Equal("Förnamn", firstName.Text);
+				Assert.Contains("Licensavtal", agreement.Text);
+
+				Field<RadioButton>(form, "rbEng").Checked = true;
+				Assert.Equal(3000, StartMDI.settings.Language);
+				Assert.Equal("First name", firstName.Text);
+				Assert.Equal("Register your copy", form.Text);
+				Assert.Contains("Licence agreement", agreement.Text);
+
+				Field<RadioButton>(form, "rbSwe").Checked = true;
+				Assert.Equal(0, StartMDI.settings.Language);
+				Assert.Equal("Förnamn", firstName.Text);
+				Assert.Empty(answer.Shown);
+			}
+		}
+	}
+}
