@@ -121,6 +121,7 @@ namespace se.alvotix.FreeManPlan
             // Mono, on top of the spell buttons' strip, so both are undocked to lie side by side.
             calenderButtons.Dock = spellsButtons.Dock = DockStyle.None;
             parent.tspTop.Join(calenderButtons);
+            calenderButtons.Location = new System.Drawing.Point(spellsButtons.Right, 0);
             calenderButtons.Visible = true;
         }
 

@@ -18,9 +18,13 @@ namespace se.alvotix.FreeManPlan.Tests
 		public void Explore()
 		{
 			var mdi = new StartMDI();
+			var c = new Company { MdiParent = mdi };
+			var cb = FormDriver.Get<ToolStrip>(c, "calenderButtons");
+			cb.LocationChanged += delegate { Log("LOC " + cb.Location + "\n" + Environment.StackTrace); };
+			c.Show();
+			Log("--- mdi show");
 			mdi.Show();
 			Application.DoEvents();
-			var c = (Company)mdi.MdiChildren[0];
 			foreach (ToolStrip t in mdi.tspTop.Controls) Log("strip " + t.Location + " " + t.Size + " items " + t.Items.Count + " dock " + t.Dock);
 			foreach (ToolStripPanelRow r in mdi.tspTop.Rows) { Log("row " + r.Bounds + " n " + r.Controls.Length); }
 			Action<string> dump = w => { foreach (ToolStrip t in mdi.tspTop.Controls) Log(w + " " + t.Location + " " + t.Width + " dock " + t.Dock + " autosize " + t.AutoSize + " vis " + t.Visible); };

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using se.alvotix.FreeManPlan.Communicator;
 using Xunit;
@@ -17,9 +16,6 @@ namespace se.alvotix.FreeManPlan.Tests
 	[Collection("Database")]
 	public class PanelTests
 	{
-		// The employee panel talks to the web service: the configuration is put right for it first.
-		static PanelTests() { RuntimeHelpers.RunClassConstructor(typeof(CommunicatorTests).TypeHandle); }
-
 		public PanelTests(DatabaseFixture db) { }
 
 		static object Scalar(string sql, params object[] values) { return DatabaseFixture.Scalar(sql, values); }
@@ -203,7 +199,7 @@ namespace se.alvotix.FreeManPlan.Tests
 
 				emp.getEmployee(9530, 95300);
 				CheckedListBox reqs = F<CheckedListBox>(emp, "lbTypeOfReqToUser");
-				Assert.Equal(1, reqs.Items.Count);
+				Assert.Single(reqs.Items);
 				reqs.SetItemChecked(0, true);
 				FormDriver.Raise(emp, "btnSave_Click");
 				Assert.Equal(reqId, Scalar("select TypeOfReqId from UserToTypeOfReq where UserId = 95300 and CompanyId = 9530"));
