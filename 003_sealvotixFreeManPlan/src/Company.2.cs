@@ -117,11 +117,7 @@ namespace se.alvotix.FreeManPlan
 
             // The calendar toolbar is joined to the MDI parent's top panel, so the buttons show in
             // the main window and not on this form.
-            // A strip docked at the top (a ToolStrip's default) stays at the panel's left edge under
-            // Mono, on top of the spell buttons' strip, so both are undocked to lie side by side.
-            calenderButtons.Dock = spellsButtons.Dock = DockStyle.None;
             parent.tspTop.Join(calenderButtons);
-            calenderButtons.Location = new System.Drawing.Point(spellsButtons.Right, 0);
             calenderButtons.Visible = true;
         }
 
@@ -376,7 +372,9 @@ namespace se.alvotix.FreeManPlan
                 // year that starts on a Sunday puts January 1 alone in week 1 and Monday January 2
                 // in week 2. This can differ from ISO weeks, and late December can come out as
                 // week 53 or 54, so WeekNo's Maximum must allow that or setting Value throws and
-                // the exception box shows.
+                // the exception box shows. The week is recorded first, so WeekNo_ValueChanged does
+                // not take this change for the user stepping the week and move the date again.
+                selectedWeek = iWeek;
                 WeekNo.Value = Convert.ToInt32(cal.GetWeekOfYear(picDate.Value, System.Globalization.CalendarWeekRule.FirstDay, DayOfWeek.Monday));
                 
                 // The chosen day is stored in frmSettings and written as yyyy-MM-dd to the status

@@ -52,7 +52,7 @@ namespace se.alvotix.FreeManPlan {
                     myCmd.Parameters.AddWithValue("@templateId", templateId);
                     myCmd.Parameters.AddWithValue("@name", this.tbName.Text.Trim());
                     myCmd.Parameters.AddWithValue("@comId", sp.ComId);
-                    // A resource spell keeps ManPlanUserId 0: dropping the key (clDbHandler.updateDB) leaves the column NOT NULL.
+                    // A resource spell gets ManPlanUserId 0: the column stays NOT NULL after updateDB drops the key.
                     myCmd.Parameters.AddWithValue("@empId", sp.EmpId);
                     myCmd.Parameters.AddWithValue("@resId", sp.ResId);
                     myCmd.Parameters.AddWithValue("@custId", sp.CustId);

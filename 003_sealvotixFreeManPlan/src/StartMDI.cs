@@ -29,14 +29,18 @@ namespace se.alvotix.FreeManPlan
             Text = "FreeManPlan";
             IsMdiContainer = true;
             Size = new System.Drawing.Size(1100, 780);
-            ToolStripMenuItem file = new ToolStripMenuItem("Arkiv");
+            // The Company window's hidden menu merges into Arkiv and Verktyg by their texts; Mono
+            // does not show merged items, so the templates are reached from Verktyg here.
+            ToolStripMenuItem file = new ToolStripMenuItem("&Arkiv");
             file.DropDownItems.Add("Kunder", null, delegate { new Customers().ShowDialog(); });
             file.DropDownItems.Add("Rapport", null, delegate { new ReportViewer() { MdiParent = this }.Show(); });
             file.DropDownItems.Add("Registrera", null, delegate { new RegNewCustomer().ShowDialog(); });
             file.DropDownItems.Add("Avsluta", null, delegate { Close(); });
-            ToolStripMenuItem help = new ToolStripMenuItem("Hjälp");
+            ToolStripMenuItem tools = new ToolStripMenuItem("Verkt&yg");
+            tools.DropDownItems.Add("Chemamallar...", null, delegate { new TemplateAdministration().ShowDialog(); });
+            ToolStripMenuItem help = new ToolStripMenuItem("&Hjälp");
             help.DropDownItems.Add("Om FreeManPlan", null, delegate { new About().ShowDialog(); });
-            mainMenu.Items.AddRange(new ToolStripItem[] { file, help });
+            mainMenu.Items.AddRange(new ToolStripItem[] { file, tools, help });
             statusStrip.Items.AddRange(new ToolStripItem[] { tbStatus1, tbStatus2, tbStatus3, tbStatus4, tbStatusBar });
             tspTop.Dock = DockStyle.Top;
             Controls.Add(tspTop);

@@ -774,6 +774,7 @@ namespace se.alvotix.FreeManPlan
 		}
 		private void WeeklyCalendar_MouseUp(object sender, MouseEventArgs e)
 		{
+			StartMDI.log.writeToLog("DBG up " + e.Button + " " + e.Location + " objId=" + objId);
 			try
 			{
 				ucEmployee emp = new ucEmployee();
@@ -908,6 +909,7 @@ namespace se.alvotix.FreeManPlan
 
 		private void WeeklyCalendar_MouseMove(object sender, MouseEventArgs e)
 		{
+			StartMDI.log.writeToLog("DBG move " + e.Button + " " + e.Location + " objId=" + objId);
 			string strToolTip = "";
 			try
 			{ 
@@ -1030,6 +1032,7 @@ namespace se.alvotix.FreeManPlan
 		private void CalenderToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			int index = 0;
+			StartMDI.log.writeToLog("DBG delete objId=" + objId + " objDate=" + objDate + " ids=" + string.Join(",", System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<clSpell>(arSpell), x => x.TmpId + "/" + x.SpellType)));
 			try
 			{
 				foreach (clSpell sp in arSpell)

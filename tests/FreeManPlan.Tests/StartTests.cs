@@ -15,11 +15,6 @@ namespace se.alvotix.FreeManPlan.Tests
 	{
 		public StartTests(DatabaseFixture db) { }
 
-		private static T Field<T>(Form form, string name)
-		{
-			return FormDriver.Get<T>(form, name);
-		}
-
 		[Fact]
 		public void StartUpgradesTheDatabaseLogsAndOpensTheCompanyWindow()
 		{
@@ -52,16 +47,16 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (Customers form = new Customers())
 			{
 				form.Show();
-				Field<ComboBox>(form, "cbCompany").Text = "Kundbolaget 9301";
+				FormDriver.Get<ComboBox>(form, "cbCompany").Text = "Kundbolaget 9301";
 				FormDriver.Raise(form, "btnNew_Click");
-				Field<TextBox>(form, "tbCustomerNo").Text = "K9301";
-				Field<TextBox>(form, "tbCompanyName").Text = "Anna Kund";
+				FormDriver.Get<TextBox>(form, "tbCustomerNo").Text = "K9301";
+				FormDriver.Get<TextBox>(form, "tbCompanyName").Text = "Anna Kund";
 				FormDriver.Raise(form, "btnSave_Click");
-				Assert.Equal(1, Field<DataGridView>(form, "dataGridView1").Rows.Count);
+				Assert.Equal(1, FormDriver.Get<DataGridView>(form, "dataGridView1").Rows.Count);
 				Assert.Equal("Anna Kund", DatabaseFixture.Scalar("Select CompanyName from Customers where CompanyId = 9301 and CustomerNo = 'K9301'"));
 
 				FormDriver.Raise(form, "btnChange_Click");
-				Field<TextBox>(form, "tbCompanyName").Text = "Anna Berg";
+				FormDriver.Get<TextBox>(form, "tbCompanyName").Text = "Anna Berg";
 				FormDriver.Raise(form, "btnSave_Click");
 				Assert.Equal("Anna Berg", DatabaseFixture.Scalar("Select CompanyName from Customers where CompanyId = 9301"));
 
@@ -79,11 +74,11 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (Customers form = new Customers())
 			{
 				form.Show();
-				Field<ComboBox>(form, "cbCompany").Text = "Bytbolaget 9302";
+				FormDriver.Get<ComboBox>(form, "cbCompany").Text = "Bytbolaget 9302";
 				// Another user renames the company while the form is open.
 				DatabaseFixture.Scalar("Update Company set Company = 'Nytt namn 9302' where CompanyId = 9302");
 				FormDriver.Raise(form, "btnNew_Click");
-				Field<TextBox>(form, "tbCompanyName").Text = "Ingen Kund";
+				FormDriver.Get<TextBox>(form, "tbCompanyName").Text = "Ingen Kund";
 				FormDriver.Raise(form, "btnSave_Click");
 				Assert.Single(answer.Shown);
 				Assert.StartsWith("Fel i btnSave_Click", answer.Shown[0]);
@@ -103,11 +98,11 @@ namespace se.alvotix.FreeManPlan.Tests
 				{
 					about.Show();
 					Assert.Empty(answer.Shown);
-					Assert.Equal(DatabaseFixture.Version, Field<Label>(about, "tbVersion").Text);
-					Assert.Equal("Ombolaget 9303", Field<Label>(about, "tbCompany").Text);
-					Assert.Equal("LIC-9303", Field<Label>(about, "tbLic").Text);
+					Assert.Equal(DatabaseFixture.Version, FormDriver.Get<Label>(about, "tbVersion").Text);
+					Assert.Equal("Ombolaget 9303", FormDriver.Get<Label>(about, "tbCompany").Text);
+					Assert.Equal("LIC-9303", FormDriver.Get<Label>(about, "tbLic").Text);
 					// clLic reads nothing out of a key, so the customer number stays 0.
-					Assert.Equal("0", Field<Label>(about, "tbCustomerNo").Text);
+					Assert.Equal("0", FormDriver.Get<Label>(about, "tbCustomerNo").Text);
 					Assert.Equal("Om ManPlan", about.Text);
 				}
 			}
@@ -128,15 +123,15 @@ namespace se.alvotix.FreeManPlan.Tests
 				form.Show();
 				Assert.Empty(answer.Shown);
 				FormDriver.Raise(form, "btnReg_Click");
-				ErrorProvider errors = Field<ErrorProvider>(form, "errorProvider1");
-				Assert.Equal("Ange ditt efternamn.", errors.GetError(Field<TextBox>(form, "tbLastName")));
+				ErrorProvider errors = FormDriver.Get<ErrorProvider>(form, "errorProvider1");
+				Assert.Equal("Ange ditt efternamn.", errors.GetError(FormDriver.Get<TextBox>(form, "tbLastName")));
 				Assert.Empty(answer.Shown);
 
-				Field<TextBox>(form, "tbFirstName").Text = "Anna";
-				Field<TextBox>(form, "tbLastName").Text = "Berg";
-				Field<TextBox>(form, "tbCompany").Text = "Regbolaget 9304";
-				Field<TextBox>(form, "tbEmail").Text = "anna@example.com";
-				Field<CheckBox>(form, "chkAgreement").Checked = true;
+				FormDriver.Get<TextBox>(form, "tbFirstName").Text = "Anna";
+				FormDriver.Get<TextBox>(form, "tbLastName").Text = "Berg";
+				FormDriver.Get<TextBox>(form, "tbCompany").Text = "Regbolaget 9304";
+				FormDriver.Get<TextBox>(form, "tbEmail").Text = "anna@example.com";
+				FormDriver.Get<CheckBox>(form, "chkAgreement").Checked = true;
 				FormDriver.Raise(form, "btnReg_Click");
 				Assert.Equal(new[] { "Meddelande: Registreringen är sparad." }, answer.Shown);
 				Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -152,20 +147,20 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (RegNewCustomer form = new RegNewCustomer())
 			{
 				form.Show();
-				Field<TextBox>(form, "tbFirstName").Text = "Anna";
-				Field<TextBox>(form, "tbLastName").Text = "Berg";
-				Field<TextBox>(form, "tbCompany").Text = "Regbolaget 9305";
-				Field<TextBox>(form, "tbEmail").Text = "anna@example.com";
-				Field<CheckBox>(form, "chkAgreement").Checked = true;
-				Field<TextBox>(form, "tbLic").Text = "ABCD-9305";
+				FormDriver.Get<TextBox>(form, "tbFirstName").Text = "Anna";
+				FormDriver.Get<TextBox>(form, "tbLastName").Text = "Berg";
+				FormDriver.Get<TextBox>(form, "tbCompany").Text = "Regbolaget 9305";
+				FormDriver.Get<TextBox>(form, "tbEmail").Text = "anna@example.com";
+				FormDriver.Get<CheckBox>(form, "chkAgreement").Checked = true;
+				FormDriver.Get<TextBox>(form, "tbLic").Text = "ABCD-9305";
 				// A customer number that is no number ends in the error message; nothing is stored.
-				Field<TextBox>(form, "tbCustomerNo").Text = "93x5";
+				FormDriver.Get<TextBox>(form, "tbCustomerNo").Text = "93x5";
 				FormDriver.Raise(form, "btnReg_Click");
 				Assert.Single(answer.Shown);
 				Assert.StartsWith("Fel i btnReg_Click", answer.Shown[0]);
 				Assert.Equal("OLD-9305", DatabaseFixture.Scalar("Select Lic from Settings"));
 
-				Field<TextBox>(form, "tbCustomerNo").Text = "9305";
+				FormDriver.Get<TextBox>(form, "tbCustomerNo").Text = "9305";
 				FormDriver.Raise(form, "btnReg_Click");
 				Assert.Equal("Meddelande: Registreringen är sparad.", answer.Shown.Last());
 			}
@@ -179,18 +174,18 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (RegNewCustomer form = new RegNewCustomer())
 			{
 				form.Show();
-				Label firstName = Field<Label>(form, "lblFirstName");
-				RichTextBox agreement = Field<RichTextBox>(form, "tbAgreement");
+				Label firstName = FormDriver.Get<Label>(form, "lblFirstName");
+				RichTextBox agreement = FormDriver.Get<RichTextBox>(form, "tbAgreement");
 				Assert.Equal("Förnamn", firstName.Text);
 				Assert.Contains("Licensavtal", agreement.Text);
 
-				Field<RadioButton>(form, "rbEng").Checked = true;
+				FormDriver.Get<RadioButton>(form, "rbEng").Checked = true;
 				Assert.Equal(3000, StartMDI.settings.Language);
 				Assert.Equal("First name", firstName.Text);
 				Assert.Equal("Register your copy", form.Text);
 				Assert.Contains("Licence agreement", agreement.Text);
 
-				Field<RadioButton>(form, "rbSwe").Checked = true;
+				FormDriver.Get<RadioButton>(form, "rbSwe").Checked = true;
 				Assert.Equal(0, StartMDI.settings.Language);
 				Assert.Equal("Förnamn", firstName.Text);
 				Assert.Empty(answer.Shown);
