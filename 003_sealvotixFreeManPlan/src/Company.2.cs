@@ -257,9 +257,9 @@ namespace se.alvotix.FreeManPlan
                     nodeinfo node = new nodeinfo();
                     node = (nodeinfo)currSelectedNode.Tag;
 
-                    // Only companies, employees and resources can be deleted here. Resource group and
-                    // organisation nodes, and any other type, leave bRemoved false, so the node stays in
-                    // the tree.
+                    // Only companies, employees and resources can be deleted here. Resource group
+                    // and organisation nodes, and any other type, leave bRemoved false, so the node
+                    // stays in the tree.
                     switch (node.nodeType)
                     {
                         case ManPlanType.Company:
@@ -302,8 +302,9 @@ namespace se.alvotix.FreeManPlan
                 StartMDI.log.writeToLog("Begin Company - NewResToolStripMenuItem_Click");
 
                 clearForm();
-                // A new resource is started only when the active node is a resource group node. For any
-                // other node, clearForm has already hidden every panel, so the form is left empty.
+                // A new resource is started only when the active node is a resource group node.
+                // For any other node, clearForm has already hidden every panel, so the form is left
+                // empty.
                 ManPlanType nodeType = activeNodeInfo.nodeType;
                 if (nodeType == ManPlanType.ResourceGroup)
                 {

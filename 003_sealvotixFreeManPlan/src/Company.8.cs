@@ -94,8 +94,8 @@ namespace se.alvotix.FreeManPlan {
         private void newComToolStripMenuItem_Click(object sender, System.EventArgs e) {
             try { 
                 StartMDI.log.writeToLog("Begin Company - newComToolStripMenuItem_Click");
-                // The form is cleared even when no company is created, so a non-organisation node or a
-                // license refusal leaves an empty form.
+                // The form is cleared even when no company is created, so a non-organisation node
+                // or a license refusal leaves an empty form.
                 this.clearForm();
 
                 // Companies can only be added under an organisation node; any other node type does

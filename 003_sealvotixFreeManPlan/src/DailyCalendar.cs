@@ -963,8 +963,9 @@ namespace se.alvotix.FreeManPlan
                         if (spell.Status != SpellStatus.Deleted)
                         {
                             // Hovering clears objId, so a selection made by a click lasts only
-                            // until the pointer moves over the control again.
-                            objId = 0;
+                            // until the pointer moves over the control again, but not while the
+                            // spell's menu is open (Mono sends a move after the click).
+                            if (!contextMenuStrip1.Visible) objId = 0;
                             RectangleF rc = new RectangleF(spell.Pos, spell.Size);
                             if (rc.Contains(e.Location))
                             {

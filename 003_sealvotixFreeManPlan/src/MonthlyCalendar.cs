@@ -1106,9 +1106,10 @@ namespace se.alvotix.FreeManPlan
                         if (sp.Status != SpellStatus.Deleted)
                         {
                             // objId is reset for each spell tested, so any mouse movement without
-                            // a button clears the selection. Only a click in MouseUp sets it
+                            // a button clears the selection, except while the spell's menu is open
+                            // (Mono sends a move after the click). Only a click in MouseUp sets it
                             // again.
-                            objId = 0;
+                            if (!contextMenuStrip1.Visible) objId = 0;
                             RectangleF rc = new RectangleF(sp.Pos, sp.Size);
                             if (rc.Contains(e.Location))
                             {

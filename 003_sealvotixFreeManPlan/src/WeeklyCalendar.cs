@@ -774,7 +774,6 @@ namespace se.alvotix.FreeManPlan
 		}
 		private void WeeklyCalendar_MouseUp(object sender, MouseEventArgs e)
 		{
-			StartMDI.log.writeToLog("DBG up " + e.Button + " " + e.Location + " objId=" + objId);
 			try
 			{
 				ucEmployee emp = new ucEmployee();
@@ -909,7 +908,6 @@ namespace se.alvotix.FreeManPlan
 
 		private void WeeklyCalendar_MouseMove(object sender, MouseEventArgs e)
 		{
-			StartMDI.log.writeToLog("DBG move " + e.Button + " " + e.Location + " objId=" + objId);
 			string strToolTip = "";
 			try
 			{ 
@@ -976,8 +974,9 @@ namespace se.alvotix.FreeManPlan
 					if (sp.Status != SpellStatus.Deleted)
 					{
 						// Hovering clears objId for each booking tested, so the selection comes
-						// only from the press and release handlers.
-						objId = 0;
+						// only from the press and release handlers. While the booking's menu is
+						// open it is kept for the menu's items (Mono sends a move after the click).
+						if (!contextMenuStrip1.Visible) objId = 0;
 						RectangleF spellRec = new RectangleF(sp.Pos, sp.Size);
 						if (spellRec.Contains(e.Location))
 						{
@@ -1032,7 +1031,6 @@ namespace se.alvotix.FreeManPlan
 		private void CalenderToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			int index = 0;
-			StartMDI.log.writeToLog("DBG delete objId=" + objId + " objDate=" + objDate + " ids=" + string.Join(",", System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<clSpell>(arSpell), x => x.TmpId + "/" + x.SpellType)));
 			try
 			{
 				foreach (clSpell sp in arSpell)

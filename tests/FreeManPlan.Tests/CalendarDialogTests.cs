@@ -138,8 +138,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			// As Company's ShowProperies handler opens it for the selected spell.
 			ShowSpellProperties props = null;
 			w.ShowProperies += (s, sp) => props = new ShowSpellProperties(sp);
-			Click(w, (clSpell)w.Spell[0]);
-			FormDriver.Raise(w, "egenskaperToolStripMenuItem_Click");
+			Menu(w, (clSpell)w.Spell[0], "egenskaperToolStripMenuItem_Click");
 			Assert.Equal(new[] { "2031-03-10 08:00", "2031-03-10 16:00", "12:00 - 12:30", "Kund AB", "Ring först", "Pia" },
 				new[] { "tbFromTime", "tbToTime", "tbBreak1", "tbCustomer", "tbComment", "tbSpellName" }.Select(l => FormDriver.Get<Label>(props, l).Text));
 			props.Dispose();

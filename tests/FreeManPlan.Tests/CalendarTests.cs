@@ -95,12 +95,17 @@ namespace se.alvotix.FreeManPlan.Tests
 
 		internal static clSpell At(ArrayList spells, DateTime from) { return spells.Cast<clSpell>().Single(sp => sp.FromTime.Date == from.Date && sp.FromTime.Hour == from.Hour); }
 
-		// Presses and releases the left button inside the spell, as a click selecting it.
-		internal static void Click(Control cal, clSpell sp)
+		// Right-clicks inside the spell and picks the item of the menu that opens; Mono sends the
+		// calendar a move at the same point after the click, as the program meets it.
+		internal static void Menu(Control cal, clSpell sp, string item)
 		{
-			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, (int)sp.Pos.X + 5, (int)sp.Pos.Y + 5, 0);
-			FormDriver.Raise(cal, cal.GetType().Name + "_MouseDown", e);
-			FormDriver.Raise(cal, cal.GetType().Name + "_MouseUp", e);
+			string name = cal.GetType().Name;
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Right, 1, (int)sp.Pos.X + 5, (int)sp.Pos.Y + 5, 0);
+			FormDriver.Raise(cal, name + "_MouseDown", e);
+			FormDriver.Raise(cal, name + "_MouseUp", e);
+			FormDriver.Raise(cal, name + "_MouseMove", new MouseEventArgs(MouseButtons.None, 0, e.X, e.Y, 0));
+			FormDriver.Raise(cal, item);
+			FormDriver.Get<ContextMenuStrip>(cal, "contextMenuStrip1").Close();
 		}
 
 		// Grabs the spell 5 px inside its corner and drops it with that corner at the point.
@@ -141,9 +146,8 @@ namespace se.alvotix.FreeManPlan.Tests
 			WeeklyCalendar w = ShowWeek(Monday, spells);
 
 			// Only Wednesday 12 March goes; Monday stays.
-			Click(w, At(spells, Monday.AddDays(2).AddHours(7)));
 			using (Answer<dlgDeleteSpell>(d => d.rbDelForThisDay.Checked = true))
-				FormDriver.Raise(w, "CalenderToolStripMenuItem_Click");
+				Menu(w, At(spells, Monday.AddDays(2).AddHours(7)), "CalenderToolStripMenuItem_Click");
 			Assert.Equal(1, (int)DatabaseFixture.Scalar("SELECT count(*) FROM HiddenRepeatableSpells WHERE HideRepetableId = 1 AND RepeatableId = 97201 AND RepeatableSpellDate = @p0", Monday.AddDays(2)));
 			Assert.Equal(new[] { Monday.AddHours(7) }, Week(97021, Monday).Cast<clSpell>().Select(sp => sp.FromTime));
 
@@ -151,16 +155,14 @@ namespace se.alvotix.FreeManPlan.Tests
 			spells = Week(97021, Monday.AddDays(7));
 			w.Spell = spells;
 			w.Refresh();
-			Click(w, At(spells, Monday.AddDays(9).AddHours(7)));
 			using (Answer<dlgDeleteSpell>(d => d.rbDelRuleFromThisDate.Checked = true))
-				FormDriver.Raise(w, "CalenderToolStripMenuItem_Click");
+				Menu(w, At(spells, Monday.AddDays(9).AddHours(7)), "CalenderToolStripMenuItem_Click");
 			Assert.Equal(new[] { Monday.AddDays(7).AddHours(7) }, Week(97021, Monday.AddDays(7)).Cast<clSpell>().Select(sp => sp.FromTime));
 			Assert.Empty(Week(97021, Monday.AddDays(14)));
 
 			// Wholly: the rule and its hidden days go.
-			Click(w, At(spells, Monday.AddDays(7).AddHours(7)));
 			using (Answer<dlgDeleteSpell>(d => d.rbDelAll.Checked = true))
-				FormDriver.Raise(w, "CalenderToolStripMenuItem_Click");
+				Menu(w, At(spells, Monday.AddDays(7).AddHours(7)), "CalenderToolStripMenuItem_Click");
 			Assert.True(spells.Cast<clSpell>().All(sp => sp.Status == SpellStatus.Deleted));
 			Assert.Equal(0, (int)DatabaseFixture.Scalar("SELECT count(*) FROM RepeatableSpell WHERE RepeatId = 97201"));
 			Assert.Equal(0, (int)DatabaseFixture.Scalar("SELECT count(*) FROM HiddenRepeatableSpells WHERE RepeatableId = 97201"));
@@ -177,16 +179,15 @@ namespace se.alvotix.FreeManPlan.Tests
 			ArrayList spells = Week(97051, Monday);
 			WeeklyCalendar w = ShowWeek(Monday, spells);
 
-			Click(w, At(spells, Monday.AddHours(7)));
 			using (Answer<dlgCommentToSpell>(d => d.tbComment.Text = "Ta med nycklar"))
-				FormDriver.Raise(w, "kommentarToolStripMenuItem_Click");
+				Menu(w, At(spells, Monday.AddHours(7)), "kommentarToolStripMenuItem_Click");
 
 			// Kept for that day only, shown in the spell and offered when the dialog opens again.
 			Assert.EndsWith("Ta med nycklar", At(Week(97051, Monday), Monday.AddHours(7)).Comment);
 			Assert.DoesNotContain("Ta med nycklar", At(Week(97051, Monday), Monday.AddDays(2).AddHours(7)).Comment);
 			string shown = null;
 			using (Answer<dlgCommentToSpell>(d => shown = shown ?? d.tbComment.Text))
-				FormDriver.Raise(w, "kommentarToolStripMenuItem_Click");
+				Menu(w, At(spells, Monday.AddHours(7)), "kommentarToolStripMenuItem_Click");
 			Assert.Equal("Ta med nycklar", shown);
 			w.FindForm().Dispose();
 		}
@@ -252,8 +253,7 @@ namespace se.alvotix.FreeManPlan.Tests
 					// Week, free position: Monday's spell to Tuesday about 10:05; Thursday's deleted.
 					StartMDI.settings.SnapToGrid = false;
 					Drag(w, At(spells, Monday.AddHours(8)), new Point(w.ClientRectangle.Width / 8 * 2 + 10, Y(w, 10, 5)));
-					Click(w, At(spells, Monday.AddDays(3).AddHours(8)));
-					FormDriver.Raise(w, "CalenderToolStripMenuItem_Click");
+					Menu(w, At(spells, Monday.AddDays(3).AddHours(8)), "CalenderToolStripMenuItem_Click");
 					FormDriver.Raise(c, "btnSaveAllSpellsInCalender_Click");
 					DateTime moved = (DateTime)DatabaseFixture.Scalar("SELECT FromTime FROM Spells WHERE SpellId = 97131");
 					Assert.Equal(Monday.AddDays(1), moved.Date);

@@ -10,7 +10,7 @@ namespace se.alvotix.FreeManPlan.Tests
 	/// <summary>
 	/// The Company window (issue 13) as the program opens it at start inside StartMDI, driven as a
 	/// user drives it: the tree, node selection, the drop handlers, save and the dialogs its menus
-	/// open. Companies 9900-9999; the spells are put in March 2031.
+	/// open. Companies 9900-9999; the spells lie in 2031.
 	/// </summary>
 	[Collection("Database")]
 	public class CompanyWindowTests
@@ -29,7 +29,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			S("Insert into Resourses(ResId,CompanyId,ResName,ResDesc,ChemeColor) values(@p0,@p1,'Bil 1','Volvo','255,150,150,250')", Bil, Com);
 			S("Insert into Period(PeriodId,CompanyId,Name,FromTime,ToTime,Break1FromTime,Break1ToTime,Break2FromTime,Break2ToTime,Break3FromTime,Break3ToTime,Break4FromTime,Break4ToTime,ShortName)"
 				+ " values(9904,@p0,'Dag','08:00','16:30','12:00','12:30','','','','','','','D')", Com);
-			S("Insert into Event(EventId,CompanyId,Name,FromTime,ToTime,Project,CustomerId,Description,EventColor,Created,Updated) values(@p0,@p1,'Mässa',@p2,@p3,'',0,'','',@p2,@p2)",
+			S("Insert into Event(EventId,CompanyId,Name,FromTime,ToTime,Project,CustomerId,Description,EventColor,Created,Updated) values(@p0,@p1,'Mässa',@p2,@p3,'',0,'','255,255,255,0',@p2,@p2)",
 				Mass, Com, Wednesday.AddHours(9), Wednesday.AddHours(15));
 		}
 
@@ -46,6 +46,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			f.DragAndDropSpellType = DragAndDropType.Exact;
 			f.FilterCalendarView = FilterType.Spell;
 			f.FormSize = new Size(900, 650);
+			f.FormLocation = Point.Empty;
 			f.Save();
 		}
 
@@ -103,6 +104,30 @@ namespace se.alvotix.FreeManPlan.Tests
 		static object Spell(int com, int emp, int res, DateTime from)
 		{
 			return S("Select ToTime from Spells where ComId = @p0 and EmpId = @p1 and ResId = @p2 and FromTime = @p3", com, emp, res, from);
+		}
+
+		static string Lang(int nr) { return new clCulture().getLngString(nr, StartMDI.settings.Language); }
+
+		/// <summary>A spell of eight hours made beside the window; its id is the next free one.</summary>
+		static int AddSpell(int emp, DateTime from)
+		{
+			int id = Convert.ToInt32(S("Select coalesce(max(SpellId), 0) + 1 from Spells"));
+			S("Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break1ToTime,Break2FromTime,Break2ToTime,Break3FromTime,Break3ToTime,Break4FromTime,Break4ToTime,Comment,Created,Updated,PeriodId,TypeOfReqId)"
+				+ " values(@p0,@p1,0,@p2,0,@p3,@p4,'','','','','','','','','',@p3,@p3,0,0)", id, Com, emp, from, from.AddHours(8));
+			return id;
+		}
+
+		/// <summary>Moves a spell one day on in the week calendar with the mouse, as a user drags it.</summary>
+		static void MoveADayOn(Company c, int id)
+		{
+			Control week = F<Control>(c, "weeklyCalendar1");
+			week.Refresh();
+			Application.DoEvents();
+			clSpell sp = Spells(c, "weeklyCalendar1").Single(s => s.Id == id);
+			Point from = Point.Round(sp.Pos) + new Size(5, 5), to = from + new Size(week.Width / 8, 0);
+			FormDriver.Raise(week, "WeeklyCalendar_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+			FormDriver.Raise(week, "WeeklyCalendar_MouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+			FormDriver.Raise(week, "WeeklyCalendar_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
 		}
 
 		[Fact]
@@ -195,13 +220,11 @@ namespace se.alvotix.FreeManPlan.Tests
 				Assert.Contains(Spells(c, "weeklyCalendar1"), s => s.Id == id && s.SpellType == SpellType.Normal);
 				FormDriver.Raise(c, "changeToEvent");
 				Assert.Equal(new[] { "Mässa" }, Spells(c, "weeklyCalendar1").Select(s => s.SpellName));
-				Assert.Equal(lang(1309), mdi.tbStatus4.Text);
+				Assert.Equal(Lang(1309), mdi.tbStatus4.Text);
 				FormDriver.Raise(c, "changeToSpell");
 				Assert.Contains(Spells(c, "weeklyCalendar1"), s => s.Id == id);
 			}
 		}
-
-		static string lang(int nr) { return new clCulture().getLngString(nr, StartMDI.settings.Language); }
 
 		[Fact]
 		public void NewCompanyAndEmployeeAreRefusedByTheLicenceAndANewResourceIsOpened()
@@ -215,7 +238,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				FormDriver.Raise(c, "newComToolStripMenuItem_Click");
 				Select(c, ManPlanType.Company, Com);
 				FormDriver.Raise(c, "newEmpToolStripMenuItem_Click");
-				Assert.Equal(new[] { ": Licensen tillåter inte att du skapar fler företag\n Kontakta ManPlan om du vill utöka din licens", "Meddelande: " + lang(1217) }, a.Shown);
+				Assert.Equal(new[] { ": Licensen tillåter inte att du skapar fler företag\n Kontakta ManPlan om du vill utöka din licens", "Meddelande: " + Lang(1217) }, a.Shown);
 				Assert.False(F<Control>(c, "ucCompany1").Visible || F<Control>(c, "ucEmployee1").Visible);
 
 				Select(c, ManPlanType.ResourceGroup, Com);
@@ -275,6 +298,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				Drop(c, "weeklyCalendar1", col + col / 2, 60);
 				Assert.Equal(new DateTime(2031, 3, 10, 16, 30, 0), Spell(Com, 0, Bil, new DateTime(2031, 3, 10, 8, 0, 0)));
 				Assert.Equal("8,50", F<Label>(c, "tbSumTime").Text);
+				Assert.Equal(1, F<DataGridView>(c, "dgShowSpells").Rows.Count);
 				Assert.Empty(a.Shown);
 			}
 		}
@@ -311,28 +335,6 @@ namespace se.alvotix.FreeManPlan.Tests
 			}
 		}
 
-		/// <summary>A spell of eight hours made beside the window; its id is the next free one.</summary>
-		static int AddSpell(int emp, DateTime from)
-		{
-			int id = Convert.ToInt32(S("Select coalesce(max(SpellId), 0) + 1 from Spells"));
-			S("Insert into Spells(SpellId,ComId,ResId,EmpId,CustId,FromTime,ToTime,Break1FromTime,Break1ToTime,Break2FromTime,Break2ToTime,Break3FromTime,Break3ToTime,Break4FromTime,Break4ToTime,Comment,Created,Updated,PeriodId,TypeOfReqId)"
-				+ " values(@p0,@p1,0,@p2,0,@p3,@p4,'','','','','','','','','',@p3,@p3,0,0)", id, Com, emp, from, from.AddHours(8));
-			return id;
-		}
-
-		/// <summary>Moves a spell one day on in the week calendar with the mouse, as a user drags it.</summary>
-		static void MoveADayOn(Company c, int id)
-		{
-			Control week = F<Control>(c, "weeklyCalendar1");
-			week.Refresh();
-			Application.DoEvents();
-			clSpell sp = Spells(c, "weeklyCalendar1").Single(s => s.Id == id);
-			Point from = Point.Round(sp.Pos) + new Size(5, 5), to = from + new Size(week.Width / 8, 0);
-			FormDriver.Raise(week, "WeeklyCalendar_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
-			FormDriver.Raise(week, "WeeklyCalendar_MouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
-			FormDriver.Raise(week, "WeeklyCalendar_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
-		}
-
 		[Fact]
 		public void AMovedSpellIsUndoneRedoneSavedWhenLeavingTheNodeAndClosingAsksFirst()
 		{
@@ -355,7 +357,7 @@ namespace se.alvotix.FreeManPlan.Tests
 						FormDriver.Raise(c, "btnRedo_Click");
 						Assert.Equal(monday.AddDays(1), day());
 						Select(c, ManPlanType.Resource, Bil);
-						Assert.Equal(new[] { "Meddelande: " + lang(1148) }, a.Shown);
+						Assert.Equal(new[] { "Meddelande: " + Lang(1148) }, a.Shown);
 					}
 					Assert.Equal(monday.AddDays(1), ((DateTime)S("Select FromTime from Spells where SpellId = @p0", id)).Date);
 					using (var a = new FormDriver.Answer(DialogResult.No))
@@ -363,7 +365,7 @@ namespace se.alvotix.FreeManPlan.Tests
 						Select(c, ManPlanType.ManPlanUser, Anna);
 						MoveADayOn(c, id);
 						c.Close();
-						Assert.Equal(new[] { "Meddelande: " + lang(1148) }, a.Shown);
+						Assert.Equal(new[] { "Meddelande: " + Lang(1148) }, a.Shown);
 					}
 					Assert.Equal(monday.AddDays(1), ((DateTime)S("Select FromTime from Spells where SpellId = @p0", id)).Date);
 				}
@@ -405,7 +407,8 @@ namespace se.alvotix.FreeManPlan.Tests
 				FormDriver.Raise(c, "meddelandenToolStripMenuItem_Click");
 				Assert.Equal(Com, mdi.MdiChildren.OfType<showMessages>().Single().ObjId);
 				Assert.Single(mdi.MdiChildren.OfType<Validation>());
-				System.IO.File.WriteAllText("/tmp/co13/shown.txt", string.Join("\n", a.Shown));
+				Assert.Equal(new[] { "Skapa / Ändra pass", "Återkommande arbetspass", "Schema för Anna Aktiv", "Skicka SMS", "Print", "Administrera schemamallar", "Event",
+					"Synkronisera användare mellan klient och planweb.example" }, a.Shown.Select(t => t.TrimEnd(' ', ':')));
 			}
 		}
 
@@ -431,7 +434,7 @@ namespace se.alvotix.FreeManPlan.Tests
 					Assert.Equal(new DateTime(2031, 7, 9), F<DateTimePicker>(c, "picDate").Value.Date);
 					Assert.Equal(new Size(850, 600), c.Size);
 					Assert.False(F<ToolStripButton>(c, "showMonth").Enabled || F<ToolStripButton>(c, "floatingPos").Enabled || F<ToolStripButton>(c, "ShowProperties").Enabled);
-					Assert.Equal(new[] { lang(1111), lang(1056) }, new[] { mdi.tbStatus2.Text, mdi.tbStatus3.Text });
+					Assert.Equal(new[] { Lang(1111), Lang(1056) }, new[] { mdi.tbStatus2.Text, mdi.tbStatus3.Text });
 				}
 			}
 			finally
