@@ -137,6 +137,9 @@ namespace se.alvotix.FreeManPlan.Tests
 			Company c = Open(out mdi);
 			using (mdi)
 			{
+				// As the upgrade does for employees that were there before it; rows put in by other
+				// tests without ActiveUser would stop the tree.
+				S("Update ManPlanUser set ActiveUser = 1 where ActiveUser is null");
 				bool onlyActive = StartMDI.settings.ShowOnlyActiveUsers;
 				StartMDI.settings.ShowOnlyActiveUsers = false;
 				FormDriver.Raise(c, "uppdateraToolStripMenuItem_Click");
