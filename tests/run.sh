@@ -20,7 +20,7 @@ for port in 14330 8089; do
 done
 out=$(mktemp)
 set +e
-xvfb-run -a dotnet test FreeManPlan.slnx --no-build 2>&1 | tee "$out"
+timeout 2400 xvfb-run -a dotnet test FreeManPlan.slnx --no-build 2>&1 | tee "$out"
 rc=${PIPESTATUS[0]}
 set -e
 passed=$(grep -oE 'Passed: +[0-9]+' "$out" | awk '{s+=$2} END {print s+0}')

@@ -15,7 +15,7 @@ namespace se.alvotix.FreeManPlan.Tests
 	[Collection("Database")]
 	public class CalendarDialogTests
 	{
-		public CalendarDialogTests(DatabaseFixture db) { ShipIcons(); }
+		public CalendarDialogTests(DatabaseFixture db) { }
 
 		[Fact]
 		public void NewSpellsForAnEmployeeAndAResourceAreStoredAndShowInTheWeek()

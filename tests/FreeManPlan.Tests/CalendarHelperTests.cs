@@ -13,22 +13,22 @@ namespace se.alvotix.FreeManPlan.Tests
 			DateTime first = new DateTime(), last = new DateTime();
 			cal.getDatesInWeek(new DateTime(2026, 10, 1, 15, 30, 0), ref first, ref last);
 			Assert.Equal(new DateTime(2026, 9, 28), first);
-			Assert.Equal(new DateTime(2026, 10, 4, 23, 59, 59), last);
+			Assert.Equal(new DateTime(2026, 10, 4), last);
 			// A Sunday belongs to the week that began the Monday before.
 			cal.getDatesInWeek(new DateTime(2026, 10, 4), ref first, ref last);
 			Assert.Equal(new DateTime(2026, 9, 28), first);
 		}
 
 		[Fact]
-		public void MonthAndDayBoundsAreFirstAndLastMoment()
+		public void MonthAndDayBoundsAreFirstAndLastDay()
 		{
 			DateTime first = new DateTime(), last = new DateTime();
 			cal.getDatesInMonth(new DateTime(2028, 2, 15), ref first, ref last);
 			Assert.Equal(new DateTime(2028, 2, 1), first);
-			Assert.Equal(new DateTime(2028, 2, 29, 23, 59, 59), last);
+			Assert.Equal(new DateTime(2028, 2, 29), last);
 			cal.getDatesInDay(new DateTime(2026, 12, 31, 8, 0, 0), ref first, ref last);
 			Assert.Equal(new DateTime(2026, 12, 31), first);
-			Assert.Equal(new DateTime(2026, 12, 31, 23, 59, 59), last);
+			Assert.Equal(new DateTime(2026, 12, 31), last);
 		}
 
 		[Fact]

@@ -21,16 +21,7 @@ namespace se.alvotix.FreeManPlan.Tests
 		// The week of Monday 10 March 2031.
 		internal static readonly DateTime Monday = new DateTime(2031, 3, 10);
 
-		public CalendarTests(DatabaseFixture db) { ShipIcons(); }
-
-		// The week calendar loads its icons from the program's folder, which under the tests is
-		// the test host's: they are put there as they are shipped beside FreeManPlan.exe.
-		internal static void ShipIcons()
-		{
-			foreach (string ico in new[] { "res.ico", "User.ico", "Repeat.ico", "bound.ico", "Event.ico" })
-				if (!File.Exists(Path.Combine(Application.StartupPath, ico)))
-					File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ico), Path.Combine(Application.StartupPath, ico));
-		}
+		public CalendarTests(DatabaseFixture db) { }
 
 		internal static void AddCompany(int id, string name)
 		{

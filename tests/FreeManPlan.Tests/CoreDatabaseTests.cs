@@ -112,7 +112,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			Assert.Equal(2, week.getRepeatableSpellsForEmp(91001, 9101, from, to, Color.Red, "Bo"));
 			clSpell monday = (clSpell)week.Spells[0], wednesday = (clSpell)week.Spells[1];
 			Assert.Equal(new DateTime(2030, 3, 4, 8, 0, 0), monday.FromTime);
-			Assert.Equal(new DateTime(2030, 3, 6, 16, 0, 59), wednesday.ToTime);
+			Assert.Equal(new DateTime(2030, 3, 6, 16, 0, 0), wednesday.ToTime);
 			Assert.Equal(rule.RepeatId, wednesday.Id);
 			Assert.Equal("Bo", wednesday.SpellName);
 

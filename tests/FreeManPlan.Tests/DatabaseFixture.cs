@@ -4,7 +4,9 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Data.SqlClient;
 using System.Globalization;
+using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace se.alvotix.FreeManPlan.Tests
@@ -38,6 +40,11 @@ namespace se.alvotix.FreeManPlan.Tests
 			Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture;
 			Upgraded = new clDbHandler().updateDB(Version);
 			StartMDI.settings.getSettings();
+			// The calendars load their icons from the program's folder, which under the tests is
+			// the test host's: they are put there as they are shipped beside FreeManPlan.exe.
+			foreach (string ico in new[] { "res.ico", "User.ico", "Repeat.ico", "bound.ico", "Event.ico" })
+				if (!File.Exists(Path.Combine(Application.StartupPath, ico)))
+					File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ico), Path.Combine(Application.StartupPath, ico));
 		}
 
 		/// <summary>Runs SQL with @p0, @p1, ... bound to the values and returns the first column of the first row.</summary>
