@@ -1802,6 +1802,8 @@ namespace se.alvotix.FreeManPlan
                 if (pageSetupDialog1.ShowDialog() == DialogResult.OK)
                 {
                     printDocument1.DefaultPageSettings = pageSetupDialog1.PageSettings;
+                    // Mono's preview leaves its own controller on the document; a plain one prints to the printer.
+                    printDocument1.PrintController = new System.Drawing.Printing.StandardPrintController();
                     printDocument1.Print();
                 }
             }
@@ -1840,6 +1842,9 @@ namespace se.alvotix.FreeManPlan
                 {
                     printDocument1.DefaultPageSettings = pageSetupDialog1.PageSettings;
                     printPreviewDialog1.Document = printDocument1;
+                    // Mono's PrintDialog leaves a printing controller on the document, and its preview would
+                    // print through that one; in place of a plain controller the preview puts its own.
+                    printDocument1.PrintController = new System.Drawing.Printing.StandardPrintController();
                     printPreviewDialog1.ShowDialog();
 
                 }
