@@ -752,15 +752,12 @@ namespace se.alvotix.FreeManPlan
                         decimal isThisAValidWeek = new decimal();
                         isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
 
-                        // The date comparison is strict. A start date that holds the same instant
-                        // as myDate produces nothing on that day.
-                        if (isThisAValidWeek == 0 && myDate > startDate)
+                        // The start day counts whatever time of day StartFromDate holds.
+                        if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
-                            // Stop rule 1 and stop rule 2 both let the day through without any end
-                            // check here. Only stop rule 3 compares against StopDate, and it does
-                            // so strictly, so the stop day itself is left out. Any other StopRule
-                            // value produces no shifts at all.
-                            if (stopRule == 1 || (stopRule == 3 && myDate < stopDate) || stopRule == 2)
+                            // Stop rules 2 and 3 end before StopDate (for rule 2 the start plus
+                            // its weeks). Any other StopRule value than 1 to 3 produces no shifts.
+                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
                             {
                                 // The weekday flags follow the order WeekDay1 = Monday through
                                 // WeekDay7 = Sunday. This differs from DayOfWeek's numbering,
@@ -969,13 +966,12 @@ namespace se.alvotix.FreeManPlan
                         isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
 
                         // The day qualifies only when the week remainder is zero and myDate is
-                        // strictly later than StartFromDate. When both hold midnight, the start
-                        // day itself is skipped. A week before the start week gives a negative
+                        // on or after the day of StartFromDate. A week before the start week gives a negative
                         // difference, and its remainder is zero only for whole multiples of the
                         // period, so the date comparison is what shuts out earlier weeks.
-                        if (isThisAValidWeek == 0 && myDate > startDate)
+                        if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
-                            if (stopRule == 1 || (stopRule == 3 && myDate < stopDate) || stopRule == 2)
+                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
                             {
                                 if ((weekDay1 && myDate.DayOfWeek == DayOfWeek.Monday) || (weekDay2 && myDate.DayOfWeek == DayOfWeek.Tuesday) || (weekDay3 && myDate.DayOfWeek == DayOfWeek.Wednesday) || (weekDay4 && myDate.DayOfWeek == DayOfWeek.Thursday) || (weekDay5 && myDate.DayOfWeek == DayOfWeek.Friday) || (weekDay6 && myDate.DayOfWeek == DayOfWeek.Saturday) || (weekDay7 && myDate.DayOfWeek == DayOfWeek.Sunday))
                                 {
@@ -1180,14 +1176,11 @@ namespace se.alvotix.FreeManPlan
                         // The remainder is zero when this week lies a whole number of repeat
                         // periods after the start week. For example, with a start in week 5, a
                         // current week of 8 and a value of 3, the difference is 3 and the
-                        // remainder is 0, so the day qualifies. The comparison myDate > startDate
-                        // is strict, so a date equal to StartFromDate, including its time of day,
-                        // never yields a shift.
-                        if (isThisAValidWeek == 0 && myDate > startDate)
+                        // remainder is 0, so the day qualifies from the day of StartFromDate on.
+                        if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
-                            // Only stop rule 3 applies an end date, and it is exclusive. Rule 2's
-                            // StopAfter is not read in this loop.
-                            if (stopRule == 1 || (stopRule == 3 && myDate < stopDate) || stopRule == 2)
+                            // Stop rules 2 and 3 end before StopDate, which holds rule 2's end too.
+                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
                             {
 
                                 if ((weekDay1 && myDate.DayOfWeek == DayOfWeek.Monday) || (weekDay2 && myDate.DayOfWeek == DayOfWeek.Tuesday) || (weekDay3 && myDate.DayOfWeek == DayOfWeek.Wednesday) || (weekDay4 && myDate.DayOfWeek == DayOfWeek.Thursday) || (weekDay5 && myDate.DayOfWeek == DayOfWeek.Friday) || (weekDay6 && myDate.DayOfWeek == DayOfWeek.Saturday) || (weekDay7 && myDate.DayOfWeek == DayOfWeek.Sunday))
@@ -1602,13 +1595,11 @@ namespace se.alvotix.FreeManPlan
                         // does not. The week numbers come from GetWeekOfYear with no year
                         // attached, so the difference runs from week number to week number and
                         // does not count the weeks in between across a year change.
-                        if (isThisAValidWeek == 0 && myDate > startDate)
+                        if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
-                            // Rules 1 and 2 have no end limit in this loop, even though the table
-                            // built by getStandardSpellsForEmp shows an end for rule 2. Rule 3
-                            // stops before StopDate, and values outside 1 to 3 never yield a
-                            // shift.
-                            if (stopRule == 1 || (stopRule == 3 && myDate < stopDate) || stopRule == 2)
+                            // Rule 1 has no end; rules 2 and 3 stop before StopDate, and values
+                            // outside 1 to 3 never yield a shift.
+                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
                             {
 
                                 if ((weekDay1 && myDate.DayOfWeek == DayOfWeek.Monday) || (weekDay2 && myDate.DayOfWeek == DayOfWeek.Tuesday) || (weekDay3 && myDate.DayOfWeek == DayOfWeek.Wednesday) || (weekDay4 && myDate.DayOfWeek == DayOfWeek.Thursday) || (weekDay5 && myDate.DayOfWeek == DayOfWeek.Friday) || (weekDay6 && myDate.DayOfWeek == DayOfWeek.Saturday) || (weekDay7 && myDate.DayOfWeek == DayOfWeek.Sunday))

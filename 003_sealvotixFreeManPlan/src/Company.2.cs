@@ -116,7 +116,10 @@ namespace se.alvotix.FreeManPlan
             calenderButtons.Items.Add(showEvent);
 
             // The calendar toolbar is joined to the MDI parent's top panel, so the buttons show in
-            // the main window and not on this form.
+            // the main window and not on this form. It gets its size first: under Mono a strip that
+            // the panel both resizes and moves falls back to the panel's left edge, over the
+            // new-spell strip joined before it.
+            calenderButtons.Size = calenderButtons.GetPreferredSize(System.Drawing.Size.Empty);
             parent.tspTop.Join(calenderButtons);
             calenderButtons.Visible = true;
         }

@@ -339,16 +339,13 @@ namespace se.alvotix.FreeManPlan {
         }
 
         /// <summary>
-        /// Moves by the period being shown; the disabled button marks the active period. In week
-        /// view the week number is stepped instead of the date, and it takes focus first.
+        /// Moves by the period being shown; the disabled button marks the active period.
         /// </summary>
         private void navigateForward(object sender, System.EventArgs e) {
             if (showDay.Enabled == false)
                 this.picDate.Value = this.picDate.Value.AddDays(1);
-            if (showWeek.Enabled == false) {
-                WeekNo.Focus();
-                WeekNo.Value += 1;
-            }
+            if (showWeek.Enabled == false)
+                this.picDate.Value = this.picDate.Value.AddDays(7);
             if (showMonth.Enabled == false)
                 this.picDate.Value = this.picDate.Value.AddMonths(1);
         }
@@ -356,10 +353,8 @@ namespace se.alvotix.FreeManPlan {
         private void navigateBackwards(object sender, System.EventArgs e) {
             if (showDay.Enabled == false)
                 this.picDate.Value = this.picDate.Value.AddDays(-1);
-            if (showWeek.Enabled == false) {
-                WeekNo.Focus();
-                WeekNo.Value -= 1;
-            }
+            if (showWeek.Enabled == false)
+                this.picDate.Value = this.picDate.Value.AddDays(-7);
             if (showMonth.Enabled == false)
                 this.picDate.Value = this.picDate.Value.AddMonths(-1);
         }

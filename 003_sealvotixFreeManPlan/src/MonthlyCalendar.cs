@@ -1501,9 +1501,9 @@ namespace se.alvotix.FreeManPlan
             e.Graphics.DrawRectangle(pen, m_Rect);
             Rectangle rc = new Rectangle(m_Rect.Width + e.MarginBounds.X - width, e.MarginBounds.Y, width, height);
             DateTime day = new DateTime();
-            day = activeDate.AddDays((nrOfDaysInMonth - activeDate.Day + 1));
+            day = activeDate.AddDays((nrOfDaysInMonth - activeDate.Day));
 
-            for (int i = nrOfDaysInMonth + 1; i > 0; i--)
+            for (int i = nrOfDaysInMonth; i > 0; i--)
             {
                 e.Graphics.DrawLine(pen, rc.X, e.MarginBounds.Y + height, rc.X, m_Rect.Height  + e.MarginBounds.Y);
 

@@ -537,7 +537,6 @@ namespace se.alvotix.FreeManPlan
 
 				clLic lic = new clLic();
 				Communicator.Authenticate AO = new Communicator.Authenticate();
-				StartMDI.settings.getSettings();
 				string sUserNo = "";
 				int iHWValid;
 				//Test if lickey and customerno. If not, do a new registration.

@@ -109,20 +109,34 @@ namespace se.alvotix.FreeManPlan.Tests
 			w.FindForm().Dispose();
 
 			// In the month, each day column up to the stop date has its occurrence at 7.
-			DateTime from = new DateTime(), to = new DateTime();
-			new ClCalendarHelper().getDatesInMonth(Monday, ref from, ref to);
-			MonthlyCalendar m = new MonthlyCalendar { ActiveDate = Monday, Spell = Numbered(new clSpells().getSpellsForUser(97011, from, to)), Dock = DockStyle.Fill };
-			m.SpellIsSelected += delegate { };
-			m.SpellIsChanged += delegate { };
-			m.isDirty += delegate { };
-			Form f = new Form { ClientSize = new System.Drawing.Size(904, 637) };
-			f.Controls.Add(m);
-			f.Show();
-			m.Refresh();
+			MonthlyCalendar m = ShowMonth(Monday, Month(97011, Monday));
 			Assert.Equal(new[] { 3, 5, 10, 12, 17, 19, 24 }, m.Spell.Cast<clSpell>().Select(sp => sp.FromTime.Day));
 			int width = m.ClientRectangle.Width / 32;
 			Assert.All(m.Spell.Cast<clSpell>(), sp => Assert.Equal(new System.Drawing.PointF(m.ClientRectangle.Width - width * (32 - sp.FromTime.Day), Y(m, 7, 0)), sp.Pos));
-			f.Dispose();
+			m.FindForm().Dispose();
+		}
+
+		[Fact]
+		public void ARuleStartsOnItsFirstDayAndEndsAfterItsWeeks()
+		{
+			AddCompany(9709, "Lördag AB");
+			AddUser(97091, 9709, "Lars", "Lördag");
+
+			// Saturdays 7-15 from Saturday 19 December 2026, picked at 10:35, ending after one week.
+			RepetableSpell rp = new RepetableSpell(new Company.nodeinfo { comId = 9709, userId = 97091, nodeType = ManPlanType.ManPlanUser });
+			rp.Show();
+			FormDriver.Get<NumericUpDown>(rp, "fromOur").Value = 7;
+			FormDriver.Get<NumericUpDown>(rp, "toOur").Value = 15;
+			FormDriver.Get<CheckBox>(rp, "rbSaturday").Checked = true;
+			FormDriver.Get<DateTimePicker>(rp, "pickFromDate").Value = new DateTime(2026, 12, 19, 10, 35, 0);
+			FormDriver.Get<RadioButton>(rp, "rbStopAfter").Checked = true;
+			FormDriver.Get<TextBox>(rp, "tbStopAfterNo").Text = "1";
+			FormDriver.Raise(rp, "btnSave_Click");
+			Assert.Equal(2, (int)DatabaseFixture.Scalar("SELECT StopRule FROM RepeatableSpell WHERE EmpId = 97091"));
+
+			DateTime[] days = new clSpells().getSpellsForUser(97091, new DateTime(2026, 12, 1), new DateTime(2027, 1, 31)).Cast<clSpell>().Select(sp => sp.FromTime.Date).ToArray();
+			Assert.Equal(new DateTime(2026, 12, 19), days.First());
+			Assert.DoesNotContain(days, d => d.Year == 2027);
 		}
 
 		[Fact]

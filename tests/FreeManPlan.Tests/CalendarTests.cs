@@ -81,6 +81,26 @@ namespace se.alvotix.FreeManPlan.Tests
 			return w;
 		}
 
+		internal static ArrayList Month(int empId, DateTime day)
+		{
+			DateTime from = new DateTime(), to = new DateTime();
+			new ClCalendarHelper().getDatesInMonth(day, ref from, ref to);
+			return Numbered(new clSpells().getSpellsForUser(empId, from, to));
+		}
+
+		internal static MonthlyCalendar ShowMonth(DateTime day, ArrayList spells)
+		{
+			MonthlyCalendar m = new MonthlyCalendar { ActiveDate = day, Spell = spells, Dock = DockStyle.Fill };
+			m.SpellIsSelected += delegate { };
+			m.SpellIsChanged += delegate { };
+			m.isDirty += delegate { };
+			Form f = new Form { ClientSize = new Size(904, 637) };
+			f.Controls.Add(m);
+			f.Show();
+			m.Refresh();
+			return m;
+		}
+
 		// The week column (1 Monday .. 7 Sunday) a spell was drawn in.
 		internal static int Column(WeeklyCalendar w, clSpell sp) { return (int)(sp.Pos.X / (w.ClientRectangle.Width / 8)); }
 
@@ -207,6 +227,36 @@ namespace se.alvotix.FreeManPlan.Tests
 			Assert.True(drawn);
 			control.Dispose();
 			w.FindForm().Dispose();
+		}
+
+		[Fact]
+		public void MonthPrintoutPutsEachDaysHeaderOverItsSpells()
+		{
+			AddCompany(9710, "Månad AB");
+			AddUser(97101, 9710, "Mona", "Månad");
+			DateTime sunday = Monday.AddDays(6);
+			AddSpell(97111, 9710, 97101, sunday.AddHours(8), sunday.AddHours(16));
+			MonthlyCalendar m = ShowMonth(Monday, Month(97101, Monday));
+
+			PrintDocument doc = FormDriver.Get<PrintDocument>(m, "printDocument1");
+			PreviewPrintController preview = new PreviewPrintController();
+			doc.PrintController = preview;
+			doc.Print();
+
+			// The spell's column (its place on the page) has the weekend's red date over it; Monday's, right of it, not.
+			Bitmap page = (Bitmap)preview.GetPreviewPageInfo().Single().Image;
+			Margins mg = doc.DefaultPageSettings.Margins;
+			Rectangle margins = new Rectangle(mg.Left, mg.Top, page.Width - mg.Left - mg.Right, page.Height - mg.Top - mg.Bottom);
+			clSpell sp = (clSpell)m.Spell[0];
+			int width = margins.Width / 32;
+			Func<int, bool> red = x => Enumerable.Range(x, width).Any(px => Enumerable.Range(margins.Y, 40).Any(py =>
+			{
+				Color c = page.GetPixel(px, py);
+				return c.R > 150 && c.G < 80;
+			}));
+			Assert.True(red((int)sp.Pos.X));
+			Assert.False(red((int)sp.Pos.X + width));
+			m.FindForm().Dispose();
 		}
 
 		// ---- Through the Company window, which feeds, saves and sums its calendars ----

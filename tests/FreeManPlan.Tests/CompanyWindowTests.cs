@@ -212,6 +212,27 @@ namespace se.alvotix.FreeManPlan.Tests
 		}
 
 		[Fact]
+		public void TheWeekArrowsCrossTheYearsTurn()
+		{
+			StartMDI mdi;
+			Company c = Open(out mdi);
+			using (mdi)
+			{
+				DateTimePicker date = F<DateTimePicker>(c, "picDate");
+				Select(c, ManPlanType.ManPlanUser, Anna, new DateTime(2026, 12, 28));
+				FormDriver.Raise(c, "changeToWeek");
+				Assert.Equal(53, F<NumericUpDown>(c, "WeekNo").Value);
+				FormDriver.Raise(c, "navigateForward");
+				Assert.Equal(new DateTime(2027, 1, 4), F<WeeklyCalendar>(c, "weeklyCalendar1").ActiveDate.Date);
+				date.Value = new DateTime(2027, 1, 1);
+				Assert.Equal(1, F<NumericUpDown>(c, "WeekNo").Value);
+				FormDriver.Raise(c, "navigateBackwards");
+				Assert.Equal(new DateTime(2026, 12, 25), F<WeeklyCalendar>(c, "weeklyCalendar1").ActiveDate.Date);
+				Assert.Equal(52, F<NumericUpDown>(c, "WeekNo").Value);
+			}
+		}
+
+		[Fact]
 		public void TheEventFilterShowsTheCompanysEventsInsteadOfSpells()
 		{
 			int id = AddSpell(Ivar, Wednesday.AddDays(1).AddHours(8));

@@ -127,11 +127,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				Assert.Equal("Ange ditt efternamn.", errors.GetError(FormDriver.Get<TextBox>(form, "tbLastName")));
 				Assert.Empty(answer.Shown);
 
-				FormDriver.Get<TextBox>(form, "tbFirstName").Text = "Anna";
-				FormDriver.Get<TextBox>(form, "tbLastName").Text = "Berg";
-				FormDriver.Get<TextBox>(form, "tbCompany").Text = "Regbolaget 9304";
-				FormDriver.Get<TextBox>(form, "tbEmail").Text = "anna@example.com";
-				FormDriver.Get<CheckBox>(form, "chkAgreement").Checked = true;
+				FillIn(form, "Regbolaget 9304");
 				FormDriver.Raise(form, "btnReg_Click");
 				Assert.Equal(new[] { "Meddelande: Registreringen är sparad." }, answer.Shown);
 				Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -147,11 +143,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (RegNewCustomer form = new RegNewCustomer())
 			{
 				form.Show();
-				FormDriver.Get<TextBox>(form, "tbFirstName").Text = "Anna";
-				FormDriver.Get<TextBox>(form, "tbLastName").Text = "Berg";
-				FormDriver.Get<TextBox>(form, "tbCompany").Text = "Regbolaget 9305";
-				FormDriver.Get<TextBox>(form, "tbEmail").Text = "anna@example.com";
-				FormDriver.Get<CheckBox>(form, "chkAgreement").Checked = true;
+				FillIn(form, "Regbolaget 9305");
 				FormDriver.Get<TextBox>(form, "tbLic").Text = "ABCD-9305";
 				// A customer number that is no number ends in the error message; nothing is stored.
 				FormDriver.Get<TextBox>(form, "tbCustomerNo").Text = "93x5";
@@ -165,6 +157,38 @@ namespace se.alvotix.FreeManPlan.Tests
 				Assert.Equal("Meddelande: Registreringen är sparad.", answer.Shown.Last());
 			}
 			Assert.Equal("", DatabaseFixture.Scalar("Select Lic from Settings"));
+		}
+
+		static void FillIn(RegNewCustomer form, string company)
+		{
+			FormDriver.Get<TextBox>(form, "tbFirstName").Text = "Anna";
+			FormDriver.Get<TextBox>(form, "tbLastName").Text = "Berg";
+			FormDriver.Get<TextBox>(form, "tbCompany").Text = company;
+			FormDriver.Get<TextBox>(form, "tbEmail").Text = "anna@example.com";
+			FormDriver.Get<CheckBox>(form, "chkAgreement").Checked = true;
+		}
+
+		[Fact]
+		public void TheLanguageChosenWhenRegisteringIsSaved()
+		{
+			using (var answer = new FormDriver.Answer(DialogResult.OK))
+			using (RegNewCustomer form = new RegNewCustomer())
+			{
+				try
+				{
+					form.Show();
+					FormDriver.Get<RadioButton>(form, "rbEng").Checked = true;
+					FillIn(form, "Regbolaget 9306");
+					FormDriver.Raise(form, "btnReg_Click");
+					Assert.Equal(DialogResult.OK, form.DialogResult);
+					Assert.Equal(3000, Convert.ToInt32(DatabaseFixture.Scalar("Select Language from Settings")));
+				}
+				finally
+				{
+					DatabaseFixture.Scalar("Update Settings set Language = 0");
+					StartMDI.settings.Language = 0;
+				}
+			}
 		}
 
 		[Fact]
