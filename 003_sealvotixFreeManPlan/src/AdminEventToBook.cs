@@ -114,7 +114,10 @@ namespace se.alvotix.FreeManPlan {
             this.dgReq.EndEdit();
             this.BindingContext[this.tblReq].EndCurrentEdit();
             int id = this.eventId == 0 ? clEvent.getNextEventId() : this.eventId;
-            bool webOk = true;
+            // The company's types of requirement go to the web first, so that each requirement
+            // carries its type's web id.
+            DataSet types = new DataSet();
+            bool webOk = msg.getSyncedRequirement(this.companyId, ref types, ref this.result);
             using (SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings[1].ToString())) {
                 SqlCommand cmd = new SqlCommand("", conn);
                 cmd.Parameters.AddWithValue("@eventId", id);

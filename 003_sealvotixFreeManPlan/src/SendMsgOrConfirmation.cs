@@ -157,24 +157,23 @@ namespace se.alvotix.FreeManPlan
                 // The checkbox column is unbound, so its cell is null until the user ticks it.
                 if (dgr.Cells["Selected"].Value != null && (bool)dgr.Cells["Selected"].Value)
                 {
-                    if (this.rbSendConfirmation.Checked)
+                    // result is passed by ref and reused for every employee. On errSQL its msg
+                    // is shown raw; otherwise res is used as a language string id. A message goes
+                    // to the employee's mobile number.
+                    bool ok = this.rbSendConfirmation.Checked
+                        ? this.msg.sendConfirmationToWork(this.companyId, (int)dgr.Cells["UserId"].Value, this.reqId, ref this.result)
+                        : this.msg.sendMessage(this.companyId, dgr.Cells["MobilNo"].Value.ToString(), this.tbMsg.Text, ref this.result);
+                    if (!ok)
                     {
-                        // result is passed by ref and reused for every employee. On errSQL its msg
-                        // is shown raw; otherwise res is used as a language string id.
-                        bool ok = this.msg.sendConfirmationToWork(this.companyId, (int)dgr.Cells["UserId"].Value, this.reqId, ref this.result);
-                        if (!ok)
+                        if (this.result.err == ErrorType.Exception)
                         {
-                            if (this.result.err == ErrorType.Exception)
-                            {
-                                MessageBox.Show(this.result.msg, lang.getLngString(1144, StartMDI.settings.Language) + " btnAddNeed_Click", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            }
-                            else
-                            {
-                                MessageBox.Show(lang.getLngString(this.result.res, StartMDI.settings.Language), lang.getLngString(1116, StartMDI.settings.Language), MessageBoxButtons.OK, MessageBoxIcon.Information);
-                            }
-
+                            MessageBox.Show(this.result.msg, lang.getLngString(1144, StartMDI.settings.Language) + " btnAddNeed_Click", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
-                        
+                        else
+                        {
+                            MessageBox.Show(lang.getLngString(this.result.res, StartMDI.settings.Language), lang.getLngString(1116, StartMDI.settings.Language), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+
                     }
 
                     // One EventLog row is written for each checked employee, in either mode and

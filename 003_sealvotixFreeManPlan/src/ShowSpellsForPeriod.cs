@@ -103,8 +103,12 @@ namespace se.alvotix.FreeManPlan {
         private void btnPrint_Click(object sender, System.EventArgs e) {
             try {
                 StartMDI.log.writeToLog("ShowSpellsForPeriod - btnPrint_Click");
-                this.printPreviewDialog1.Document = this.printDocument1;
-                this.printPreviewDialog1.ShowDialog();
+                PrintDialog printDialog = new PrintDialog { Document = this.printDocument1 };
+                if (printDialog.ShowDialog() == DialogResult.OK) {
+                    // As the calendars print: under Mono a plain controller prints to the printer.
+                    this.printDocument1.PrintController = new StandardPrintController();
+                    this.printDocument1.Print();
+                }
             }
             catch (Exception exp) {
                 StartMDI.log.writeToLog("Exception:" + exp.Message);

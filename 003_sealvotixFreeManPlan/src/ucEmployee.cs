@@ -520,6 +520,7 @@ namespace se.alvotix.FreeManPlan
 			this.chkIsActive.TabIndex = 60;
 			this.chkIsActive.Text = "Aktiv användare";
 			this.chkIsActive.UseVisualStyleBackColor = true;
+			this.chkIsActive.CheckedChanged += new System.EventHandler(this.setDirty);
 			// 
 			// lblFirstName
 			// 
@@ -551,6 +552,7 @@ namespace se.alvotix.FreeManPlan
 			this.dtTo.Name = "dtTo";
 			this.dtTo.Size = new System.Drawing.Size(148, 20);
 			this.dtTo.TabIndex = 60;
+			this.dtTo.ValueChanged += new System.EventHandler(this.setDirty);
 			// 
 			// lblTo
 			// 
@@ -567,6 +569,7 @@ namespace se.alvotix.FreeManPlan
 			this.dtFrom.Name = "dtFrom";
 			this.dtFrom.Size = new System.Drawing.Size(148, 20);
 			this.dtFrom.TabIndex = 60;
+			this.dtFrom.ValueChanged += new System.EventHandler(this.setDirty);
 			// 
 			// lblFrom
 			// 
@@ -584,6 +587,7 @@ namespace se.alvotix.FreeManPlan
 			this.cbInaccessibleCode.Name = "cbInaccessibleCode";
 			this.cbInaccessibleCode.Size = new System.Drawing.Size(218, 21);
 			this.cbInaccessibleCode.TabIndex = 58;
+			this.cbInaccessibleCode.SelectedIndexChanged += new System.EventHandler(this.setDirty);
 			// 
 			// lblAccessible
 			// 

@@ -269,7 +269,8 @@ namespace se.alvotix.FreeManPlan
 
 		/// <summary>
 		/// Asks first and returns false on No. Otherwise removes the resource and the spells and
-		/// repeatable spells that belong to it alone (EmpId 0).
+		/// repeatable spells that belong to it alone (EmpId 0); those it shares with an employee
+		/// stay with the employee alone (ResId 0).
 		/// </summary>
 		public bool delResourses(int resId, int comId)
 		{
@@ -289,6 +290,10 @@ namespace se.alvotix.FreeManPlan
 				cmd.CommandText = "delete from Spells where ResId = @resId and ComId = @comId and EmpId = 0";
 				cmd.ExecuteNonQuery();
 				cmd.CommandText = "delete from RepeatableSpell where ResId = @resId and ComId = @comId and EmpId = 0";
+				cmd.ExecuteNonQuery();
+				cmd.CommandText = "update Spells set ResId = 0 where ResId = @resId and ComId = @comId";
+				cmd.ExecuteNonQuery();
+				cmd.CommandText = "update RepeatableSpell set ResId = 0 where ResId = @resId and ComId = @comId";
 				cmd.ExecuteNonQuery();
 				sqlConn.Close();
 				return true;

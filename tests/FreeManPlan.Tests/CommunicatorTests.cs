@@ -120,10 +120,6 @@ namespace se.alvotix.FreeManPlan.Tests
 			result res = new result();
 			LocalUser(com, user, mobile, WebUser(msg, com, mobile));
 
-			DataSet types = new DataSet();
-			Assert.True(msg.getSyncedRequirement(com, ref types, ref res));
-			Assert.NotEqual(0, Convert.ToInt32(DatabaseFixture.Scalar("Select WebTypeOfReqId from TypeOfReq where TypeOfReqId = @p0", type)));
-
 			Assert.True(msg.editRequirementOnWeb(com, ev, req, ref res, Communicator.localhost.UpdateType.Insert));
 			int webReqId = Convert.ToInt32(DatabaseFixture.Scalar("Select WebReqId from Requirement where ReqId = @p0", req));
 			Assert.Equal("Mässa", (string)WebReq(webReqId).Element("EventName"));

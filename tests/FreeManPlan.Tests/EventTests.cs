@@ -34,7 +34,6 @@ namespace se.alvotix.FreeManPlan.Tests
 		static void Company(int com, string login = "manplan")
 		{
 			DatabaseFixture.Scalar("Insert into Company(CompanyId,Company,ManPlanLogin,ManPlanPwd,ManPlanCustomerNo) values(@p0,'Test',@p1,'manplan',@p0)", com, login);
-			DataSet types = new DataSet();
 			result res = new result();
 			for (int i = 1; i <= 2; i++)
 			{
@@ -45,7 +44,6 @@ namespace se.alvotix.FreeManPlan.Tests
 				DatabaseFixture.Scalar("Insert into ManPlanUser(UserId,CompanyId,FirstName,LastName,MobilNo,WebUserId,IsSynchronized,ActiveUser,ChemeColor) values(@p0,@p1,@p2,'Ek',@p3,@p4,1,1,'255,0,0,255')",
 					com * 10 + 2 + i, com, user.FirstName, user.MobilNo, user.UserId);
 			}
-			if (login != "") Assert.True(new Messages().getSyncedRequirement(com, ref types, ref res));
 		}
 
 		/// <summary>A new event with two requirements, made and saved as from the Company window's "new event".</summary>
@@ -139,6 +137,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				XElement web = WebReq(Convert.ToInt32(DatabaseFixture.Scalar("Select WebReqId from Requirement where EventId = @p0 and TypeOfReqId = @p1", ev, type)));
 				Assert.Equal("Mässa 9801", (string)web.Element("EventName"));
 				Assert.Equal(DatabaseFixture.Scalar("Select WebTypeOfReqId from TypeOfReq where TypeOfReqId = @p0", type), (int)web.Element("TypeOfReqId"));
+				Assert.NotEqual(0, (int)web.Element("TypeOfReqId"));
 				Assert.Equal(new DateTime(2030, 9, 2, 8, 0, 0), DateTime.Parse((string)web.Element("FromTime")));
 			}
 		}
@@ -210,6 +209,29 @@ namespace se.alvotix.FreeManPlan.Tests
 				Assert.Contains("\t" + mobile + "\tFörfrågan om arbete: Mässa 9804 2030-09-02 08:00-17:00", outbox);
 				Assert.Contains("\t" + mobile + "\tBekräftelse: du är bokad på Mässa 9804", outbox);
 			}
+		}
+
+		[Fact]
+		public void ATypedMessageIsSentToTheTickedEmployees()
+		{
+			const int com = 9809;
+			Company(com);
+			using (AdminEventToBook d = Open(com, NewEvent(com, "Mässa 9809")))
+			{
+				Book(d);
+				WhenShown(f => f is SendMsgOrConfirmation, f =>
+				{
+					FormDriver.Get<RadioButton>(f, "rbSendMsg").Checked = true;
+					FormDriver.Get<TextBox>(f, "tbMsg").Text = "Samling kl 7 (9809)";
+					foreach (DataGridViewRow row in FormDriver.Get<DataGridView>(f, "dgEmployees").Rows)
+						row.Cells["Selected"].Value = true;
+					FormDriver.Raise(f, "btnSendMsg_Click");
+				});
+				FormDriver.Raise(d, "btnSendMsg_Click");
+			}
+			string outbox = File.ReadAllText(Path.Combine(StateDir, "outbox.txt"));
+			foreach (string mobile in new[] { "07" + com + "001", "07" + com + "002" })
+				Assert.Contains("\tSMS\t" + mobile + "\tSamling kl 7 (9809)", outbox);
 		}
 
 		[Fact]

@@ -145,7 +145,7 @@ namespace se.alvotix.FreeManPlan.Tests
 		}
 
 		[Fact]
-		public void AnEmployeesScheduleForAPeriodIsPrintedInAPreview()
+		public void AnEmployeesScheduleForAPeriodIsPrinted()
 		{
 			const int com = 9854, user = 98541;
 			Company(com);
@@ -162,12 +162,8 @@ namespace se.alvotix.FreeManPlan.Tests
 				FormDriver.Raise(d, "btnShow_Click");
 				int pages = 0;
 				FormDriver.Get<PrintDocument>(d, "printDocument1").PrintPage += delegate { pages++; };
-				// The preview prints the document when it is first drawn (a message box instead is closed too).
-				EventTests.WhenShown(f => true, f =>
-				{
-					for (int i = 0; i < 100 && pages == 0 && f is PrintPreviewDialog; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-					f.DialogResult = DialogResult.OK;
-				});
+				// The print dialog is answered OK and the document goes to the printer (a message box instead is closed too).
+				EventTests.WhenShown(f => true, f => f.DialogResult = DialogResult.OK);
 				FormDriver.Raise(d, "btnPrint_Click");
 				Assert.True(pages > 1);
 				Assert.Equal(60, FormDriver.Get<int>(d, "printIndex"));

@@ -152,6 +152,29 @@ namespace se.alvotix.FreeManPlan.Tests
 		}
 
 		[Fact]
+		public void ActiveAndAbsenceAloneEnableSave()
+		{
+			Company(9570, "");
+			User(95700, 9570, "", 0);
+			int[] submits = { 0 };
+			Form form;
+			ucEmployee uc = EmployeePanel(submits, out form);
+			using (form)
+			{
+				uc.getEmployee(9570, 95700);
+				foreach (Action edit in new Action[] { () => F<CheckBox>(uc, "chkIsActive").Checked = false, () => F<ComboBox>(uc, "cbInaccessibleCode").SelectedValue = 3,
+					() => F<DateTimePicker>(uc, "dtFrom").Value = new DateTime(2030, 5, 1), () => F<DateTimePicker>(uc, "dtTo").Value = new DateTime(2030, 5, 9) })
+				{
+					Assert.False(F<Button>(uc, "btnSave").Enabled);
+					edit();
+					Assert.True(F<Button>(uc, "btnSave").Enabled);
+					FormDriver.Raise(uc, "btnSave_Click");
+				}
+			}
+			Assert.False((bool)Scalar("select ActiveUser from ManPlanUser where UserId = 95700"));
+		}
+
+		[Fact]
 		public void NewEmployeeIsSavedWithTheNextIdAndDeleted()
 		{
 			Company(9520, "");
@@ -276,6 +299,23 @@ namespace se.alvotix.FreeManPlan.Tests
 				Assert.Equal(0, Count("select Count(*) from Resourses where CompanyId = 9550"));
 				Assert.Equal(0, Count("select Count(*) from Spells where SpellId = 95500"));
 			}
+		}
+
+		[Fact]
+		public void DeletingAResourceLeavesTheSpellsItSharedWithTheEmployeeAlone()
+		{
+			Company(9580, "");
+			User(95800, 9580, "", 0);
+			Scalar("Insert into Resourses(ResId,CompanyId,ResName,ChemeColor) values(95800,9580,'Bil','255,0,0,0')");
+			Spell(95800, 9580, 95800, 95800);
+			Scalar("Insert into RepeatableSpell(RepeatId,ComId,ResId,EmpId) values(95800,9580,95800,95800)");
+			int[] submits = { 0 };
+			ucResourses uc = new ucResourses();
+			using (Host(uc, a => uc.SubmitClicked += () => a(), submits))
+			using (new FormDriver.Answer(DialogResult.Yes))
+				Assert.True(uc.delResourses(95800, 9580));
+			Assert.Equal(0, Scalar("select ResId from Spells where SpellId = 95800 and EmpId = 95800"));
+			Assert.Equal(0, Scalar("select ResId from RepeatableSpell where RepeatId = 95800 and EmpId = 95800"));
 		}
 
 		[Fact]
