@@ -195,13 +195,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				});
 				FormDriver.Raise(d, "btnBookEmp_Click");
 				Book(d);
-				WhenShown(f => f is SendMsgOrConfirmation, f =>
-				{
-					foreach (DataGridViewRow row in FormDriver.Get<DataGridView>(f, "dgEmployees").Rows)
-						row.Cells["Selected"].Value = true;
-					FormDriver.Raise(f, "btnSendMsg_Click");
-				});
-				FormDriver.Raise(d, "btnSendMsg_Click");
+				SendToAll(d, f => { });
 			}
 			string outbox = File.ReadAllText(Path.Combine(StateDir, "outbox.txt"));
 			foreach (string mobile in new[] { "07" + com + "001", "07" + com + "002" })
@@ -209,6 +203,19 @@ namespace se.alvotix.FreeManPlan.Tests
 				Assert.Contains("\t" + mobile + "\tFörfrågan om arbete: Mässa 9804 2030-09-02 08:00-17:00", outbox);
 				Assert.Contains("\t" + mobile + "\tBekräftelse: du är bokad på Mässa 9804", outbox);
 			}
+		}
+
+		/// <summary>Opens the event's send dialog, lets choose set it, ticks every employee and sends.</summary>
+		static void SendToAll(AdminEventToBook d, Action<Form> choose)
+		{
+			WhenShown(f => f is SendMsgOrConfirmation, f =>
+			{
+				choose(f);
+				foreach (DataGridViewRow row in FormDriver.Get<DataGridView>(f, "dgEmployees").Rows)
+					row.Cells["Selected"].Value = true;
+				FormDriver.Raise(f, "btnSendMsg_Click");
+			});
+			FormDriver.Raise(d, "btnSendMsg_Click");
 		}
 
 		[Fact]
@@ -219,15 +226,11 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (AdminEventToBook d = Open(com, NewEvent(com, "Mässa 9809")))
 			{
 				Book(d);
-				WhenShown(f => f is SendMsgOrConfirmation, f =>
+				SendToAll(d, f =>
 				{
 					FormDriver.Get<RadioButton>(f, "rbSendMsg").Checked = true;
 					FormDriver.Get<TextBox>(f, "tbMsg").Text = "Samling kl 7 (9809)";
-					foreach (DataGridViewRow row in FormDriver.Get<DataGridView>(f, "dgEmployees").Rows)
-						row.Cells["Selected"].Value = true;
-					FormDriver.Raise(f, "btnSendMsg_Click");
 				});
-				FormDriver.Raise(d, "btnSendMsg_Click");
 			}
 			string outbox = File.ReadAllText(Path.Combine(StateDir, "outbox.txt"));
 			foreach (string mobile in new[] { "07" + com + "001", "07" + com + "002" })
