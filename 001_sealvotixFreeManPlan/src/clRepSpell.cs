@@ -966,9 +966,9 @@ namespace se.alvotix.FreeManPlan
                         isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
 
                         // The day qualifies only when the week remainder is zero and myDate is
-                        // on or after the day of StartFromDate. A week before the start week gives a negative
-                        // difference, and its remainder is zero only for whole multiples of the
-                        // period, so the date comparison is what shuts out earlier weeks.
+                        // on or after the day of StartFromDate. A week before the start week gives
+                        // a negative difference, and its remainder is zero only for whole multiples
+                        // of the period, so the date comparison is what shuts out earlier weeks.
                         if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
                             if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
