@@ -253,8 +253,8 @@ namespace se.alvotix.FreeManPlan
         /// <summary>
         /// Loads one rule into this instance. It always returns true, even when no row matches, and
         /// in that case the fields keep their previous values. When more than one row matches, the
-        /// last one wins. The Break*ToTime values and StopAfter are not read here, so they keep
-        /// whatever the instance already held.
+        /// last one wins. The Break*ToTime values are not read here, so they keep whatever the
+        /// instance already held.
         /// </summary>
         public bool getRule(int RuleId)
         {
@@ -359,6 +359,7 @@ namespace se.alvotix.FreeManPlan
                     this.regular = false;
                 }
                 this.StopRule = (int)r["StopRule"];
+                this.stopAfter = (int)r["StopAfter"];
             }
             return true; 
         }
@@ -755,9 +756,10 @@ namespace se.alvotix.FreeManPlan
                         // The start day counts whatever time of day StartFromDate holds.
                         if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
-                            // Stop rules 2 and 3 end before StopDate (for rule 2 the start plus
-                            // its weeks). Any other StopRule value than 1 to 3 produces no shifts.
-                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
+                            // Stop rules 2 and 3 end before the day of StopDate (for rule 2 the
+                            // start plus its weeks). Any other StopRule value than 1 to 3
+                            // produces no shifts.
+                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate.Date))
                             {
                                 // The weekday flags follow the order WeekDay1 = Monday through
                                 // WeekDay7 = Sunday. This differs from DayOfWeek's numbering,
@@ -971,7 +973,7 @@ namespace se.alvotix.FreeManPlan
                         // of the period, so the date comparison is what shuts out earlier weeks.
                         if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
-                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
+                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate.Date))
                             {
                                 if ((weekDay1 && myDate.DayOfWeek == DayOfWeek.Monday) || (weekDay2 && myDate.DayOfWeek == DayOfWeek.Tuesday) || (weekDay3 && myDate.DayOfWeek == DayOfWeek.Wednesday) || (weekDay4 && myDate.DayOfWeek == DayOfWeek.Thursday) || (weekDay5 && myDate.DayOfWeek == DayOfWeek.Friday) || (weekDay6 && myDate.DayOfWeek == DayOfWeek.Saturday) || (weekDay7 && myDate.DayOfWeek == DayOfWeek.Sunday))
                                 {
@@ -1179,8 +1181,9 @@ namespace se.alvotix.FreeManPlan
                         // remainder is 0, so the day qualifies from the day of StartFromDate on.
                         if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
-                            // Stop rules 2 and 3 end before StopDate, which holds rule 2's end too.
-                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
+                            // Stop rules 2 and 3 end before the day of StopDate, which holds
+                            // rule 2's end too.
+                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate.Date))
                             {
 
                                 if ((weekDay1 && myDate.DayOfWeek == DayOfWeek.Monday) || (weekDay2 && myDate.DayOfWeek == DayOfWeek.Tuesday) || (weekDay3 && myDate.DayOfWeek == DayOfWeek.Wednesday) || (weekDay4 && myDate.DayOfWeek == DayOfWeek.Thursday) || (weekDay5 && myDate.DayOfWeek == DayOfWeek.Friday) || (weekDay6 && myDate.DayOfWeek == DayOfWeek.Saturday) || (weekDay7 && myDate.DayOfWeek == DayOfWeek.Sunday))
@@ -1597,9 +1600,9 @@ namespace se.alvotix.FreeManPlan
                         // does not count the weeks in between across a year change.
                         if (isThisAValidWeek == 0 && myDate >= startDate.Date)
                         {
-                            // Rule 1 has no end; rules 2 and 3 stop before StopDate, and values
-                            // outside 1 to 3 never yield a shift.
-                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate))
+                            // Rule 1 has no end; rules 2 and 3 stop before the day of StopDate,
+                            // and values outside 1 to 3 never yield a shift.
+                            if (stopRule == 1 || ((stopRule == 2 || stopRule == 3) && myDate < stopDate.Date))
                             {
 
                                 if ((weekDay1 && myDate.DayOfWeek == DayOfWeek.Monday) || (weekDay2 && myDate.DayOfWeek == DayOfWeek.Tuesday) || (weekDay3 && myDate.DayOfWeek == DayOfWeek.Wednesday) || (weekDay4 && myDate.DayOfWeek == DayOfWeek.Thursday) || (weekDay5 && myDate.DayOfWeek == DayOfWeek.Friday) || (weekDay6 && myDate.DayOfWeek == DayOfWeek.Saturday) || (weekDay7 && myDate.DayOfWeek == DayOfWeek.Sunday))

@@ -34,7 +34,7 @@ namespace se.alvotix.FreeManPlan
 		private PointF fPos;
 		private SpellStatus status;
 		private string resName = "";
-		private string spellName;
+		private string spellName = "";
 		private string comment = "";
 		private string customer = "";
 		private ManPlanType mpType;

@@ -833,6 +833,7 @@ namespace se.alvotix.FreeManPlan {
                     // The catch then leaves the remaining fields unfilled.
                     this.pickDateTo.Value = rep.EndDate;
                     this.tbRepeatEvery.Text = rep.RepeatEveryNoWeek.ToString();
+                    this.tbStopAfterNo.Text = rep.StopAfter.ToString();
                     this.tbComment.Text = rep.Comment;
 
                     // Stop rule codes are 1 = no end, 2 = after a number of weeks, 3 = on a date.

@@ -134,9 +134,28 @@ namespace se.alvotix.FreeManPlan.Tests
 			FormDriver.Raise(rp, "btnSave_Click");
 			Assert.Equal(2, (int)DatabaseFixture.Scalar("SELECT StopRule FROM RepeatableSpell WHERE EmpId = 97091"));
 
+			// Its StopDate, 26 December at 10:35, ends it before that day, in the calendar and in the
+			// company's list that Validering reads with the time of day alike.
 			DateTime[] days = new clSpells().getSpellsForUser(97091, new DateTime(2026, 12, 1), new DateTime(2027, 1, 31)).Cast<clSpell>().Select(sp => sp.FromTime.Date).ToArray();
-			Assert.Equal(new DateTime(2026, 12, 19), days.First());
-			Assert.DoesNotContain(days, d => d.Year == 2027);
+			Assert.Equal(new[] { new DateTime(2026, 12, 19) }, days);
+			Assert.Equal(days, new clSpells().getSpellsForCompany(9709, new DateTime(2026, 12, 1, 10, 21, 0), new DateTime(2027, 1, 31)).Cast<clSpell>().Select(sp => sp.FromTime.Date));
+		}
+
+		[Fact]
+		public void AnEditedRuleKeepsItsWeeks()
+		{
+			AddCompany(9711, "Ändra AB");
+			AddUser(97112, 9711, "Erik", "Ändra");
+			AddRule(97110, 9711, 97112);
+			DatabaseFixture.Scalar("UPDATE RepeatableSpell SET StopRule = 2, StopAfter = 2, StopDate = @p0 WHERE RepeatId = 97110", new DateTime(2031, 3, 15));
+
+			// "Ändra" on an occurrence, then "Spara" with nothing changed.
+			RepetableSpell rp = new RepetableSpell((clSpell)Week(97112, Monday)[0]);
+			rp.Show();
+			Assert.Equal("2", FormDriver.Get<TextBox>(rp, "tbStopAfterNo").Text);
+			FormDriver.Raise(rp, "btnSave_Click");
+			Assert.Equal(2, (int)DatabaseFixture.Scalar("SELECT StopAfter FROM RepeatableSpell WHERE RepeatId = 97110"));
+			Assert.Equal(new DateTime(2031, 3, 15), (DateTime)DatabaseFixture.Scalar("SELECT StopDate FROM RepeatableSpell WHERE RepeatId = 97110"));
 		}
 
 		[Fact]
@@ -181,6 +200,27 @@ namespace se.alvotix.FreeManPlan.Tests
 			Assert.Equal("Vera Överlapp", overlap[6]);
 			Assert.Equal("12:00", overlap[4]);
 			Assert.Contains(FormDriver.Get<DataGridView>(v, "dgValidationResult").Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[3].Value == "Validering AB");
+			v.Dispose();
+		}
+
+		[Fact]
+		public void ValidationListsTheDaysOfAResourcesRule()
+		{
+			AddCompany(9791, "Liftregel AB");
+			DatabaseFixture.Scalar("INSERT INTO Resourses (ResId,CompanyId,ResName,ChemeColor) VALUES (97971,9791,'Lift 1','255,40,50,60')");
+			AddRule(97191, 9791, 0);
+			DatabaseFixture.Scalar("UPDATE RepeatableSpell SET ResId = 97971 WHERE RepeatId = 97191");
+			Validation v = new Validation();
+			v.Show();
+			FormDriver.Get<DateTimePicker>(v, "dtPickFrom").Value = Monday;
+			FormDriver.Get<DateTimePicker>(v, "dtPickTo").Value = Monday.AddDays(6);
+			using (FormDriver.Answer a = new FormDriver.Answer(DialogResult.OK))
+			{
+				FormDriver.Raise(v, "btnStartValidate_Click");
+				Assert.Empty(a.Shown);
+			}
+			// Its Monday and Wednesday, eight hours with no break.
+			Assert.Equal(new[] { "31-03-10", "31-03-12" }, FormDriver.Get<DataTable>(v, "dt").Rows.Cast<DataRow>().Where(r => (string)r[2] == "Liftregel AB" && (int)r[0] == 3).Select(r => (string)r[3]));
 			v.Dispose();
 		}
 	}
