@@ -339,12 +339,13 @@ namespace se.alvotix.FreeManPlan
 				// query reuses the same command with its parameters cleared and rebuilt for the
 				// new procedure.
 				int tn=adpType.Fill(dstTypeList,"Type");
+				this.categories=null;
 				if(tn>0)
 				{
 					foreach( DataRow myRow in dstTypeList.Tables["Type"].Rows )
 						{
-							// Categories is not reset by clear(), so calling getUser twice on one
-							// instance appends the second list to the first.
+							// Categories is not reset by clear(); it is reset just above, so only
+							// this user's list is built here.
 							this.categories += myRow["Description"].ToString().Trim() + ",<BR>";
 						}
 					// Only the final comma is removed, so two categories "A" and "B" give
