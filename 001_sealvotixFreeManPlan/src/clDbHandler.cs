@@ -280,9 +280,8 @@ namespace se.alvotix.FreeManPlan
                    + "ALTER TABLE HiddenRepeatableSpells ADD Comment varchar(255) NULL";
                      comm.ExecuteNonQuery();
 
-                     // After the comment column is added, this statement resets ManPlanClientId in
-                     // EventLog, which is a different table from the one just altered.
-                     comm.CommandText = "Update EventLog set ManPlanClientId = '0'";
+                     //set value to every entry in the column
+                     comm.CommandText = "Update HiddenRepeatableSpells set Comment = ''";
                      comm.ExecuteNonQuery();
                  }
                  #endregion
