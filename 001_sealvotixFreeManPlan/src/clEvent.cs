@@ -256,15 +256,32 @@ namespace se.alvotix.FreeManPlan
 			SqlCommand cm = new SqlCommand("", cn);
 			cm.Parameters.AddWithValue("@EventId", eventId);
 			cn.Open();
-			cm.CommandText = "Delete from UserToRequirement where EventId = @EventId";
-			cm.ExecuteNonQuery();
-			cm.CommandText = "Delete from Requirement where EventId = @EventId";
-			cm.ExecuteNonQuery();
-			cm.CommandText = "Delete from Event where EventId = @EventId";
-			cm.ExecuteNonQuery();
-			cm.CommandText = "Delete from EventLog where EventId = @EventId";
-			cm.ExecuteNonQuery();
-			cn.Close();
+			try
+			{
+				SqlTransaction tr = cn.BeginTransaction();
+				cm.Transaction = tr;
+				try
+				{
+					cm.CommandText = "Delete from UserToRequirement where EventId = @EventId";
+					cm.ExecuteNonQuery();
+					cm.CommandText = "Delete from Requirement where EventId = @EventId";
+					cm.ExecuteNonQuery();
+					cm.CommandText = "Delete from Event where EventId = @EventId";
+					cm.ExecuteNonQuery();
+					cm.CommandText = "Delete from EventLog where EventId = @EventId";
+					cm.ExecuteNonQuery();
+					tr.Commit();
+				}
+				catch
+				{
+					tr.Rollback();
+					throw;
+				}
+			}
+			finally
+			{
+				cn.Close();
+			}
 			
 			return true;
 		}

@@ -352,6 +352,9 @@ class Engine
 
     // ---------------------------------------------------------------- SQLite
 
+    /// <summary>Begins, commits or rolls back a transaction on the SQLite connection.</summary>
+    public void Transaction(string verb) => Sql(verb);
+
     int Sql(string sql, params object[] ps)
     {
         Query(sql, ps, out long changes);

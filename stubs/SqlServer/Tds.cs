@@ -5,7 +5,8 @@ namespace FreeManPlan.SqlServerStub;
 
 /// <summary>
 /// One client connection speaking TDS 7.4 as System.Data.SqlClient uses it: pre-login (no
-/// encryption), login7, SQL batches, RPC calls (sp_executesql and stored procedures) and attention.
+/// encryption), login7, SQL batches, RPC calls (sp_executesql and stored procedures), attention and
+/// the begin, commit and rollback of a local transaction.
 /// </summary>
 class TdsSession : IOutput
 {
@@ -43,6 +44,7 @@ class TdsSession : IOutput
                     case 0x01: Request(status, () => eng.RunScript(Encoding.Unicode.GetString(data, HeadersLength(data), data.Length - HeadersLength(data)), NewScope()), true); break;
                     case 0x03: Rpc(status, data); break;
                     case 0x06: Done(0xFD, 0x20, 0, 0); break;
+                    case 0x0E: Request(status, () => Transaction(BitConverter.ToUInt16(data, HeadersLength(data))), true); break;
                     default: Request(status, () => throw new SqlError(50000, $"TDS message type {type} is not supported by the SQL Server stand-in."), true); break;
                 }
                 if (buf.Length > 0) Send(0x04);
@@ -169,6 +171,23 @@ class TdsSession : IOutput
                 w.Write((byte)0xAA); w.Write((ushort)m.Length); w.Write(m.ToArray());
                 Done(batch ? (byte)0xFD : (byte)0xFE, 0x02, 0, 0);
             }
+        }
+    }
+
+    /// <summary>
+    /// A transaction manager request (SqlConnection.BeginTransaction, Commit, Rollback), run on the
+    /// one SQLite connection that all sessions share: statements of other sessions made meanwhile
+    /// join the transaction.
+    /// </summary>
+    void Transaction(ushort request)
+    {
+        byte[] id = BVarByte(BitConverter.GetBytes(1L)), none = BVarByte(Array.Empty<byte>());
+        switch (request)
+        {
+            case 5: eng.Transaction("BEGIN"); EnvChange(8, id, none); break;
+            case 7: eng.Transaction("COMMIT"); EnvChange(9, none, id); break;
+            case 8: eng.Transaction("ROLLBACK"); EnvChange(10, none, id); break;
+            default: throw new SqlError(50000, $"Transaction manager request {request} is not supported by the SQL Server stand-in.");
         }
     }
 
