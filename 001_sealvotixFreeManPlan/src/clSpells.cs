@@ -111,7 +111,7 @@ namespace se.alvotix.FreeManPlan
                         // The colour string must hold four comma separated integers, read in order
                         // as alpha, red, green, blue; for example "255,200,100,50" gives alpha
                         // 255, red 200, green 100, blue 50. Fewer parts or non-numeric text throw,
-                        // and the catch below ends the whole load with what was gathered so far.
+                        // and the catch below passes the error on to the caller.
                         bgColor = strColor.Split(',');
 
                         spell.BgColor = Color.FromArgb(Convert.ToInt32(bgColor[0]), Convert.ToInt32(bgColor[1]),
@@ -196,12 +196,13 @@ namespace se.alvotix.FreeManPlan
 
                         string strColor = row["ChemeColor"].ToString();
 
-                        // No fallback colour here: an empty user colour splits into one part and
-                        // fails on conversion.
+                        // No fallback colour here: an empty user colour leaves the default
+                        // background colour.
                         bgColor = strColor.Split(',');
 
-                        spell.BgColor = Color.FromArgb(Convert.ToInt32(bgColor[0]), Convert.ToInt32(bgColor[1]),
-                            Convert.ToInt32(bgColor[2]), Convert.ToInt32(bgColor[3]));
+                        if (strColor != "")
+                            spell.BgColor = Color.FromArgb(Convert.ToInt32(bgColor[0]), Convert.ToInt32(bgColor[1]),
+                                Convert.ToInt32(bgColor[2]), Convert.ToInt32(bgColor[3]));
 
 
                         spell.Id = (int)row["EventId"];
@@ -272,6 +273,7 @@ namespace se.alvotix.FreeManPlan
             }
             catch (Exception)
             {
+                throw;
             }
 
             return rv;
@@ -422,6 +424,7 @@ namespace se.alvotix.FreeManPlan
             }
             catch (Exception)
             {
+                throw;
             }
 
             return rv;
@@ -566,6 +569,7 @@ namespace se.alvotix.FreeManPlan
             }
             catch (Exception)
             {
+                throw;
             }
             return rv;
 
@@ -774,6 +778,7 @@ namespace se.alvotix.FreeManPlan
             }
             catch (Exception)
             {
+                throw;
             }
             return rv;
 

@@ -308,7 +308,8 @@ namespace se.alvotix.FreeManPlan.Tests
 			User(95800, 9580, "", 0);
 			Scalar("Insert into Resourses(ResId,CompanyId,ResName,ChemeColor) values(95800,9580,'Bil','255,0,0,0')");
 			Spell(95800, 9580, 95800, 95800);
-			Scalar("Insert into RepeatableSpell(RepeatId,ComId,ResId,EmpId) values(95800,9580,95800,95800)");
+			CalendarTests.AddRule(95800, 9580, 95800);
+			Scalar("UPDATE RepeatableSpell SET ResId = 95800 WHERE RepeatId = 95800");
 			int[] submits = { 0 };
 			ucResourses uc = new ucResourses();
 			using (Host(uc, a => uc.SubmitClicked += () => a(), submits))
