@@ -225,10 +225,10 @@ namespace se.alvotix.FreeManPlan
                 if (e.Button == MouseButtons.Left)
                 {
                     TreeNode node = CompanyList.GetNodeAt(e.X, e.Y);
-                    if (node != null)
+                    if (node != null && node == CompanyList.SelectedNode)
                     {
-                        // A left click updates activeNodeInfo at once, before AfterSelect fires.
-                        // That handler then sets it again and saves the old value.
+                        // A left click on the node that is already selected updates activeNodeInfo
+                        // here. A click on another node is left to AfterSelect, which saves the old value.
                         activeNodeInfo = (nodeinfo)node.Tag;
                     }
                 }
