@@ -516,8 +516,8 @@ namespace se.alvotix.FreeManPlan
                    }
                }
                {
+                   manPlanUserWorkingHourAWeek = manPlanUserWorkingHourAWeek.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                    double result = Convert.ToDouble(manPlanUserWorkingHourAWeek);
-                   manPlanUserWorkingHourAWeek = manPlanUserWorkingHourAWeek.Replace('.', ',');
                    // With zero or negative expected hours no ratio is computed, which avoids
                    // dividing by zero. The meter is then fixed at 100 if any time was worked and
                    // at 50 otherwise.
