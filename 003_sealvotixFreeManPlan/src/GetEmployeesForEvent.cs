@@ -799,7 +799,8 @@ namespace se.alvotix.FreeManPlan
             SqlConnection conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings[1].ToString());
             SqlCommand cmd = new SqlCommand("", conn);
             result result = new result();
-
+            try
+            {
             conn.Open();
             cmd.Parameters.Clear();
             cmd.Parameters.Add("@created", SqlDbType.DateTime).Value = DateTime.Now;
@@ -842,6 +843,17 @@ namespace se.alvotix.FreeManPlan
                // The dialog closes even when nothing was selected. In that case nothing is
                // written.
                Close();
+            }
+            catch (Exception exc)
+            {
+                StartMDI.log.writeToLog("Exception:" + exc.Message);
+                MessageBox.Show(exc.Message, lang.getLngString(1144, StartMDI.settings.Language) + " btnBookEmp_Click",
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                conn.Close();
+            }
         }
 
         private void btnSendRequest_Click(object sender, EventArgs e)
