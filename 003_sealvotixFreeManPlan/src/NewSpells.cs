@@ -432,9 +432,14 @@ namespace se.alvotix.FreeManPlan
                     if (thisSpell.PeriodId > 0)
                     {
                         // Selecting the template here raises SelectedIndexChanged, which rewrites
-                        // the hour and minute fields and the end date from the template. This
-                        // happens after the saved values were set above.
+                        // the hour and minute fields and the end date from the template. The saved
+                        // values are applied again afterwards.
                         cbSpells.SelectedValue = thisSpell.PeriodId;
+                        dateTimePickerTo.Value = thisSpell.ToTime;
+                        fromOur.Value = thisSpell.FromTime.Hour;
+                        toOur.Value = thisSpell.ToTime.Hour;
+                        fromMinut.Value = thisSpell.FromTime.Minute;
+                        toMinut.Value = thisSpell.ToTime.Minute;
                     }
                     if (thisSpell.TypeOfReqId > 0)
                     {

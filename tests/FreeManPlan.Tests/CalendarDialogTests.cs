@@ -46,6 +46,16 @@ namespace se.alvotix.FreeManPlan.Tests
 			clSpell emp = (clSpell)Week(97001, Monday).Cast<clSpell>().Single();
 			Assert.Equal(new[] { tuesday.AddHours(8), tuesday.AddHours(16) }, new[] { emp.FromTime, emp.ToTime });
 			Assert.Equal(new[] { "12:00", "12:30", "Kund AB", "Nycklar i receptionen" }, new[] { emp.Break1FromTime, emp.Break1ToTime, emp.Customer, emp.Comment });
+
+			// "Ändra" on the calendar's spell (which carries its period) shows the hours set by hand, not the period's.
+			emp.PeriodId = 97050;
+			emp.FromTime = tuesday.AddHours(9);
+			emp.ToTime = tuesday.AddHours(17);
+			using (NewSpells edit = new NewSpells(emp))
+			{
+				edit.Show();
+				Assert.Equal(new decimal[] { 9, 17 }, new[] { FormDriver.Get<NumericUpDown>(edit, "fromOur").Value, FormDriver.Get<NumericUpDown>(edit, "toOur").Value });
+			}
 			DateTime from = new DateTime(), to = new DateTime();
 			new ClCalendarHelper().getDatesInWeek(Monday, ref from, ref to);
 			ArrayList resSpells = Numbered(new clSpells().getSpellsForResourse(97070, from, to));
