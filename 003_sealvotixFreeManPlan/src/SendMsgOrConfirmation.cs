@@ -148,7 +148,8 @@ namespace se.alvotix.FreeManPlan
 
         private void btnSendMsg_Click(object sender, EventArgs e)
         {
-            SqlConnection myConn = new SqlConnection(ConfigurationManager.ConnectionStrings[1].ToString());
+            using (SqlConnection myConn = new SqlConnection(ConfigurationManager.ConnectionStrings[1].ToString()))
+            {
             SqlCommand myCmd = new SqlCommand("", myConn);
             myConn.Open();
 
@@ -195,6 +196,7 @@ namespace se.alvotix.FreeManPlan
                         "@created,@clientId,@reqId,'0','0',@userId,@eventId,'67',@event)";
                     myCmd.ExecuteNonQuery();
                 }
+            }
             }
             // The dialog closes after the loop even when a send reported an error.
             this.Close();
