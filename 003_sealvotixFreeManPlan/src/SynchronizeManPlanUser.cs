@@ -140,7 +140,7 @@ namespace se.alvotix.FreeManPlan
                 foreach (DataRow dr in ds.Tables["Emp"].Rows)
                 {
                     bool isSynced = (bool)dr["IsSynchronized"];
-					int webId = (int)dr["WebUserId"];
+					int webId = dr["WebUserId"] == System.DBNull.Value ? 0 : (int)dr["WebUserId"];
 					int userId = (int)dr["UserId"];
 					if(isSynced)
 					{
@@ -423,6 +423,11 @@ namespace se.alvotix.FreeManPlan
 				user.UserId = Convert.ToInt32(lbWebUsers.SelectedValue);
 
 				bool resultat = msg.importUserFromWeb(companyId,ref user,ref errorMsg,ref result);
+				if (resultat == false)
+				{
+					MessageBox.Show(errorMsg);
+					return;
+				}
 
 				user.CompanyId = companyId;
 				user.ActiveUser = true;
@@ -499,9 +504,10 @@ namespace se.alvotix.FreeManPlan
 				}
 				catch(Exception)
 				{
-					// A failed insert leaves userId at 0, and the update below still runs against
-					// that id.
+					// A failed read or insert leaves userId at 0 and is passed on, so the update
+					// below does not run.
 					userId = 0;
+					throw;
 				}
 				finally
 				{Conn.Close();}
