@@ -888,6 +888,7 @@ namespace se.alvotix.FreeManPlan
 						// catch below.
 						color = Color.FromArgb(Convert.ToInt32(tempStrings[0]),Convert.ToInt32(tempStrings[1]),Convert.ToInt32(tempStrings[2]),Convert.ToInt32(tempStrings[3]));
 					}
+					isNew = false;
 					panelShowColor.BackColor = color;
 					bindToForm();
 					// A ListBox's Items cannot be changed while DataSource is set, so the binding
@@ -1029,11 +1030,12 @@ namespace se.alvotix.FreeManPlan
 					StartMDI.settings.Pwd = tbManPlanPwd.Text;
 					StartMDI.settings.CustomerId = tbCustomerNo.Text;
 					SqlCmd.CommandText = "Insert into Company (CompanyId,OrgId,Company,Street,PostalCode,PostalAddress,TelNo,MobilNo,Fax,Pg,BG," +
-											"RegDate,ManPlanLogin,ManPlanPwd,ManPlanCustomerNo,WorkingHoursInAYear,ChemeColor) " +
+											"RegDate,ManPlanLogin,ManPlanPwd,ManPlanCustomerNo,WorkingHoursInAYear,ChemeColor,OrgNo) " +
 											"values('"+ newId + "','" + OrgId + "',@company,@street,@postalCode," +
 											"@postalAddress,@telNo,@mobilNo,@fax,@pg,@bg,@created ," +
-											"@login,@pwd,@customerNo,@hours,'" + strTempPanelColor +"')";
+											"@login,@pwd,@customerNo,@hours,'" + strTempPanelColor +"',@orgNo)";
 					addCompanyParameters();
+					SqlCmd.Parameters.AddWithValue("@orgNo", tbOrgNo.Text);
 					SqlCmd.Parameters.Add("@created", SqlDbType.DateTime).Value = DateTime.Now;
 					SqlCmd.ExecuteNonQuery();
 					SqlCmd.Parameters.Clear();
@@ -1042,6 +1044,7 @@ namespace se.alvotix.FreeManPlan
 					// itself.
 					SqlCmd.CommandText = "Insert into Cooperatives (OrgId,CompanyId,cooperativeCompanyId) values('"+ OrgId + "','" + newId + "','" + newId + "')";
 					SqlCmd.ExecuteNonQuery();
+					_companyId = newId;
 					// Each new company gets a default period "Standardpass" from 8:00 to 16:00
 					// with empty break times. Its id is MAX+1 over all companies' periods.
 					SqlCmd.CommandText = "Select Max(PeriodId) from Period";
@@ -1062,7 +1065,7 @@ namespace se.alvotix.FreeManPlan
 				} 
 				else 
 				{
-					// OrgNo is written only on this update path. The insert above does not set it.
+					// OrgNo is written on this update path and on the insert path above.
 					SqlCmd.CommandText = "Update Company set Company = @company,PostalCode = @postalCode" +
 						",PostalAddress = @postalAddress,Street = @street,Pg = @pg" +
 						",BG = @bg,TelNo = @telNo,MobilNo = @mobilNo" +
@@ -1139,9 +1142,11 @@ namespace se.alvotix.FreeManPlan
 
 		private void btnPicChemeColor_Click(object sender, System.EventArgs e)
 		{
-			picChemeColor.ShowDialog();
-			panelShowColor.BackColor = picChemeColor.Color;
-			makeDirty(this, null);
+			if(picChemeColor.ShowDialog() == DialogResult.OK)
+			{
+				panelShowColor.BackColor = picChemeColor.Color;
+				makeDirty(this, null);
+			}
 		}
 
 		private void btnTestManPlanAccount_Click(object sender, System.EventArgs e)

@@ -74,6 +74,9 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (form)
 			{
 				uc.getCompany(9500);
+				// The colour dialog closed with "Avbryt" changes nothing.
+				using (new FormDriver.Answer(DialogResult.Cancel))
+					FormDriver.Raise(uc, "btnPicChemeColor_Click");
 				Assert.Equal("Bageriet", F<TextBox>(uc, "tbCompany").Text);
 				Assert.Equal(Color.FromArgb(255, 1, 2, 3), F<Panel>(uc, "panelShowColor").BackColor);
 				Assert.False(F<Button>(uc, "btnSave").Enabled);
