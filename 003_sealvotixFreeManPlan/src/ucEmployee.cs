@@ -2006,15 +2006,13 @@ namespace se.alvotix.FreeManPlan
 			bindToForm();
 		}
 
-		/// <summary>
-		/// The dialog result is not checked. On Cancel, the panel takes the dialog's previous
-		/// colour and the card is still marked dirty.
-		/// </summary>
 		private void btnPicChemeColor_Click(object sender, System.EventArgs e)
 		{
-			picChemeColor.ShowDialog();
-			panelShowColor.BackColor = picChemeColor.Color;
-			setDirty(this, null);
+			if(picChemeColor.ShowDialog() == DialogResult.OK)
+			{
+				panelShowColor.BackColor = picChemeColor.Color;
+				setDirty(this, null);
+			}
 		}
 
 		private void SetTextOnForm()

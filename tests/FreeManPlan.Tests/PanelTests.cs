@@ -134,6 +134,8 @@ namespace se.alvotix.FreeManPlan.Tests
 			using (form)
 			{
 				uc.getEmployee(9510, 95100);
+				using (new FormDriver.Answer(DialogResult.Cancel))
+					FormDriver.Raise(uc, "btnPicChemeColor_Click");
 				Assert.Equal("Eva", F<TextBox>(uc, "tbFirstName").Text);
 				Assert.Equal(Color.FromArgb(200, 10, 20, 30), F<Panel>(uc, "panelShowColor").BackColor);
 				Assert.False(F<Button>(uc, "btnSave").Enabled);
