@@ -9,7 +9,7 @@ using static se.alvotix.FreeManPlan.Tests.CalendarTests;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// The spell dialogs of the calendars (issue 10) as the Company window opens them: a new spell,
+	/// The spell dialogs of the calendars as the Company window opens them: a new spell,
 	/// a repeat rule, a spell's properties and the validation of all spells. Companies 9700-9799.
 	/// </summary>
 	[Collection("Database")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// The day, week and month calendars (issue 10), hosted on a form of their own and fed from
+	/// The day, week and month calendars, hosted on a form of their own and fed from
 	/// clSpells as Company.3.cs feeds them, or inside the Company window where it saves them.
 	/// Companies 9700-9799; users, resources, spells, periods and rules from 97000.
 	/// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// The Company window (issue 13) as the program opens it at start inside StartMDI, driven as a
+	/// The Company window as the program opens it at start inside StartMDI, driven as a
 	/// user drives it: the tree, node selection, the drop handlers, save and the dialogs its menus
 	/// open. Companies 9900-9999; the spells lie in 2031.
 	/// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// The core library's database jobs (issue 4) as the program calls them. Companies 9100-9199,
+	/// The core library's database jobs as the program calls them. Companies 9100-9199,
 	/// users, resources, spells, events and requirements from 91000.
 	/// </summary>
 	[Collection("Database")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// Events (issue 11): AdminEventToBook as the Company window opens it, and the booking and sending
+	/// Events: AdminEventToBook as the Company window opens it, and the booking and sending
 	/// dialogs it opens, against the web stand-in. Companies 9800-9849 (customer number = company id);
 	/// a company's types of requirement are com*10+1 and +2, its employees com*10+3 and +4.
 	/// </summary>

@@ -15,7 +15,7 @@ using Xunit;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// The Company window's messages and web menu (issue 12): SendMsg, showMessages, ShowSpellsForPeriod
+	/// The Company window's messages and web menu: SendMsg, showMessages, ShowSpellsForPeriod
 	/// and SynchronizeManPlanUser, opened as the Company window opens them, against the web stand-in.
 	/// Companies 9850-9899 (customer number = company id), employees com*10+n.
 	/// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// The Company window's three panels (issue 8), each hosted on a form of its own and used as
+	/// The Company window's three panels, each hosted on a form of its own and used as
 	/// that window uses it, behind its licence gate. Companies 9500-9599, other ids 95000+; the ids
 	/// the panels give new rows (MAX + 1 over the table) are read from the table first.
 	/// </summary>

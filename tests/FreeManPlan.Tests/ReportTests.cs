@@ -8,7 +8,7 @@ using Xunit;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// The report window (issue 7): a company's spells, rules and event bookings for a period, as
+	/// The report window: a company's spells, rules and event bookings for a period, as
 	/// the viewer shows them. Companies 9400-9499, users, resources, spells and events from 94000.
 	/// </summary>
 	[Collection("Database")]

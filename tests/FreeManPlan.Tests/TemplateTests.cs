@@ -6,7 +6,7 @@ using Xunit;
 namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
-	/// Schedule templates (issue 9): SaveAsTemplate, GetTemplate and TemplateAdministration as the
+	/// Schedule templates: SaveAsTemplate, GetTemplate and TemplateAdministration as the
 	/// calendars' and the Company window's menus open them. Companies 9600-9699, users, resources
 	/// and spells from 96000.
 	/// </summary>
