@@ -12,7 +12,7 @@ namespace se.alvotix.FreeManPlan.Tests
 {
 	/// <summary>
 	/// The day, week and month calendars, hosted on a form of their own and fed from
-	/// clSpells as Company.3.cs feeds them, or inside the Company window where it saves them.
+	/// clSpells as Company.ShowNodeInfo.cs feeds them, or inside the Company window where it saves them.
 	/// Companies 9700-9799; users, resources, spells, periods and rules from 97000.
 	/// </summary>
 	[Collection("Database")]
@@ -36,7 +36,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				"VALUES (@p0,1,@p1,0,@p2,@p3,'255,10,200,30','40',1,0,0,@p4,@p4)", id, comId, first, last, DateTime.Now);
 		}
 
-		// The statement Company.4.cs saves a spell with (ids sent as text, as there).
+		// The statement Company.WeekDragDrop.cs saves a spell with (ids sent as text, as there).
 		internal static void AddSpell(int id, int comId, int empId, DateTime from, DateTime to, string breakFrom = "", string breakTo = "")
 		{
 			DatabaseFixture.Scalar("Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) " +
@@ -52,7 +52,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				id, comId, empId, new DateTime(2031, 3, 1, 7, 0, 0), new DateTime(2031, 3, 1, 15, 0, 0), new DateTime(2031, 3, 1), DateTime.Now);
 		}
 
-		// An employee's spells of the week as the calendar gets them, numbered from 1 as Company.3.cs does.
+		// An employee's spells of the week as the calendar gets them, numbered from 1 as Company.ShowNodeInfo.cs does.
 		internal static ArrayList Week(int empId, DateTime day)
 		{
 			DateTime from = new DateTime(), to = new DateTime();

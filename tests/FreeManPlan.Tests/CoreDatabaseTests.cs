@@ -34,7 +34,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				"VALUES (@p0,'1',@p1,'0',@p2,@p3,'200,10,20,30',@p4,@p4)", id, comId, first, last, DateTime.Now);
 		}
 
-		// The statement Company.4.cs saves a spell with (ids sent as text, as there).
+		// The statement Company.WeekDragDrop.cs saves a spell with (ids sent as text, as there).
 		static void AddSpell(int id, int comId, int resId, int empId, DateTime from, DateTime to)
 		{
 			DatabaseFixture.Scalar("Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) " +

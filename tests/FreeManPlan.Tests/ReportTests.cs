@@ -23,7 +23,7 @@ namespace se.alvotix.FreeManPlan.Tests
 				"VALUES (@p0,'1',@p1,'0','Anna','Berg','200,10,20,30',@p2,@p2)", userId, comId, DateTime.Now);
 		}
 
-		// The statement Company.4.cs saves a spell with.
+		// The statement Company.WeekDragDrop.cs saves a spell with.
 		static void AddSpell(int id, int comId, int resId, int empId, DateTime from, DateTime to)
 		{
 			DatabaseFixture.Scalar("Insert into Spells(SpellId,ComId,ResId,EmpId,PeriodId,TypeOfReqId,CustId,FromTime,ToTime,Break1FromTime,Break2FromTime,Break3FromTime,Break4FromTime,Break1ToTime,Break2ToTime,Break3ToTime,Break4ToTime,Created,Updated) " +
