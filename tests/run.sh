@@ -9,7 +9,7 @@ state=$(mktemp -d)
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true; rm -rf "$state"' EXIT
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port 14330 --db "$state/FreeManPlan.sqlite" \
-  --schema 001_sealvotixFreeManPlan/sql/FreeManPlan.sql > "$state/sql.log" 2>&1 &
+  --schema FreeManPlan.Core/sql/FreeManPlan.sql > "$state/sql.log" 2>&1 &
 pids+=($!)
 dotnet stubs/ManPlanWS/bin/Debug/net10.0/ManPlanWS.dll --urls http://127.0.0.1:8089 --state "$state/web" \
   --login manplan --password manplan --version 2.1.0 > "$state/web.log" 2>&1 &
