@@ -659,8 +659,7 @@ namespace se.alvotix.FreeManPlan
             DataSet dsRules = new DataSet();
             SqlDataAdapter myAdapter = new SqlDataAdapter(myCmd);
             myAdapter.Fill(dsRules, "rules");
-            DateTime myDate = new DateTime();
-            myDate = from;
+            DateTime myDate = from;
 
             foreach (DataRow r in dsRules.Tables["rules"].Rows)
 			{
@@ -750,8 +749,7 @@ namespace se.alvotix.FreeManPlan
                     {
                         int firstWeek = cal.GetWeekOfYear(startDate);
                         int thisWeek = cal.GetWeekOfYear(myDate);
-                        decimal isThisAValidWeek = new decimal();
-                        isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
+                        decimal isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
 
                         // The start day counts whatever time of day StartFromDate holds.
                         if (isThisAValidWeek == 0 && myDate >= startDate.Date)
@@ -878,8 +876,7 @@ namespace se.alvotix.FreeManPlan
             DataSet dsRules = new DataSet();
             SqlDataAdapter myAdapter = new SqlDataAdapter(myCmd);
             myAdapter.Fill(dsRules, "rules");
-            DateTime myDate = new DateTime();
-            myDate = from;
+            DateTime myDate = from;
 
             foreach (DataRow r in dsRules.Tables["rules"].Rows)
 			{
@@ -964,8 +961,7 @@ namespace se.alvotix.FreeManPlan
                     {
                         int firstWeek = cal.GetWeekOfYear(startDate);
                         int thisWeek = cal.GetWeekOfYear(myDate);
-                        decimal isThisAValidWeek = new decimal();
-                        isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
+                        decimal isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
 
                         // The day qualifies only when the week remainder is zero and myDate is
                         // on or after the day of StartFromDate. A week before the start week gives
@@ -1086,8 +1082,7 @@ namespace se.alvotix.FreeManPlan
             DataSet dsRules = new DataSet();
             SqlDataAdapter myAdapter = new SqlDataAdapter(myCmd);
             myAdapter.Fill(dsRules, "rules");
-            DateTime myDate = new DateTime();
-            myDate = from;
+            DateTime myDate = from;
 
             foreach (DataRow r in dsRules.Tables["rules"].Rows)
 			{
@@ -1172,8 +1167,7 @@ namespace se.alvotix.FreeManPlan
                     {
                         int firstWeek = cal.GetWeekOfYear(startDate);
                         int thisWeek = cal.GetWeekOfYear(myDate);
-                        decimal isThisAValidWeek = new decimal();
-                        isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
+                        decimal isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
 
                         // The remainder is zero when this week lies a whole number of repeat
                         // periods after the start week. For example, with a start in week 5, a
@@ -1501,8 +1495,7 @@ namespace se.alvotix.FreeManPlan
             DataSet dsRules = new DataSet();
             SqlDataAdapter myAdapter = new SqlDataAdapter(myCmd);
             myAdapter.Fill(dsRules, "rules");
-            DateTime myDate = new DateTime();
-            myDate = from;
+            DateTime myDate = from;
 
             foreach (DataRow r in dsRules.Tables["rules"].Rows)
 			{
@@ -1589,8 +1582,7 @@ namespace se.alvotix.FreeManPlan
                     {
                         int firstWeek = cal.GetWeekOfYear(startDate);
                         int thisWeek = cal.GetWeekOfYear(myDate);
-                        decimal isThisAValidWeek = new decimal();
-                        isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
+                        decimal isThisAValidWeek = decimal.Remainder(thisWeek - firstWeek, repeatEveryNoWeek);
 
                         // The week test keeps a day only when the number of calendar weeks since
                         // the start week divides evenly by RepeatEveryNoWeek. For example, with a

@@ -711,8 +711,7 @@ namespace se.alvotix.FreeManPlan
                     foreach (object spells in rs.Spells)
                     {
 
-                        clSpell spell = new clSpell();
-                        spell = (clSpell)spells;
+                        clSpell spell = (clSpell)spells;
 
                         rv.Add(spell);
                         spellsForReps.Add(spell);

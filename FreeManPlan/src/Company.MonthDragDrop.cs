@@ -32,8 +32,7 @@ namespace se.alvotix.FreeManPlan
                 int timeStartPos = 40; // HEIGHT PIXEL VALUE WHERE CALENDER STARTS
                 float heightInMinutes = (monthlyCalendar1.Height - timeStartPos) / (24f * 60);
                 Point pClientPoint = new Point(e.X, e.Y);
-                Point convPoint = new Point();
-                convPoint = monthlyCalendar1.PointToClient(pClientPoint);
+                Point convPoint = monthlyCalendar1.PointToClient(pClientPoint);
                 // Dropping on a shown shift of the opposite kind links to it instead of creating a
                 // new one. An employee can be attached to a resource shift, or a resource to an
                 // employee shift.

@@ -284,9 +284,8 @@ namespace se.alvotix.FreeManPlan
                             if (frmSettings.CalendarViewType != CalendarView.Properties)
                             {
                                 clSpells tmpSpells = new clSpells();
-                                ArrayList aSpells = new ArrayList();
+                                ArrayList aSpells = tmpSpells.getSpellsForCompany(activeNodeInfo.comId, startFilter, endFilter);
 
-                                aSpells = tmpSpells.getSpellsForCompany(activeNodeInfo.comId, startFilter, endFilter);
 
                                 foreach (clSpell tmpSpell in aSpells)
                                 {
@@ -297,8 +296,7 @@ namespace se.alvotix.FreeManPlan
                                     tmpRow[1] = tmpSpell.FromTime.ToString("HH:mm");
                                     tmpRow[2] = tmpSpell.ToTime.ToString("HH:mm");
                                     tmpRow[3] = tmpSpell.SpellName.ToString();
-                                    TimeSpan duration = new TimeSpan();
-                                    duration = tmpSpell.ToTime - tmpSpell.FromTime;
+                                    TimeSpan duration = tmpSpell.ToTime - tmpSpell.FromTime;
                                     tmpRow[4] = string.Format("{0:f2}", duration.TotalHours);
                                     tmpRow[5] = tmpSpell.Customer.ToString();
                                     tmpRow[6] = tmpSpell.ResourseName.ToString();
@@ -581,8 +579,7 @@ namespace se.alvotix.FreeManPlan
 
                                         foreach (object o in tmpRepSpell.Spells)
                                         {
-                                            clSpell tmpSpell = new clSpell();
-                                            tmpSpell = (clSpell)o;
+                                            clSpell tmpSpell = (clSpell)o;
                                             // A repeatable spell gets a TmpId from the same
                                             // counter, so it follows the booked spells without
                                             // overlapping their numbers.
@@ -840,9 +837,8 @@ Customers ON Event.CustomerId = Customers.CustId " +
                             if (frmSettings.CalendarViewType != CalendarView.Properties)
                             {
                                 clSpells tmpSpells = new clSpells();
-                                ArrayList aSpells = new ArrayList();
+                                ArrayList aSpells = tmpSpells.getSpellsForUser(activeNodeInfo.userId, startFilter, endFilter);
 
-                                aSpells = tmpSpells.getSpellsForUser(activeNodeInfo.userId, startFilter, endFilter);
 
                                 foreach (clSpell tmpSpell in aSpells)
                                 {
@@ -853,8 +849,7 @@ Customers ON Event.CustomerId = Customers.CustId " +
                                     tmpRow[1] = tmpSpell.FromTime.ToString("HH:mm");
                                     tmpRow[2] = tmpSpell.ToTime.ToString("HH:mm");
                                     tmpRow[3] = tmpSpell.SpellName.ToString();
-                                    TimeSpan duration = new TimeSpan();
-                                    duration = tmpSpell.ToTime - tmpSpell.FromTime;
+                                    TimeSpan duration = tmpSpell.ToTime - tmpSpell.FromTime;
                                     // The duration is written as hours with two decimals. For
                                     // example, 07:00 to 14:30 becomes "7.50".
                                     tmpRow[4] = string.Format("{0:f2}", duration.TotalHours);
@@ -1106,8 +1101,7 @@ Resourses ON Spells.ResId = Resourses.ResId " +
 
                                     foreach (object o in tmpRepSpell.Spells)
                                     {
-                                        clSpell tmpSpell = new clSpell();
-                                        tmpSpell = (clSpell)o;
+                                        clSpell tmpSpell = (clSpell)o;
                                         tmpSpell.TmpId = i++;
 
                                         switch (frmSettings.CalenderPeriodView)
@@ -1295,9 +1289,8 @@ Customers.CustId = Event.CustomerId " +
                             if (frmSettings.CalendarViewType != CalendarView.Properties)
                             {
                                 clSpells tmpSpells = new clSpells();
-                                ArrayList aSpells = new ArrayList();
+                                ArrayList aSpells = tmpSpells.getSpellsForResourse(activeNodeInfo.resId, startFilter, endFilter);
 
-                                aSpells = tmpSpells.getSpellsForResourse(activeNodeInfo.resId, startFilter, endFilter);
 
                                 foreach (clSpell tmpSpell in aSpells)
                                 {
@@ -1308,8 +1301,7 @@ Customers.CustId = Event.CustomerId " +
                                     tmpRow[1] = tmpSpell.FromTime.ToString("HH:mm");
                                     tmpRow[2] = tmpSpell.ToTime.ToString("HH:mm");
                                     tmpRow[3] = tmpSpell.SpellName.ToString();
-                                    TimeSpan duration = new TimeSpan();
-                                    duration = tmpSpell.ToTime - tmpSpell.FromTime;
+                                    TimeSpan duration = tmpSpell.ToTime - tmpSpell.FromTime;
                                     tmpRow[4] = string.Format("{0:f2}", duration.TotalHours);
                                     tmpRow[5] = tmpSpell.Customer.ToString();
                                     tmpRow[6] = tmpSpell.ResourseName.ToString();
@@ -1463,9 +1455,8 @@ Customers.CustId = Event.CustomerId " +
 
                                     foreach (object o in tmpRepSpell.Spells)
                                     {
-                                        clSpell tmpSpell = new clSpell();
+                                        clSpell tmpSpell = (clSpell)o;
 
-                                        tmpSpell = (clSpell)o;
                                         tmpSpell.TmpId = i++;
                                         switch (frmSettings.CalenderPeriodView)
                                         {
@@ -1562,9 +1553,8 @@ Customers.CustId = Event.CustomerId " +
                             if (frmSettings.CalendarViewType != CalendarView.Properties)
                             {
                                 clSpells tmpSpells = new clSpells();
-                                ArrayList aSpells = new ArrayList();
+                                ArrayList aSpells = tmpSpells.getSpellsForResourseGroup(activeNodeInfo.comId, startFilter, endFilter);
 
-                                aSpells = tmpSpells.getSpellsForResourseGroup(activeNodeInfo.comId, startFilter, endFilter);
 
                                 foreach (clSpell tmpSpell in aSpells)
                                 {
@@ -1575,8 +1565,7 @@ Customers.CustId = Event.CustomerId " +
                                     tmpRow[1] = tmpSpell.FromTime.ToString("HH:mm");
                                     tmpRow[2] = tmpSpell.ToTime.ToString("HH:mm");
                                     tmpRow[3] = tmpSpell.SpellName.ToString();
-                                    TimeSpan duration = new TimeSpan();
-                                    duration = tmpSpell.ToTime - tmpSpell.FromTime;
+                                    TimeSpan duration = tmpSpell.ToTime - tmpSpell.FromTime;
                                     tmpRow[4] = string.Format("{0:f2}", duration.TotalHours);
                                     tmpRow[5] = tmpSpell.Customer.ToString();
                                     tmpRow[6] = tmpSpell.ResourseName.ToString();
@@ -1729,9 +1718,8 @@ ManPlanUser ON Spells.EmpId = ManPlanUser.UserId " +
 
                                     foreach (object o in tmpRepSpell.Spells)
                                     {
-                                        clSpell tmpSpell = new clSpell();
+                                        clSpell tmpSpell = (clSpell)o;
 
-                                        tmpSpell = (clSpell)o;
                                         tmpSpell.TmpId = i++;
                                         switch (frmSettings.CalenderPeriodView)
                                         {

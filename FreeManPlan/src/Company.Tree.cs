@@ -257,8 +257,7 @@ namespace se.alvotix.FreeManPlan
                 bool bRemoved = false;
                 if (currSelectedNode.Tag != null)
                 {
-                    nodeinfo node = new nodeinfo();
-                    node = (nodeinfo)currSelectedNode.Tag;
+                    nodeinfo node = (nodeinfo)currSelectedNode.Tag;
 
                     // Only companies, employees and resources can be deleted here. Resource group
                     // and organisation nodes, and any other type, leave bRemoved false, so the node

@@ -652,8 +652,7 @@ namespace se.alvotix.FreeManPlan
                         // = 474 / 1440 ≈ 0.329 px per minute, and 09:30 is 570 minutes, giving 188
                         // + 40 = 228.
                         cal_pos_y = (Convert.ToInt32(yInc * (elem.FromTime.Hour * 60 + elem.FromTime.Minute)) + rh);
-                        TimeSpan ts = new TimeSpan();
-                        ts = elem.ToTime.Subtract(elem.FromTime);
+                        TimeSpan ts = elem.ToTime.Subtract(elem.FromTime);
 
                         int bInc = Convert.ToInt32(yInc * (elem.ToTime.Hour * 60 + elem.ToTime.Minute));
                         Rectangle rc;
@@ -1177,8 +1176,7 @@ namespace se.alvotix.FreeManPlan
                 float yInc = (this.Height - cW) / 1440.0f;
 
                 Point nPoint = new Point(e.X, e.Y);
-                Point cPoint = new Point();
-                cPoint = nPoint;
+                Point cPoint = nPoint;
 
 
                 // New time
@@ -1332,8 +1330,7 @@ namespace se.alvotix.FreeManPlan
         /// </summary>
         private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            Rectangle rc = new Rectangle();
-            rc = e.MarginBounds;
+            Rectangle rc = e.MarginBounds;
             rc.Height = rc.Height / 2;
 
             LinearGradientBrush brushHeader = new LinearGradientBrush(new Point(e.MarginBounds.X, e.MarginBounds.Y), new Point(e.MarginBounds.X + rc.Width, e.MarginBounds.Y + rc.Height), Color.DarkGray, Color.White);
@@ -1470,8 +1467,7 @@ namespace se.alvotix.FreeManPlan
                         cal_pos_y = (Convert.ToInt32(yInc * (thisSpell.FromTime.Hour * 60 + thisSpell.FromTime.Minute)) + rh);
                         
                         
-                        TimeSpan ts = new TimeSpan();
-                        ts = thisSpell.ToTime.Subtract(thisSpell.FromTime);
+                        TimeSpan ts = thisSpell.ToTime.Subtract(thisSpell.FromTime);
 
                         int bInc = Convert.ToInt32(yInc * (thisSpell.ToTime.Hour * 60 + thisSpell.ToTime.Minute));
  

@@ -738,8 +738,7 @@ namespace se.alvotix.FreeManPlan
                         float temp = (this.ClientRectangle.Height - height) / 1440.0F;
                         int y = Convert.ToInt32(temp * ((sp.FromTime.Hour * 60) + sp.FromTime.Minute)) + height;
 
-                        TimeSpan span = new TimeSpan();
-                        span = (sp.ToTime.Subtract(sp.FromTime));
+                        TimeSpan span = (sp.ToTime.Subtract(sp.FromTime));
 
                         int tempWidth = 0;
                         int tempA = Convert.ToInt32(temp * ((sp.ToTime.Hour * 60) + sp.ToTime.Minute));
@@ -1305,7 +1304,6 @@ namespace se.alvotix.FreeManPlan
             {
 
                 TimeSpan ts = new TimeSpan();
-                ts = new TimeSpan();
                 DateTime f = DateTime.Now;
                 DateTime t = DateTime.Now;
                 DateTime monthBegin = new DateTime();
@@ -1481,8 +1479,7 @@ namespace se.alvotix.FreeManPlan
 
         private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            Rectangle m_Rect = new Rectangle();
-            m_Rect = e.MarginBounds;
+            Rectangle m_Rect = e.MarginBounds;
             // The grid uses the upper half of the margin area and the spell list is written below
             // it. For example, a 900-high margin area gives a 450-high grid, and the list starts
             // 20 below it.
@@ -1500,8 +1497,7 @@ namespace se.alvotix.FreeManPlan
             int height = (int)40;
             e.Graphics.DrawRectangle(pen, m_Rect);
             Rectangle rc = new Rectangle(m_Rect.Width + e.MarginBounds.X - width, e.MarginBounds.Y, width, height);
-            DateTime day = new DateTime();
-            day = activeDate.AddDays((nrOfDaysInMonth - activeDate.Day));
+            DateTime day = activeDate.AddDays((nrOfDaysInMonth - activeDate.Day));
 
             for (int i = nrOfDaysInMonth; i > 0; i--)
             {
@@ -1599,8 +1595,7 @@ namespace se.alvotix.FreeManPlan
                         float temp = (r.Height - height) / 1440.0F;
                         int y = Convert.ToInt32(temp * ((sp.FromTime.Hour * 60) + sp.FromTime.Minute)) + height;
                         
-                        TimeSpan span = new TimeSpan();
-                        span = (sp.ToTime.Subtract(sp.FromTime));
+                        TimeSpan span = (sp.ToTime.Subtract(sp.FromTime));
 
                         int tempWidth = 0;
                         int tempA = Convert.ToInt32(temp * ((sp.ToTime.Hour * 60) + sp.ToTime.Minute));

@@ -291,8 +291,7 @@ namespace se.alvotix.FreeManPlan
 				aRepSpell.getRepeatableSpellsForCompany(comId,from,to);
 				foreach (object o in aRepSpell.Spells)
 				{
-					clSpell aSpell1 = new clSpell();
-					aSpell1 = (clSpell) o;
+					clSpell aSpell1 = (clSpell) o;
 					Spells.Add(aSpell1);
 				}
 			}

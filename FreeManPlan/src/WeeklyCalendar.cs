@@ -656,9 +656,8 @@ namespace se.alvotix.FreeManPlan
 						nHourHeight = (this.ClientRectangle.Height - height) / 1440.0f;
 						//Här plocka tid både när inskicat och när ändrar med mouse
 						int fromTimeY = Convert.ToInt32(nHourHeight * (sp.FromTime.Hour * 60 + sp.FromTime.Minute)) + height;
-						TimeSpan ts = new TimeSpan();
+						TimeSpan ts = sp.ToTime.Subtract(sp.FromTime);
 						
-						ts = sp.ToTime.Subtract(sp.FromTime);
 						int toTimeY = Convert.ToInt32(nHourHeight * (sp.ToTime.Hour * 60 + sp.ToTime.Minute));
 						Rectangle rc;
 						// With no overlap the booking takes the full day column. Otherwise the
@@ -1502,9 +1501,8 @@ namespace se.alvotix.FreeManPlan
 						nHourHeight = (r.Height - height) / 1440.0f;
 						//Här plocka tid både när inskicat och när ändrar med mouse
 						int fromTimeY = Convert.ToInt32(nHourHeight * (sp.FromTime.Hour * 60 + sp.FromTime.Minute)) + height;
-						TimeSpan ts = new TimeSpan();
+						TimeSpan ts = sp.ToTime.Subtract(sp.FromTime);
 						
-						ts = sp.ToTime.Subtract(sp.FromTime);
 						int toTimeY = Convert.ToInt32(nHourHeight * (sp.ToTime.Hour * 60 + sp.ToTime.Minute));
 						Rectangle rc;
 						if (iLine3 == 0)
