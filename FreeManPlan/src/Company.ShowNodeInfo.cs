@@ -201,8 +201,7 @@ namespace se.alvotix.FreeManPlan
                     }
                     #endregion
 
-                    // The week number is cast to decimal because WeekNo holds a decimal Value.
-                    WeekNo.Value = (decimal)cal.GetWeekOfYear(picDate.Value);
+                    WeekNo.Value = cal.GetWeekOfYear(picDate.Value);
 
                     SqlConnection myConnection = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings[1].ToString());
                     SqlCommand myCommand = new SqlCommand("", myConnection);

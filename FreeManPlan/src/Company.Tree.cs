@@ -378,7 +378,7 @@ namespace se.alvotix.FreeManPlan
                 // the exception box shows. The week is recorded first, so WeekNo_ValueChanged does
                 // not take this change for the user stepping the week and move the date again.
                 selectedWeek = iWeek;
-                WeekNo.Value = Convert.ToInt32(cal.GetWeekOfYear(picDate.Value, System.Globalization.CalendarWeekRule.FirstDay, DayOfWeek.Monday));
+                WeekNo.Value = iWeek;
                 
                 // The chosen day is stored in frmSettings and written as yyyy-MM-dd to the status
                 // box before showNodeInfo runs, so whatever showNodeInfo shows works from the new

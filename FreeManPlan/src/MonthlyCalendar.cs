@@ -609,7 +609,7 @@ namespace se.alvotix.FreeManPlan
         private void drawWeekend(Graphics g, Rectangle rc)
         {
             int width = (int)(rc.Width / (nrOfDaysInMonth + 1));
-            int height = (int)40;
+            int height = 40;
 
             Rectangle rcWeek = new Rectangle(width * 6, height, rc.Width - (width * 6), (rc.Height - (height)));
             SolidBrush brush = new SolidBrush(Color.FromArgb(40, 255, 128, 0));
@@ -623,7 +623,7 @@ namespace se.alvotix.FreeManPlan
         private void drawSpellTime(Graphics g)
         {
             int width = (int)(this.Width / nrOfDaysInMonth);
-            int height = (int)40;
+            int height = 40;
 
             Rectangle rcHss = this.ClientRectangle;
 
@@ -1318,7 +1318,7 @@ namespace se.alvotix.FreeManPlan
                 Rectangle rc = this.ClientRectangle;
 
                 res = Convert.ToInt32(rc.Width / (nrOfDaysInMonth + 1));
-                height = (int)40;
+                height = 40;
                 // Scale is minutes per pixel over the area below the 40 px header, matching the
                 // painter's pixels per minute.
                 temp = ((this.Height - height) / 1440.0F);
@@ -1494,7 +1494,7 @@ namespace se.alvotix.FreeManPlan
             printCalHour(e, m_Rect);
 
             int width = (int)(m_Rect.Width / (nrOfDaysInMonth + 1));
-            int height = (int)40;
+            int height = 40;
             e.Graphics.DrawRectangle(pen, m_Rect);
             Rectangle rc = new Rectangle(m_Rect.Width + e.MarginBounds.X - width, e.MarginBounds.Y, width, height);
             DateTime day = activeDate.AddDays((nrOfDaysInMonth - activeDate.Day));
@@ -1671,7 +1671,7 @@ namespace se.alvotix.FreeManPlan
         private void printSpellTime(PrintPageEventArgs g, Rectangle r)
         {
             int width = (int)(r.Width / nrOfDaysInMonth);
-            int height = (int)40;
+            int height = 40;
 
             float temp = ((r.Height - height) / 1440.0F);
 
