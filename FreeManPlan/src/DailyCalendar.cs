@@ -708,9 +708,9 @@ namespace se.alvotix.FreeManPlan
                 }
 
             }
-            catch (Exception o)
+            catch (Exception ex)
             {
-                MessageBox.Show(o.Message, lang.getLngString(1144, StartMDI.settings.Language) + " DailyCalender - bookedSpell", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, lang.getLngString(1144, StartMDI.settings.Language) + " DailyCalender - bookedSpell", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             
         }
@@ -1522,9 +1522,9 @@ namespace se.alvotix.FreeManPlan
                     }
                 }
             }
-            catch (Exception o)
+            catch (Exception ex)
             {
-                MessageBox.Show(o.Message, lang.getLngString(1144, StartMDI.settings.Language) + " DailyCalender - bookedSpell", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, lang.getLngString(1144, StartMDI.settings.Language) + " DailyCalender - bookedSpell", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }

@@ -147,7 +147,7 @@ namespace se.alvotix.FreeManPlan
 						// If no item matches, the counter ends at Items.Count rather than at a
 						// found position.
 						int index = 0;
-						int window = 0;
+						int webIndex = 0;
 						foreach (EmpResource userData in lbClientUsers.Items)
 						{
 							if(userData.UserId == userId)
@@ -158,9 +158,9 @@ namespace se.alvotix.FreeManPlan
 						{
 							if(webData.UserId == webId)
 								break;
-							window++;
+							webIndex++;
 						}
-						Rectangle webRect = lbWebUsers.GetItemRectangle(window);
+						Rectangle webRect = lbWebUsers.GetItemRectangle(webIndex);
 						Rectangle userRect = lbClientUsers.GetItemRectangle(index);
 						// Item rectangles are relative to their list box; offsetting by the list's
 						// location moves them into form coordinates, which the line needs.

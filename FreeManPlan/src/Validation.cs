@@ -645,10 +645,10 @@ namespace se.alvotix.FreeManPlan
                 SetTextOnForm();
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             }
-            catch (Exception eskit)
+            catch (Exception ex)
             {
-                StartMDI.log.writeToLog("Exception:" + eskit.Message);
-                MessageBox.Show(eskit.Message, lang.getLngString(1144, StartMDI.settings.Language) + " StartValidation", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                StartMDI.log.writeToLog("Exception:" + ex.Message);
+                MessageBox.Show(ex.Message, lang.getLngString(1144, StartMDI.settings.Language) + " StartValidation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             }
 
@@ -713,10 +713,10 @@ namespace se.alvotix.FreeManPlan
                 nrOfVarnings++;
                 lblVarnings.Text = nrOfVarnings.ToString() + " "+lang.getLngString(1375, StartMDI.settings.Language);
             }
-            catch (Exception eskit)
+            catch (Exception ex)
             {
-                StartMDI.log.writeToLog("Exception:" + eskit.Message);
-                MessageBox.Show(eskit.Message, lang.getLngString(1144, StartMDI.settings.Language) + " validationOutput", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                StartMDI.log.writeToLog("Exception:" + ex.Message);
+                MessageBox.Show(ex.Message, lang.getLngString(1144, StartMDI.settings.Language) + " validationOutput", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             
         }
