@@ -1032,6 +1032,10 @@ namespace se.alvotix.FreeManPlan.Communicator
                 //nothing to do...we tried
                 ret = false;
             }
+            finally
+            {
+                cn.Close();
+            }
             return ret;
         }
 

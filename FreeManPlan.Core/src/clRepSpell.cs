@@ -253,8 +253,7 @@ namespace se.alvotix.FreeManPlan
         /// <summary>
         /// Loads one rule into this instance. It always returns true, even when no row matches, and
         /// in that case the fields keep their previous values. When more than one row matches, the
-        /// last one wins. The Break*ToTime values are not read here, so they keep whatever the
-        /// instance already held.
+        /// last one wins.
         /// </summary>
         public bool getRule(int RuleId)
         {
@@ -289,6 +288,10 @@ namespace se.alvotix.FreeManPlan
                 break2FromTime = r["Break2FromTime"].ToString();
                 break3FromTime = r["Break3FromTime"].ToString();
                 break4FromTime = r["Break4FromTime"].ToString();
+                break1ToTime = r["Break1ToTime"].ToString();
+                break2ToTime = r["Break2ToTime"].ToString();
+                break3ToTime = r["Break3ToTime"].ToString();
+                break4ToTime = r["Break4ToTime"].ToString();
                 this.repeatEvery = (int)r["RepeatEvery"];
                 this.repeatEveryNoWeek = (int)r["RepeatEveryNoWeek"];
                 this.comment = r["Comment"].ToString();

@@ -38,12 +38,12 @@ namespace se.alvotix.FreeManPlan
                         + " Spells.Created,Spells.Updated, Spells.Break2FromTime, Spells.Break3FromTime, Spells.Break4FromTime, Spells.Break1ToTime, "
                         + " Spells.Break2ToTime, Spells.Break3ToTime, Spells.Break4ToTime, ManPlanUser.FirstName,ManPlanUser.LastName, ManPlanUser.ChemeColor, Resourses.ResName, "
                         + " Resourses.ChemeColor AS ResColor, Spells.CustId, Customers.CompanyName "
-                        + " FROM ManPlanUser LEFT OUTER JOIN "
-                        + " Spells ON ManPlanUser.CompanyId = Spells.ComId AND ManPlanUser.UserId = Spells.EmpId LEFT OUTER JOIN "
+                        + " FROM Spells LEFT OUTER JOIN "
+                        + " ManPlanUser ON ManPlanUser.CompanyId = Spells.ComId AND ManPlanUser.UserId = Spells.EmpId LEFT OUTER JOIN "
                         + " Customers ON Spells.CustId = Customers.CustId LEFT OUTER JOIN "
                         + " Resourses ON Spells.ResId = Resourses.ResId "
                         + " where ((fromtime >= @FromStart and fromtime <= @ToEnd) or "
-                        + " (ToTime >= @ToStart and FromTime <= @ToEnd)) and ComId = @ComId order by Spells.FromTime";
+                        + " (ToTime >= @ToStart and FromTime <= @ToEnd)) and ComId = @ComId and (Spells.EmpId = 0 or ManPlanUser.UserId is not null) order by Spells.FromTime";
 
 
                 cmd.CommandText = sqlstr;

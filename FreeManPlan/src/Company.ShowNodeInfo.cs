@@ -430,15 +430,15 @@ namespace se.alvotix.FreeManPlan
                                     Spells.Break1FromTime, Spells.Created,Spells.Updated, Spells.Break2FromTime, Spells.Break3FromTime, Spells.Break4FromTime,
                                     Spells.Break1ToTime, Spells.Break2ToTime, Spells.Break3ToTime, Spells.Break4ToTime,
                                     ManPlanUser.FirstName,ManPlanUser.LastName, 
-                                    ManPlanUser.ChemeColor, 
+                                    ManPlanUser.ChemeColor, Resourses.ChemeColor AS ResColor, 
                                     Resourses.ResName, 
                                     Spells.CustId, Customers.CompanyName 
-                                    FROM ManPlanUser LEFT OUTER JOIN 
-                                    Spells ON ManPlanUser.CompanyId = Spells.ComId AND ManPlanUser.UserId = Spells.EmpId LEFT OUTER JOIN 
+                                    FROM Spells LEFT OUTER JOIN 
+                                    ManPlanUser ON ManPlanUser.CompanyId = Spells.ComId AND ManPlanUser.UserId = Spells.EmpId LEFT OUTER JOIN 
                                     Customers ON Spells.CustId = Customers.CustId LEFT OUTER JOIN 
                                     Resourses ON Spells.ResId = Resourses.ResId " +
                                     " where ((fromtime >= @startFrom and fromtime <= @endTo) or " +
-                                    " (ToTime >= @endFrom and FromTime <= @endTo)) and ComId = @id";
+                                    " (ToTime >= @endFrom and FromTime <= @endTo)) and ComId = @id and (Spells.EmpId = 0 or ManPlanUser.UserId is not null)";
 
 
                                     myCommand.CommandText = tmpCommand;
@@ -973,7 +973,7 @@ Customers ON Event.CustomerId = Customers.CustId " +
 Spells.Break1FromTime, Spells.Created,Spells.Updated, Spells.Break2FromTime, Spells.Break3FromTime, Spells.Break4FromTime,
 Spells.Break1ToTime, Spells.Break2ToTime, Spells.Break3ToTime, Spells.Break4ToTime,
 ManPlanUser.FirstName,ManPlanUser.LastName, 
-ManPlanUser.ChemeColor, 
+ManPlanUser.ChemeColor, Resourses.ChemeColor AS ResColor, 
 Resourses.ResName, 
 Spells.CustId, Customers.CompanyName 
 FROM ManPlanUser LEFT OUTER JOIN 

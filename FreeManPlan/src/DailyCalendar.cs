@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -793,8 +794,8 @@ namespace se.alvotix.FreeManPlan
                                 if (ModifierKeys == Keys.Control)
                                 {
                                     clSpell copySpell = new clSpell();
-                                    copySpell.TmpId = System.DateTime.Now.Second;
-                                    copySpell.Id = System.DateTime.Now.Second;
+                                    copySpell.TmpId = arSpell.Cast<clSpell>().Max(other => other.TmpId) + 1;
+                                    copySpell.Id = clSpell.getNextSpellId();
                                     copySpell.Pos = e.Location;
                                     copySpell.FromTime = Convert.ToDateTime(strFrom);
                                     copySpell.ToTime = Convert.ToDateTime(strFrom);
@@ -805,6 +806,9 @@ namespace se.alvotix.FreeManPlan
                                     // list outright instead of marking it.
                                     copySpell.Status = SpellStatus.Added;
                                     copySpell.SpellName = spell.SpellName;
+                                    copySpell.ResourseName = spell.ResourseName;
+                                    copySpell.Customer = spell.Customer;
+                                    copySpell.Comment = spell.Comment;
                                     copySpell.ComId = spell.ComId;
                                     copySpell.ResId = spell.ResId;
                                     copySpell.EmpId = spell.EmpId;
@@ -1153,8 +1157,8 @@ namespace se.alvotix.FreeManPlan
         /// <summary>
         /// Turns a point into a start time. Y minus the 40 px header, divided by pixels per minute,
         /// gives minutes since midnight. Example at height 514: y = 228 gives 188 / 0.329 ≈ 571.3
-        /// minutes, so hour 9 and minute 31, or 09:30 with snapping. Convert.ToInt32 rounds halves
-        /// to even.
+        /// minutes, so hour 9 and minute 31, or 09:30 with snapping. A time that snaps or falls
+        /// past 23:59 goes on into the next day.
         /// </summary>
         private void getDateAndTimeFromPos(Point e, ref string strfrom, ref string strto)
         {
@@ -1183,19 +1187,9 @@ namespace se.alvotix.FreeManPlan
                 int newDay = Convert.ToInt32(dtWeekStart.Day);
                 int newHour = Convert.ToInt32(Math.Truncate((double)((cPoint.Y - cW) / (yInc) / 60))); ;
 
-                if (newHour > 24)
-                {
-                    newDay = newDay + 1;
-                    newHour = newHour - 24;
-                }
-                if (newHour < 0)
-                {
-                    newDay = newDay - 1;
-                    newHour = newHour + 24;
-                }
                 int newToHour = newHour + Convert.ToInt32(ts.Hours);
 
-                int newMin = Convert.ToInt32(((cPoint.Y - cW) / (yInc) % 60));
+                int newMin = Convert.ToInt32(Math.Truncate((cPoint.Y - cW) / (yInc) % 60));
                 int newToMin = Convert.ToInt32(ts.Minutes);
 
                 if (StartMDI.settings.SnapToGrid)
@@ -1222,6 +1216,17 @@ namespace se.alvotix.FreeManPlan
                     {
                         newMin = 45;
                     }
+                }
+
+                if (newHour >= 24)
+                {
+                    newDay = newDay + 1;
+                    newHour = newHour - 24;
+                }
+                if (newHour < 0)
+                {
+                    newDay = newDay - 1;
+                    newHour = newHour + 24;
                 }
 
                 // Formatera från tid
@@ -1270,7 +1275,7 @@ namespace se.alvotix.FreeManPlan
                 // Callers parse these with Convert.ToDateTime under the current culture. If an
                 // exception ends this method early, the ref strings keep what the caller passed,
                 // and an empty string then makes that parse throw FormatException.
-                fromDay = dtWeekStart.ToString("yyyy-MM-dd") + " " + txtHour + ":" + txtMin;
+                fromDay = dtWeekStart.AddDays(newDay - dtWeekStart.Day).ToString("yyyy-MM-dd") + " " + txtHour + ":" + txtMin;
                 toDay = dtWeekStart.ToString("yyyy-MM-dd") + " " + txtToHour + ":" + txtToMin;
 
                 strfrom = fromDay;
@@ -1806,6 +1811,9 @@ namespace se.alvotix.FreeManPlan
                 s2.BgColor = s1.BgColor;
                 s2.Status = s1.Status;
                 s2.SpellName = s1.SpellName;
+                s2.ResourseName = s1.ResourseName;
+                s2.Customer = s1.Customer;
+                s2.Comment = s1.Comment;
                 s2.ComId = s1.ComId;
                 s2.ResId = s1.ResId;
                 s2.EmpId = s1.EmpId;
@@ -1851,6 +1859,9 @@ namespace se.alvotix.FreeManPlan
                 s2.BgColor = s1.BgColor;
                 s2.Status = s1.Status;
                 s2.SpellName = s1.SpellName;
+                s2.ResourseName = s1.ResourseName;
+                s2.Customer = s1.Customer;
+                s2.Comment = s1.Comment;
                 s2.ComId = s1.ComId;
                 s2.ResId = s1.ResId;
                 s2.EmpId = s1.EmpId;
@@ -1889,6 +1900,9 @@ namespace se.alvotix.FreeManPlan
                 s2.BgColor = s1.BgColor;
                 s2.Status = s1.Status;
                 s2.SpellName = s1.SpellName;
+                s2.ResourseName = s1.ResourseName;
+                s2.Customer = s1.Customer;
+                s2.Comment = s1.Comment;
                 s2.ComId = s1.ComId;
                 s2.ResId = s1.ResId;
                 s2.EmpId = s1.EmpId;
@@ -1922,6 +1936,9 @@ namespace se.alvotix.FreeManPlan
                 s2.BgColor = s1.BgColor;
                 s2.Status = s1.Status;
                 s2.SpellName = s1.SpellName;
+                s2.ResourseName = s1.ResourseName;
+                s2.Customer = s1.Customer;
+                s2.Comment = s1.Comment;
                 s2.ComId = s1.ComId;
                 s2.ResId = s1.ResId;
                 s2.EmpId = s1.EmpId;

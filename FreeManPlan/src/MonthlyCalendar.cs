@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
@@ -918,8 +919,8 @@ namespace se.alvotix.FreeManPlan
                                 if (Control.ModifierKeys == Keys.Control)
                                 {
                                     clSpell tempspell = new clSpell();
-                                    tempspell.TmpId = (DateTime.Now.Second);
-                                    tempspell.Id = (DateTime.Now.Second);
+                                    tempspell.TmpId = arSpell.Cast<clSpell>().Max(other => other.TmpId) + 1;
+                                    tempspell.Id = clSpell.getNextSpellId();
                                     tempspell.Pos = e.Location;
                                     tempspell.FromTime = Convert.ToDateTime(temp1);
                                     tempspell.ToTime = Convert.ToDateTime(temp1);
@@ -928,6 +929,9 @@ namespace se.alvotix.FreeManPlan
                                     tempspell.BgColor = sp.BgColor;
                                     tempspell.Status = SpellStatus.Added;
                                     tempspell.SpellName = sp.SpellName;
+                                    tempspell.ResourseName = sp.ResourseName;
+                                    tempspell.Customer = sp.Customer;
+                                    tempspell.Comment = sp.Comment;
                                     tempspell.ComId = sp.ComId;
                                     tempspell.ResId = sp.ResId;
                                     tempspell.EmpId = sp.EmpId;
@@ -1763,8 +1767,11 @@ namespace se.alvotix.FreeManPlan
             float yOffset = g.MarginBounds.Y + 40;           //Row hight har 40
 
             float yRowHeight = (float)((rcHour.Height-40) / 24f);
-            for (int i = -1; i <= 24; i++)
+            // Line i closes the row of hour i, with its label just above it; pass 24 draws the
+            // grid's top line.
+            for (int i = 0; i <= 24; i++)
             {
+                yOffset += yRowHeight;
                 if (i == 24)
                     g.Graphics.DrawLine(pen, 0 + g.MarginBounds.X, g.MarginBounds.Y + 40, g.MarginBounds.Right, g.MarginBounds.Top + 40);
                 else
@@ -1776,7 +1783,6 @@ namespace se.alvotix.FreeManPlan
                 else
                     g.Graphics.DrawString(i.ToString() + ".00", this.Font, penw.Brush,
                         g.MarginBounds.X + 5, yOffset - sz.Height);
-                yOffset += yRowHeight;
             }
         }
 
@@ -1941,6 +1947,9 @@ namespace se.alvotix.FreeManPlan
                 tempSpell.BgColor = sp.BgColor;
                 tempSpell.Status = sp.Status;
                 tempSpell.SpellName = sp.SpellName;
+                tempSpell.ResourseName = sp.ResourseName;
+                tempSpell.Customer = sp.Customer;
+                tempSpell.Comment = sp.Comment;
                 tempSpell.ComId = sp.ComId;
                 tempSpell.ResId = sp.ResId;
                 tempSpell.EmpId = sp.EmpId;
@@ -1981,6 +1990,9 @@ namespace se.alvotix.FreeManPlan
                 tempSpell.BgColor = sp.BgColor;
                 tempSpell.Status = sp.Status;
                 tempSpell.SpellName = sp.SpellName;
+                tempSpell.ResourseName = sp.ResourseName;
+                tempSpell.Customer = sp.Customer;
+                tempSpell.Comment = sp.Comment;
                 tempSpell.ComId = sp.ComId;
                 tempSpell.ResId = sp.ResId;
                 tempSpell.EmpId = sp.EmpId;
@@ -2023,6 +2035,9 @@ namespace se.alvotix.FreeManPlan
                 tempSpell.BgColor = sp.BgColor;
                 tempSpell.Status = sp.Status;
                 tempSpell.SpellName = sp.SpellName;
+                tempSpell.ResourseName = sp.ResourseName;
+                tempSpell.Customer = sp.Customer;
+                tempSpell.Comment = sp.Comment;
                 tempSpell.ComId = sp.ComId;
                 tempSpell.ResId = sp.ResId;
                 tempSpell.EmpId = sp.EmpId;
@@ -2059,6 +2074,9 @@ namespace se.alvotix.FreeManPlan
                 tempSpell.BgColor = sp.BgColor;
                 tempSpell.Status = sp.Status;
                 tempSpell.SpellName = sp.SpellName;
+                tempSpell.ResourseName = sp.ResourseName;
+                tempSpell.Customer = sp.Customer;
+                tempSpell.Comment = sp.Comment;
                 tempSpell.ComId = sp.ComId;
                 tempSpell.ResId = sp.ResId;
                 tempSpell.EmpId = sp.EmpId;

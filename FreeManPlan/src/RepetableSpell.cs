@@ -916,6 +916,18 @@ namespace se.alvotix.FreeManPlan {
                         rs.Break4ToTime = row["Break4ToTime"].ToString().Trim();
                     }
                 }
+                else if (newSpell == false)
+                {
+                    // Without a new choice an edited rule keeps its stored breaks.
+                    rs.Break1FromTime = rep.Break1FromTime;
+                    rs.Break1ToTime = rep.Break1ToTime;
+                    rs.Break2FromTime = rep.Break2FromTime;
+                    rs.Break2ToTime = rep.Break2ToTime;
+                    rs.Break3FromTime = rep.Break3FromTime;
+                    rs.Break3ToTime = rep.Break3ToTime;
+                    rs.Break4FromTime = rep.Break4FromTime;
+                    rs.Break4ToTime = rep.Break4ToTime;
+                }
                 string fromT, toT;
                 //found the resourse id
                 if (cbRes.Text != "")

@@ -137,7 +137,9 @@ namespace se.alvotix.FreeManPlan
 			int GroupBy = 0;
 			if (rbGroupOnRes.Checked) GroupBy = 1;
 			
-			// Expects one selected company; MultiSelect is off and Load selects the first item.
+			// Expects one selected company; MultiSelect is off and Load selects the first item,
+			// but the user can clear the selection, and then there is nothing to report.
+			if (lvCompanies.SelectedItems.Count == 0) return;
 			// Tag holds CompanyId as a string, so it is parsed here. GroupBy 0 groups by employee
 			// and 1 by resource.
 			myDataSet = getAllSpells(dateTimePickerFrom.Value, dateTimePickerTo.Value,Convert.ToInt32(lvCompanies.SelectedItems [0].Tag),GroupBy);
@@ -187,7 +189,7 @@ namespace se.alvotix.FreeManPlan
 						 " Resourses ON Spells.ResId = Resourses.ResId " +
 						 " where ((fromtime >= @periodStart and fromtime <= @periodEnd)" +
 						 " or " +
-						 " (ToTime >= @toStart and FromTime <= @periodEnd)) and ComId = @comId order by Spells.FromTime";
+						 " (ToTime >= @toStart and FromTime <= @periodEnd)) and ComId = @comId and (Spells.EmpId = 0 or ManPlanUser.UserId is not null) order by Spells.FromTime";
 
 			// The first WHERE clause takes spells starting inside the period. The second adds
 			// spells still running on the last day, even if they started earlier.

@@ -621,10 +621,6 @@ namespace se.alvotix.FreeManPlan
                         if (!ok)
                         {
                             validationOutput(spvarv, compName, 6);
-                            // This break leaves the loop over spells, so a company gets at most
-                            // one missing-rest warning and the progress bar stops short for this
-                            // pass.
-                            break;
                         }
                         toolStripProgressBar1.Increment(1);
                         

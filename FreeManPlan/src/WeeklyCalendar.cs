@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -801,10 +802,10 @@ namespace se.alvotix.FreeManPlan
 								if (Control.ModifierKeys == Keys.Control)
 								{
 									clSpell sp2 = new clSpell();
-									// The temporary id is the current second, so it is only ever a
-									// value from 0 to 59.
-									sp2.TmpId = DateTime.Now.Second;
-									sp2.Id = DateTime.Now.Second; //id till i databasen
+									// The temporary id follows the highest in the list, so it names
+									// no other booking and is never 0, which means no selection.
+									sp2.TmpId = arSpell.Cast<clSpell>().Max(other => other.TmpId) + 1;
+									sp2.Id = clSpell.getNextSpellId(); //id till i databasen
 									sp2.Pos = e.Location;
 									sp2.FromTime = Convert.ToDateTime(strfrom);
 									sp2.ToTime = Convert.ToDateTime(strfrom);
@@ -813,6 +814,9 @@ namespace se.alvotix.FreeManPlan
 									sp2.BgColor = sp.BgColor;
 									sp2.Status = SpellStatus.Added;
 									sp2.SpellName = sp.SpellName;
+									sp2.ResourseName = sp.ResourseName;
+									sp2.Customer = sp.Customer;
+									sp2.Comment = sp.Comment;
 								
 									sp2.ComId = sp.ComId;
 									sp2.ResId = sp.ResId;
@@ -1073,10 +1077,7 @@ namespace se.alvotix.FreeManPlan
 										repSp.delRepSpell(sp.Id);
 										foreach(clSpell s1 in arSpell)
 										{
-											// Because of the same precedence, every
-											// repBookedResOrOrd booking in the list is also
-											// marked, whatever its Id.
-											if(sp.Id == s1.Id && s1.SpellType == SpellType.Rule || s1.SpellType == SpellType.RegularRule)
+											if(sp.Id == s1.Id && (s1.SpellType == SpellType.Rule || s1.SpellType == SpellType.RegularRule))
 											{
 												s1.Status = SpellStatus.Deleted;
 											}
@@ -1087,7 +1088,7 @@ namespace se.alvotix.FreeManPlan
 										repSp.endRepSpellFromThisDay(sp);
 										foreach(clSpell s1 in arSpell)
 										{
-											if(sp.Id == s1.Id && s1.SpellType == SpellType.Rule || s1.SpellType == SpellType.RegularRule)
+											if(sp.Id == s1.Id && (s1.SpellType == SpellType.Rule || s1.SpellType == SpellType.RegularRule))
 											{
 												if(s1.FromTime >= sp.FromTime)
 												{
@@ -1188,24 +1189,11 @@ namespace se.alvotix.FreeManPlan
 				// The y position is turned into minutes since midnight. On a 474 px grid (0.329 px
 				// per minute), y = 237 gives about 600 minutes, which is 10:00.
 				int hour = Convert.ToInt32(Math.Truncate(((p.Y - height) / hourHeight2) / 60));
-				
-				// A position below or above the grid wraps the hour into the next or previous day
-				// column.
-				if (hour > 24)
-				{ 
-					columnNo++;
-					hour = hour - 24;
-				}
-				if (hour < 0)
-				{
-					columnNo--;
-					hour = hour + 24;
-				}
 
 				// ts is never set, so hourTo equals hour and minTo is 0, except where snapping
 				// sets hourTo below.
 				int hourTo = hour + Convert.ToInt32(ts.Hours);
-				int min = Convert.ToInt32(((p.Y - height) / hourHeight2) % 60);
+				int min = Convert.ToInt32(Math.Truncate(((p.Y - height) / hourHeight2) % 60));
 				int minTo = Convert.ToInt32(ts.Minutes);
 				
 				
@@ -1235,6 +1223,18 @@ namespace se.alvotix.FreeManPlan
 					{
 						min = 45;
 					}
+				}
+				// A position below or above the grid, or a snap past 23:59, wraps the hour into the
+				// next or previous day column.
+				if (hour >= 24)
+				{ 
+					columnNo++;
+					hour = hour - 24;
+				}
+				if (hour < 0)
+				{
+					columnNo--;
+					hour = hour + 24;
 				}
 				string minute1 = "";
 				string minute2 = "";
@@ -1833,6 +1833,9 @@ namespace se.alvotix.FreeManPlan
 				sp2.BgColor = sp.BgColor;
 				sp2.Status = sp.Status;
 				sp2.SpellName = sp.SpellName;
+				sp2.ResourseName = sp.ResourseName;
+				sp2.Customer = sp.Customer;
+				sp2.Comment = sp.Comment;
 				
 				sp2.ComId = sp.ComId;
 				sp2.ResId = sp.ResId;
@@ -1872,6 +1875,9 @@ namespace se.alvotix.FreeManPlan
 				sp2.BgColor = sp.BgColor;
 				sp2.Status = sp.Status;
 				sp2.SpellName = sp.SpellName;
+				sp2.ResourseName = sp.ResourseName;
+				sp2.Customer = sp.Customer;
+				sp2.Comment = sp.Comment;
 				
 				sp2.ComId = sp.ComId;
 				sp2.ResId = sp.ResId;
@@ -1908,6 +1914,9 @@ namespace se.alvotix.FreeManPlan
 				sp2.BgColor = sp.BgColor;
 				sp2.Status = sp.Status;
 				sp2.SpellName = sp.SpellName;
+				sp2.ResourseName = sp.ResourseName;
+				sp2.Customer = sp.Customer;
+				sp2.Comment = sp.Comment;
 				
 				sp2.ComId = sp.ComId;
 				sp2.ResId = sp.ResId;
@@ -1942,6 +1951,9 @@ namespace se.alvotix.FreeManPlan
 				sp2.BgColor = sp.BgColor;
 				sp2.Status = sp.Status;
 				sp2.SpellName = sp.SpellName;
+				sp2.ResourseName = sp.ResourseName;
+				sp2.Customer = sp.Customer;
+				sp2.Comment = sp.Comment;
 				
 				sp2.ComId = sp.ComId;
 				sp2.ResId = sp.ResId;

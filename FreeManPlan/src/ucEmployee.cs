@@ -2288,7 +2288,7 @@ namespace se.alvotix.FreeManPlan
 		}
 		/// <summary>
 		/// This rebinds the grid and stores the table in dt. The delete click handler reads
-		/// RepeatId from dt by the clicked row index.
+		/// RepeatId from the table row bound to the clicked grid row.
 		/// </summary>
 		private bool fillAllStandardRules()
 		{
@@ -2319,14 +2319,14 @@ namespace se.alvotix.FreeManPlan
 			{
 				clRepSpell insRepSpell = new clRepSpell();
 				int currRepId = 0;
-				if (e.ColumnIndex == 0 && e.RowIndex >= 0)
+				if (e.ColumnIndex == 1 && e.RowIndex >= 0)
 				{
 					//*************************************************************
 					DialogResult dlgR = System.Windows.Forms.MessageBox.Show(lang.getLngString(1342, StartMDI.settings.Language),
 						lang.getLngString(1116, StartMDI.settings.Language),
 						MessageBoxButtons.YesNo);
 
-					DataRow dr = dt.Rows[e.RowIndex];
+					DataRow dr = ((DataRowView)dgShowStandardSchemeRule.Rows[e.RowIndex].DataBoundItem).Row;
 					currRepId = Convert.ToInt32(dr["RepeatId"].ToString());
 					if (dlgR == DialogResult.Yes)
 					{

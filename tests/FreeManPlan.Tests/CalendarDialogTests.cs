@@ -157,7 +157,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			AddCompany(9711, "Ändra AB");
 			AddUser(97112, 9711, "Erik", "Ändra");
 			AddRule(97110, 9711, 97112);
-			DatabaseFixture.Scalar("UPDATE RepeatableSpell SET StopRule = 2, StopAfter = 2, StopDate = @p0 WHERE RepeatId = 97110", new DateTime(2031, 3, 15));
+			DatabaseFixture.Scalar("UPDATE RepeatableSpell SET StopRule = 2, StopAfter = 2, StopDate = @p0, Break1FromTime = '11:00', Break1ToTime = '11:30' WHERE RepeatId = 97110", new DateTime(2031, 3, 15));
 
 			// "Ändra" on an occurrence, then "Spara" with nothing changed.
 			RepetableSpell rp = new RepetableSpell((clSpell)Week(97112, Monday)[0]);
@@ -166,6 +166,8 @@ namespace se.alvotix.FreeManPlan.Tests
 			FormDriver.Raise(rp, "btnSave_Click");
 			Assert.Equal(2, (int)DatabaseFixture.Scalar("SELECT StopAfter FROM RepeatableSpell WHERE RepeatId = 97110"));
 			Assert.Equal(new DateTime(2031, 3, 15), (DateTime)DatabaseFixture.Scalar("SELECT StopDate FROM RepeatableSpell WHERE RepeatId = 97110"));
+			// No period was picked again: the rule keeps its break.
+			Assert.Equal(new[] { "11:00", "11:30" }, new[] { "Break1FromTime", "Break1ToTime" }.Select(b => DatabaseFixture.Scalar("SELECT " + b + " FROM RepeatableSpell WHERE RepeatId = 97110")));
 		}
 
 		[Fact]
@@ -199,6 +201,10 @@ namespace se.alvotix.FreeManPlan.Tests
 			AddSpell(97992, 9790, 97901, day.AddHours(12), day.AddHours(18), "15:00", "15:30");
 			AddSpell(97993, 9790, 97902, day.AddHours(8), day.AddHours(12));
 			AddSpell(97994, 9790, 97902, day.AddHours(13), day.AddHours(17));
+			// Eight days running from the next day: the first two spells have no 24-hour rest in their week.
+			AddUser(97903, 9790, "Vide", "Vila");
+			for (int i = 1; i <= 8; i++)
+				AddSpell(97994 + i, 9790, 97903, day.AddDays(i).AddHours(8), day.AddDays(i).AddHours(16), "12:00", "12:30");
 			Validation v = new Validation();
 			v.Show();
 			using (FormDriver.Answer a = new FormDriver.Answer(DialogResult.OK))
@@ -209,6 +215,7 @@ namespace se.alvotix.FreeManPlan.Tests
 			DataRow overlap = FormDriver.Get<DataTable>(v, "dt").Rows.Cast<DataRow>().Single(r => (string)r[2] == "Validering AB" && (int)r[0] == 1);
 			Assert.Equal("Vera Överlapp", overlap[6]);
 			Assert.Equal("12:00", overlap[4]);
+			Assert.Equal(new[] { "Vide Vila", "Vide Vila" }, FormDriver.Get<DataTable>(v, "dt").Rows.Cast<DataRow>().Where(r => (string)r[2] == "Validering AB" && (int)r[0] == 6).Select(r => r[6]));
 			Assert.Contains(FormDriver.Get<DataGridView>(v, "dgValidationResult").Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[3].Value == "Validering AB");
 			v.Dispose();
 		}

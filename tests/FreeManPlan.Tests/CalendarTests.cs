@@ -171,10 +171,19 @@ namespace se.alvotix.FreeManPlan.Tests
 			Assert.Equal(new[] { Monday.AddDays(7).AddHours(7) }, Week(97021, Monday.AddDays(7)).Cast<clSpell>().Select(sp => sp.FromTime));
 			Assert.Empty(Week(97021, Monday.AddDays(14)));
 
-			// Wholly: the rule and its hidden days go.
+			// Wholly: the rule and its hidden days go; a lift's standard rule shown beside it on the Friday stays.
+			DatabaseFixture.Scalar("INSERT INTO Resourses (ResId,CompanyId,ResName,ChemeColor) VALUES (97023,9702,'Lift','255,40,50,60')");
+			AddRule(97202, 9702, 0);
+			DatabaseFixture.Scalar("UPDATE RepeatableSpell SET ResId = 97023, Regular = 1, WeekDay1 = 0, WeekDay3 = 0, WeekDay5 = 1 WHERE RepeatId = 97202");
+			clRepSpell lift = new clRepSpell();
+			lift.getRepeatableSpellsForRes(97023, Monday.AddDays(7), Monday.AddDays(13), Color.Red, "Lift");
+			Assert.Equal(SpellType.RegularRule, Assert.Single(lift.Spells.Cast<clSpell>()).SpellType);
+			spells.AddRange(lift.Spells);
+			Numbered(spells);
+			w.Refresh();
 			using (Answer<dlgDeleteSpell>(d => d.rbDelAll.Checked = true))
 				Menu(w, At(spells, Monday.AddDays(7).AddHours(7)), "CalenderToolStripMenuItem_Click");
-			Assert.True(spells.Cast<clSpell>().All(sp => sp.Status == SpellStatus.Deleted));
+			Assert.All(spells.Cast<clSpell>(), sp => Assert.Equal(sp.Id == 97201, sp.Status == SpellStatus.Deleted));
 			Assert.Equal(0, (int)DatabaseFixture.Scalar("SELECT count(*) FROM RepeatableSpell WHERE RepeatId = 97201"));
 			Assert.Equal(0, (int)DatabaseFixture.Scalar("SELECT count(*) FROM HiddenRepeatableSpells WHERE RepeatableId = 97201"));
 			Assert.Empty(Week(97021, Monday));
@@ -256,6 +265,26 @@ namespace se.alvotix.FreeManPlan.Tests
 			}));
 			Assert.True(red((int)sp.Pos.X));
 			Assert.False(red((int)sp.Pos.X + width));
+			// The hour column's header carries no hour label (its white text).
+			Assert.DoesNotContain(Enumerable.Range(margins.X, width), px => Enumerable.Range(margins.Y, 40).Any(py => page.GetPixel(px, py).B > 230));
+			m.FindForm().Dispose();
+		}
+
+		[Fact]
+		public void AMovedSpellOfTheMonthKeepsItsCommentThroughUndoAndRedo()
+		{
+			AddCompany(9712, "Ångra AB");
+			AddUser(97121, 9712, "Åsa", "Ångra");
+			AddSpell(97122, 9712, 97121, Monday.AddHours(8), Monday.AddHours(16));
+			DatabaseFixture.Scalar("UPDATE Spells SET Comment = 'Ring först' WHERE SpellId = 97122");
+			MonthlyCalendar m = ShowMonth(Monday, Month(97121, Monday));
+			clSpell sp = (clSpell)m.Spell[0];
+			Drag(m, sp, Point.Round(sp.Pos) + new Size(m.ClientRectangle.Width / 32, 0));
+			m.undo();
+			Assert.Equal("Ring först", ((clSpell)m.Spell[0]).Comment);
+			m.redo();
+			Assert.Equal("Ring först", ((clSpell)m.Spell[0]).Comment);
+			Assert.Equal(Monday.AddDays(1), ((clSpell)m.Spell[0]).FromTime.Date);
 			m.FindForm().Dispose();
 		}
 
@@ -280,6 +309,9 @@ namespace se.alvotix.FreeManPlan.Tests
 			AddSpell(97131, 9703, 97031, Monday.AddHours(8), Monday.AddHours(16));
 			AddSpell(97132, 9703, 97031, Monday.AddDays(3).AddHours(8), Monday.AddDays(3).AddHours(12));
 			AddSpell(97133, 9703, 97031, Monday.AddDays(2).AddHours(8), Monday.AddDays(2).AddHours(12));
+			AddSpell(97134, 9703, 97031, Monday.AddDays(4).AddHours(8), Monday.AddDays(4).AddHours(12));
+			AddSpell(97135, 9703, 97031, Monday.AddDays(5).AddHours(8), Monday.AddDays(5).AddHours(10));
+			AddSpell(97136, 9703, 97031, Monday.AddDays(2).AddHours(18), Monday.AddDays(2).AddHours(19));
 			bool snap = StartMDI.settings.SnapToGrid;
 			StartMDI mdi = new StartMDI();
 			Company c = null;
@@ -295,12 +327,19 @@ namespace se.alvotix.FreeManPlan.Tests
 					StartMDI.settings.SnapToGrid = false;
 					Drag(w, At(spells, Monday.AddHours(8)), new Point(w.ClientRectangle.Width / 8 * 2 + 10, Y(w, 10, 5)));
 					Menu(w, At(spells, Monday.AddDays(3).AddHours(8)), "CalenderToolStripMenuItem_Click");
+					// Friday's to the last half minute of an hour; Saturday's below the grid, into Sunday's first hour.
+					float perMinute = (w.Height - 40) / 1440.0f;
+					int lastHalfMinute = Enumerable.Range(40, w.Height - 40).First(y => (y - 40) / perMinute % 60 >= 59.5f);
+					Drag(w, At(spells, Monday.AddDays(4).AddHours(8)), new Point(w.ClientRectangle.Width / 8 * 5 + 10, lastHalfMinute));
+					Drag(w, At(spells, Monday.AddDays(5).AddHours(8)), new Point(w.ClientRectangle.Width / 8 * 6 + 10, w.Height + 2));
 					FormDriver.Raise(c, "btnSaveAllSpellsInCalender_Click");
 					DateTime moved = (DateTime)DatabaseFixture.Scalar("SELECT FromTime FROM Spells WHERE SpellId = 97131");
 					Assert.Equal(Monday.AddDays(1), moved.Date);
 					Assert.InRange(moved.TimeOfDay.TotalMinutes, 10 * 60 + 3, 10 * 60 + 7);
 					Assert.Equal(moved.AddHours(8), (DateTime)DatabaseFixture.Scalar("SELECT ToTime FROM Spells WHERE SpellId = 97131"));
 					Assert.Equal(0, (int)DatabaseFixture.Scalar("SELECT count(*) FROM Spells WHERE SpellId = 97132"));
+					Assert.Equal(59, ((DateTime)DatabaseFixture.Scalar("SELECT FromTime FROM Spells WHERE SpellId = 97134")).Minute);
+					Assert.InRange((DateTime)DatabaseFixture.Scalar("SELECT FromTime FROM Spells WHERE SpellId = 97135"), Monday.AddDays(6), Monday.AddDays(6).AddMinutes(10));
 
 					// Day of Wednesday 12 March, snapped to the quarter: 13:05 becomes 13:00 that day.
 					StartMDI.settings.SnapToGrid = true;
@@ -309,7 +348,10 @@ namespace se.alvotix.FreeManPlan.Tests
 					DailyCalendar d = FormDriver.Get<DailyCalendar>(c, "dailyCalendar1");
 					d.Refresh();
 					Drag(d, At(d.Spell, Monday.AddDays(2).AddHours(8)), new Point(100, Y(d, 13, 5)));
+					// 23:55 snaps to the next day's midnight.
+					Drag(d, At(d.Spell, Monday.AddDays(2).AddHours(18)), new Point(100, Y(d, 23, 55)));
 					FormDriver.Raise(c, "btnSaveAllSpellsInCalender_Click");
+					Assert.Equal(Monday.AddDays(3), (DateTime)DatabaseFixture.Scalar("SELECT FromTime FROM Spells WHERE SpellId = 97136"));
 					Assert.Equal(Monday.AddDays(2).AddHours(13), (DateTime)DatabaseFixture.Scalar("SELECT FromTime FROM Spells WHERE SpellId = 97133"));
 					Assert.Equal(Monday.AddDays(2).AddHours(17), (DateTime)DatabaseFixture.Scalar("SELECT ToTime FROM Spells WHERE SpellId = 97133"));
 					Assert.Empty(a.Shown);

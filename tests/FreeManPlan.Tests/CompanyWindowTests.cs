@@ -236,12 +236,19 @@ namespace se.alvotix.FreeManPlan.Tests
 		public void TheEventFilterShowsTheCompanysEventsInsteadOfSpells()
 		{
 			int id = AddSpell(Ivar, Wednesday.AddDays(1).AddHours(8));
+			// The car's own spell, and one left by an employee who is gone.
+			int car = AddSpell(0, Wednesday.AddDays(2).AddHours(8));
+			S("Update Spells set ResId = @p0 where SpellId = @p1", Bil, car);
+			AddSpell(9909, Wednesday.AddDays(2).AddHours(12));
 			StartMDI mdi;
 			Company c = Open(out mdi);
 			using (mdi)
+			using (var a = new FormDriver.Answer(DialogResult.OK))
 			{
 				Select(c, ManPlanType.Company, Com, Wednesday);
 				Assert.Contains(Spells(c, "weeklyCalendar1"), s => s.Id == id && s.SpellType == SpellType.Normal);
+				Assert.Equal("Bil 1", Spells(c, "weeklyCalendar1").Single(s => s.Id == car).SpellName);
+				Assert.Empty(a.Shown);
 				FormDriver.Raise(c, "changeToEvent");
 				Assert.Equal(new[] { "Mässa" }, Spells(c, "weeklyCalendar1").Select(s => s.SpellName));
 				Assert.Equal(Lang(1309), mdi.tbStatus4.Text);
@@ -364,6 +371,7 @@ namespace se.alvotix.FreeManPlan.Tests
 		{
 			DateTime monday = new DateTime(2031, 5, 5);
 			int id = AddSpell(Anna, monday.AddHours(8));
+			S("Update Spells set Comment = 'Ring först' where SpellId = @p0", id);
 			StartMDI mdi;
 			Company c = Open(out mdi);
 			try
@@ -376,10 +384,13 @@ namespace se.alvotix.FreeManPlan.Tests
 						MoveADayOn(c, id);
 						Func<DateTime> day = () => Spells(c, "weeklyCalendar1").Single(s => s.Id == id).FromTime.Date;
 						Assert.Equal(monday.AddDays(1), day());
+						Func<string> comment = () => Spells(c, "weeklyCalendar1").Single(s => s.Id == id).Comment;
 						FormDriver.Raise(c, "btnUndo_Click");
 						Assert.Equal(monday, day());
+						Assert.Equal("Ring först", comment());
 						FormDriver.Raise(c, "btnRedo_Click");
 						Assert.Equal(monday.AddDays(1), day());
+						Assert.Equal("Ring först", comment());
 						Select(c, ManPlanType.Resource, Bil);
 						Assert.Equal(new[] { "Meddelande: " + Lang(1148) }, a.Shown);
 					}

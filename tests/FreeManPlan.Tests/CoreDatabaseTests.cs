@@ -65,6 +65,8 @@ namespace se.alvotix.FreeManPlan.Tests
 			AddSpell(91000, 9100, 0, 91000, new DateTime(2030, 3, 5, 8, 0, 0), new DateTime(2030, 3, 5, 16, 0, 0));
 			AddSpell(91001, 9100, 91000, 0, new DateTime(2030, 3, 6, 9, 0, 0), new DateTime(2030, 3, 6, 12, 0, 0));
 			AddSpell(91002, 9100, 0, 91000, new DateTime(2030, 3, 12, 8, 0, 0), new DateTime(2030, 3, 12, 16, 0, 0));
+			// Left by an employee who is gone, without a resource.
+			AddSpell(91003, 9100, 0, 91009, new DateTime(2030, 3, 7, 8, 0, 0), new DateTime(2030, 3, 7, 16, 0, 0));
 			DateTime from = new DateTime(), to = new DateTime();
 			cal.getDatesInWeek(new DateTime(2030, 3, 6), ref from, ref to);
 			clSpells spells = new clSpells();
@@ -81,9 +83,8 @@ namespace se.alvotix.FreeManPlan.Tests
 			Assert.Equal(ManPlanType.Resource, res.MpType);
 			Assert.Equal(Color.FromArgb(200, 40, 50, 60), res.BgColor);
 
-			clSpell com = (clSpell)Assert.Single(spells.getSpellsForCompany(9100, from, to));
-			Assert.Equal(91000, com.Id);
-			Assert.Equal("Anna Berg", com.SpellName);
+			// The company has the employee's spell and the resource's.
+			Assert.Equal(new[] { "91000 Anna Berg", "91001 Kassa" }, spells.getSpellsForCompany(9100, from, to).Cast<clSpell>().Select(sp => sp.Id + " " + sp.SpellName));
 		}
 
 		[Fact]

@@ -246,6 +246,36 @@ namespace se.alvotix.FreeManPlan.Tests
 		}
 
 		[Fact]
+		public void StandardRulesAreAddedAndTheClickedOneIsDeletedFromTheSortedGrid()
+		{
+			Company(9590, "");
+			User(95900, 9590, "", 0);
+			int[] submits = { 0 };
+			Form form;
+			ucEmployee uc = EmployeePanel(submits, out form);
+			using (form)
+			{
+				uc.getEmployee(9590, 95900);
+				foreach (int hour in new[] { 7, 9 })
+				{
+					F<NumericUpDown>(uc, "fromOur").Value = hour;
+					F<NumericUpDown>(uc, "toOur").Value = hour + 8;
+					F<CheckBox>(uc, "rbMonday").Checked = true;
+					FormDriver.Raise(uc, "btnAddStandardRule_Click");
+				}
+				DataGridView grid = F<DataGridView>(uc, "dgShowStandardSchemeRule");
+				Assert.Equal(2, grid.Rows.Count);
+
+				// Latest first: the delete icon of the top row takes the rule from 9.
+				grid.Sort(grid.Columns["FromTime"], System.ComponentModel.ListSortDirection.Descending);
+				using (new FormDriver.Answer(DialogResult.Yes))
+					FormDriver.Raise(uc, "dgShowStandardSchemeRule_CellMouseClick", new DataGridViewCellMouseEventArgs(1, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+				Assert.Equal(1, Count("select Count(*) from RepeatableSpell where EmpId = 95900"));
+				Assert.Equal(7, ((DateTime)Scalar("select FromTime from RepeatableSpell where EmpId = 95900")).Hour);
+			}
+		}
+
+		[Fact]
 		public void WebLoginIsSentToASynchronisedEmployee()
 		{
 			Company(9540, "manplan");

@@ -87,6 +87,8 @@ namespace se.alvotix.FreeManPlan.Tests
 			AddSpell(94001, 9400, 0, 94000, new DateTime(2031, 3, 5, 8, 0, 0), new DateTime(2031, 3, 5, 12, 0, 0));
 			AddSpell(94002, 9400, 94000, 0, new DateTime(2031, 3, 6, 9, 0, 0), new DateTime(2031, 3, 6, 12, 0, 0));
 			AddSpell(94003, 9400, 0, 94000, new DateTime(2031, 3, 20, 8, 0, 0), new DateTime(2031, 3, 20, 16, 0, 0));
+			// Left by an employee who is gone, without a resource: not reported.
+			AddSpell(94004, 9400, 0, 94009, new DateTime(2031, 3, 5, 13, 0, 0), new DateTime(2031, 3, 5, 16, 0, 0));
 			AddMondayRule(9400, 94000);
 			// An event with a requirement that Anna is booked on, as AdminEventToBook and
 			// GetEmployeesForEvent store them.
@@ -124,6 +126,14 @@ namespace se.alvotix.FreeManPlan.Tests
 			string[][] report = Report(9402, new DateTime(2030, 12, 1), new DateTime(2030, 12, 31));
 			Assert.Empty(report[0]);
 			Assert.Empty(report[1]);
+
+			// Without a company chosen the button does nothing.
+			using (ReportViewer form = new ReportViewer())
+			{
+				form.Show();
+				FormDriver.Get<ListView>(form, "lvCompanies").SelectedItems.Clear();
+				FormDriver.Raise(form, "button1_Click");
+			}
 		}
 	}
 }
