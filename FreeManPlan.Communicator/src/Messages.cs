@@ -76,7 +76,6 @@ namespace se.alvotix.FreeManPlan.Communicator
                 if ((pinged == true) && (logindata != false))
                 {
                     ret = this.ws.SendSMS(this.login, this.pwd,this.CustomerId.ToString(), telNo, msgTxt, ref this.res);
-                    ret = true;
                 }
                 else
                 {
@@ -153,7 +152,6 @@ namespace se.alvotix.FreeManPlan.Communicator
                 if ((pinged == true) && (logindata != false))
                 {
                     ret = this.ws.addUserToReq(this.login, this.pwd, this.CustomerId.ToString(), webReqId, webUserId, ref this.res);
-                    ret = true;
                 }
                 else
                 {
@@ -220,7 +218,6 @@ namespace se.alvotix.FreeManPlan.Communicator
                 if ((pinged == true) && (logindata != false))
                 {
                     ret = this.ws.SendRequestToWork(this.login, this.pwd, this.CustomerId.ToString(), localhost.SendMessageBy.SMS, localhost.SendMessageTo.SelectedUser, webUserId, webReqId, ref this.res);
-                    ret = true;
                 }
                 else
                 {
@@ -286,7 +283,6 @@ namespace se.alvotix.FreeManPlan.Communicator
                 if ((pinged == true) && (logindata != false))
                 {
                     ret = this.ws.SendConfirmation(this.login, this.pwd, this.CustomerId.ToString(), webUserId, webReqId, ref this.res);
-                    ret = true;
                 }
                 else
                 {

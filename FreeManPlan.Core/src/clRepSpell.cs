@@ -772,11 +772,14 @@ namespace se.alvotix.FreeManPlan
                                     DateTime to1 = (DateTime)r["ToTime"];
                                     // The seconds come from the method's from and to arguments,
                                     // not from the rule's times. Only the hour and minute are
-                                    // taken from the stored FromTime and ToTime. No midnight
-                                    // adjustment is made in this method, so a rule that crosses
-                                    // midnight gives a ToTime earlier than its FromTime.
+                                    // taken from the stored FromTime and ToTime. A rule that
+                                    // crosses midnight starts the day before, as in the others.
                                     DateTime myFrom = new DateTime(myDate.Year, myDate.Month, myDate.Day, from1.Hour, from1.Minute, from.Second);
                                     DateTime myTo = new DateTime(myDate.Year, myDate.Month, myDate.Day, to1.Hour, to1.Minute, to.Second);
+                                    if (myFrom > myTo)
+                                    {
+                                        myFrom = myFrom.AddDays(-1);
+                                    }
 
                                     clSpell sr = new clSpell();
                                     sr.FromTime = myFrom;
@@ -981,9 +984,13 @@ namespace se.alvotix.FreeManPlan
                                     DateTime to1 = (DateTime)r["ToTime"];
                                     // As in the other generators, the seconds come from the query
                                     // window's from and to values. The hour and minute come from
-                                    // the rule. There is no midnight correction here.
+                                    // the rule, and a shift that crosses midnight starts the day before.
                                     DateTime myFrom = new DateTime(myDate.Year, myDate.Month, myDate.Day,from1.Hour,from1.Minute,from.Second);
                                     DateTime myTo = new DateTime(myDate.Year, myDate.Month, myDate.Day, to1.Hour, to1.Minute, to.Second);
+                                    if (myFrom > myTo)
+                                    {
+                                        myFrom = myFrom.AddDays(-1);
+                                    }
 
                                     clSpell sr = new clSpell();
                                     sr.FromTime = myFrom;
@@ -1209,10 +1216,9 @@ namespace se.alvotix.FreeManPlan
                                     sr.Id = (int)r["RepeatId"];
                                     sr.MpType = ManPlanType.ManPlanUser;
                                     sr.Status = SpellStatus.Unchanged;
-                                    // ComId comes from the argument, not from the row. The query
-                                    // selects by employee only, so rules that belong to other
-                                    // companies are tagged with this ComId too.
-                                    sr.ComId = ComId;
+                                    // ComId comes from the row: the query selects by employee
+                                    // only, so a rule of another company keeps its own.
+                                    sr.ComId = (int)r["ComId"];
                                     sr.ResId = Convert.ToInt32(r["ResId"]);
                                     if (r["CustId"] != System.DBNull.Value)
                                     {

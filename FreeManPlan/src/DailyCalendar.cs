@@ -406,8 +406,8 @@ namespace se.alvotix.FreeManPlan
 
         /// <summary>
         /// The five icons are loaded from the current working directory on every call, once per
-        /// spell per paint. If a file is missing, the Icon constructor throws and the caller's
-        /// catch reports it.
+        /// spell per paint, and disposed at the end. If a file is missing, the Icon constructor
+        /// throws and the caller's catch reports it.
         /// </summary>
         private void drawIcon(Graphics g, ref Rectangle rc, ManPlanType mp, SpellType spType, int resId, int empId)
         {
@@ -477,8 +477,9 @@ namespace se.alvotix.FreeManPlan
                 case ManPlanType.ResourceGroup:
                     break;
                 default:
-                    return;
+                    break;
             }
+            icoRes.Dispose(); icoUser.Dispose(); icoRepeat.Dispose(); icoBound.Dispose(); icoEvent.Dispose();
         }
 
         /// <summary>

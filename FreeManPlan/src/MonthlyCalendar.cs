@@ -483,8 +483,8 @@ namespace se.alvotix.FreeManPlan
         }
 
         /// <summary>
-        /// Icons are loaded from the current directory on every call. A missing file makes the Icon
-        /// constructor throw, and bookedSpell's catch reports it.
+        /// Icons are loaded from the current directory on every call and disposed at its end. A
+        /// missing file makes the Icon constructor throw, and bookedSpell's catch reports it.
         /// </summary>
         private void drawIcon(Graphics g, ref Rectangle rc, ManPlanType mp, SpellType spType, int resId, int empId)
         {
@@ -573,6 +573,7 @@ namespace se.alvotix.FreeManPlan
                     }
                     break;
             }
+            icoRes.Dispose(); icoEmp.Dispose(); icoSpellRep.Dispose(); icoToMp.Dispose(); icoEvent.Dispose();
         }
 
         /// <summary>

@@ -421,8 +421,8 @@ namespace se.alvotix.FreeManPlan
 			string startPath = Application.StartupPath; 
 			Rectangle rectangle;
 			Size fSize = new Size(16, 16);
-			// The icons are loaded from the program folder on every call. A missing file throws,
-			// and the paint method's catch handles it.
+			// The icons are loaded from the program folder on every call and disposed at its end.
+			// A missing file throws, and the paint method's catch handles it.
 			Icon icon = new Icon(startPath + "\\res.ico");
 			Icon icon2 = new Icon(startPath + "\\User.ico");
 			Icon icon3 = new Icon(startPath + "\\Repeat.ico");
@@ -484,6 +484,7 @@ namespace se.alvotix.FreeManPlan
 				default:
 					break;
 			}
+			icon.Dispose(); icon2.Dispose(); icon3.Dispose(); icon4.Dispose(); icon5.Dispose();
 		}
 		private void drawCalHour(Graphics g, Rectangle rcHour)
 		{

@@ -2173,11 +2173,11 @@ namespace se.alvotix.FreeManPlan
 				if(cbSpells.Text != "")
 				{
 					
-					// Only the Name is matched, so if several periods share a name, the breaks of
-					// the last row read are used. An empty selection skips the lookup and leaves
-					// all breaks unset.
-					cmdCompany.CommandText = "Select * from Period where Name = @Name";
+					// The period is matched by name within the company, as the list shows it. An
+					// empty selection skips the lookup and leaves all breaks unset.
+					cmdCompany.CommandText = "Select * from Period where Name = @Name and CompanyID = @CompanyId";
 					cmdCompany.Parameters.Add("@Name", SqlDbType.NVarChar).Value = cbSpells.Text;
+					cmdCompany.Parameters.AddWithValue("@CompanyId", _companyId);
 					dsCompany.Clear();
 					daCompany.Fill(dsCompany, "Periods");
 					foreach(DataRow in4UserRow in dsCompany.Tables["Periods"].Rows)

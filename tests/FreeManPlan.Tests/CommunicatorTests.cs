@@ -277,6 +277,13 @@ namespace se.alvotix.FreeManPlan.Tests
 			Assert.Equal(0, res.res);
 			Assert.Equal(0, Convert.ToInt32(DatabaseFixture.Scalar("Select Count(*) from WsPool where param3 = '9208'")));
 
+			// A requirement that was never published: the web refuses each call, and the caller is told so.
+			Requirement(com, 0, 92082, 0, 0);
+			LocalUser(com, 92083, "0709208003", WebUser(msg, com, "0709208003"));
+			Assert.False(msg.addUserToReq(com, 92083, 92082, ref res));
+			Assert.False(msg.sendRequestForWork(com, 92083, 92082, ref res));
+			Assert.False(msg.sendConfirmationToWork(com, 92083, 92082, ref res));
+
 			// A requirement the web does not know gives no answers.
 			DataSet ds = msg.getAllRequstForWork(com, 92089, ref res);
 			Assert.Empty(ds.Tables);

@@ -129,6 +129,37 @@ namespace se.alvotix.FreeManPlan.Tests
 		}
 
 		[Fact]
+		public void RuleShiftsKeepTheirRulesCompanyAndANightShiftEndsTheMorningAfter()
+		{
+			AddCompany(9106, "Natt AB", null);
+			AddCompany(9107, "Grann AB", null);
+			AddUser(91061, 9106, "Nils", "Natt");
+			DatabaseFixture.Scalar("INSERT INTO Resourses (ResId,CompanyId,ResName,ChemeColor) VALUES (91062,9106,'Buss','255,40,50,60')");
+			// Every Wednesday: the bus 22:00-06:00 in its company, and Nils 08:00-16:00 for the other company.
+			foreach (var r in new[] { new { Com = 9106, Res = 91062, Emp = 0, From = 22, To = 6 }, new { Com = 9107, Res = 0, Emp = 91061, From = 8, To = 16 } })
+			{
+				clRepSpell rule = new clRepSpell { ComId = r.Com, ResId = r.Res, EmpId = r.Emp, WeekDay3 = true, RepeatEveryNoWeek = 1, StopRule = 1, StopAfter = 10, Comment = "" };
+				rule.FromTime = new DateTime(2030, 1, 1, r.From, 0, 0);
+				rule.ToTime = new DateTime(2030, 1, 1, r.To, 0, 0);
+				rule.StartFromDate = new DateTime(2030, 1, 1);
+				rule.EndDate = rule.StartFromDate.AddDays(70);
+				Assert.True(rule.SaveSpell(true, 0));
+			}
+
+			DateTime from = new DateTime(), to = new DateTime();
+			cal.getDatesInWeek(new DateTime(2030, 3, 6), ref from, ref to);
+			clRepSpell bus = new clRepSpell();
+			bus.getRepeatableSpellsForRes(91062, from, to, Color.Red, "Buss");
+			bus.getRepeatableSpellsForResGroup(9106, from, to, Color.Red, "Buss");
+			Assert.Equal(2, bus.Spells.Count);
+			Assert.All(bus.Spells.Cast<clSpell>(), sp => Assert.Equal(new[] { new DateTime(2030, 3, 5, 22, 0, 0), new DateTime(2030, 3, 6, 6, 0, 0) }, new[] { sp.FromTime, sp.ToTime }));
+
+			clRepSpell nils = new clRepSpell();
+			nils.getRepeatableSpellsForEmp(91061, 9106, from, to, Color.Red, "Nils");
+			Assert.Equal(9107, Assert.Single(nils.Spells.Cast<clSpell>()).ComId);
+		}
+
+		[Fact]
 		public void EventAndRequirementAreReadUpdatedAndDeletedWithBookings()
 		{
 			AddCompany(9102, "Event AB", null);

@@ -255,7 +255,11 @@ namespace se.alvotix.FreeManPlan.Tests
 			ucEmployee uc = EmployeePanel(submits, out form);
 			using (form)
 			{
+				// Two companies have a period named "Dag": the rules take this company's break.
+				Scalar("INSERT INTO Period (PeriodId,CompanyId,Name,FromTime,ToTime,Break1FromTime,Break1ToTime) VALUES (95901,9590,'Dag','08:00','16:00','12:00','12:30')");
+				Scalar("INSERT INTO Period (PeriodId,CompanyId,Name,FromTime,ToTime,Break1FromTime,Break1ToTime) VALUES (95902,9591,'Dag','09:00','17:00','11:00','11:15')");
 				uc.getEmployee(9590, 95900);
+				F<ComboBox>(uc, "cbSpells").SelectedValue = 95901;
 				foreach (int hour in new[] { 7, 9 })
 				{
 					F<NumericUpDown>(uc, "fromOur").Value = hour;
@@ -272,6 +276,7 @@ namespace se.alvotix.FreeManPlan.Tests
 					FormDriver.Raise(uc, "dgShowStandardSchemeRule_CellMouseClick", new DataGridViewCellMouseEventArgs(1, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
 				Assert.Equal(1, Count("select Count(*) from RepeatableSpell where EmpId = 95900"));
 				Assert.Equal(7, ((DateTime)Scalar("select FromTime from RepeatableSpell where EmpId = 95900")).Hour);
+				Assert.Equal("12:00", Scalar("select Break1FromTime from RepeatableSpell where EmpId = 95900"));
 			}
 		}
 
